@@ -1,4 +1,3 @@
-using AudioPooling;
 using System;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using System;
-using UnityEngine.Networking;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Events;
 /// <summary>
 /// Popup asking whether to load a cloud save or keep local data; it starts on the cloud-choice
 /// panel and can toggle to a local-data confirmation.

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Lean.Gui;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using UnityEngine.UI;
 
 /// <summary>

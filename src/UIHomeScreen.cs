@@ -4,8 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using meUI;
 using System;
-using UnityEngine.Networking;
-using UnityEngine.Purchasing.Extension;
 
 public class UIHomeScreen : UIBaseProperty
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ExtraActions;
 using meUI;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ExtraActions;
 /// <summary>
 /// Popup shown when gems fall short; its only action sends the player to the gems tab of the store.
 /// </summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ExtraActions;
 /// <summary>
 /// Runs in edit mode too, so the layout follows intactWith while editing in the scene.
 /// </summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Assertions;
 
 /// <summary>
 /// Class responsible for populating the GUI for the ProgressItem prefab attached to kitchen equipment,

@@ -1,8 +1,6 @@
-using DG.Tweening;
 using Spine.Unity;
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 [Serializable]
 public class UILoadingScreen : meUI.UIProperty

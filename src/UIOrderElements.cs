@@ -1,9 +1,6 @@
-using ObreTix.UI;
-using GameDataEditor;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using VoxelBusters.RuntimeSerialization;
 
 /// <summary>
 /// Shows one order's recipe as icon rows: the Initial row for the item's own steps, and, when the

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GameAnalyticsSDK;
-using GameDataEditor;
 
 /// <summary>
 /// A popup offered when the player runs out of supplies. The player can buy an IAP pack or watch a

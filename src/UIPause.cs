@@ -1,8 +1,5 @@
-using GameDataEditor;
-using GameSparks.Core;
 using System;
 using UnityEngine;
-using UnityEngine.SocialPlatforms.GameCenter;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using meUI;
-using spellcrush;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using meUI;
 #pragma warning disable 0219
-using UnityEngine.Purchasing;
-using UnityEngine.EventSystems;
 
 
 #pragma warning  disable 0219 ,0414,0168

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using LorroNix.Purchasing;
 using GoogleMobileAds.Api;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Security.Cryptography;
 
 public class iCloudDataManager : MonoBehaviour {
 	public static iCloudDataManager instance;

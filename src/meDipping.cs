@@ -1,8 +1,6 @@
-using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms.Impl;
 
 /// <summary>
 /// A dipping station that takes cooked items from the hand, dips them over processTime, then hands

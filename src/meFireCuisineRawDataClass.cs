@@ -3,7 +3,6 @@ using UnityEngine;
 
 using System;
 using System.Xml.Serialization;
-using LevelConfigure;
 
 public class meFireCuisineRawDataClass : MonoBehaviour
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.IO.Compression;
 using System.Collections.Generic;
-using System.Security.Cryptography;
 using UnityEngine;
 
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using UnityEngine.Purchasing;
-using UnityEngine.Purchasing.Security;
 using UnityEngine.UI;
 
 #pragma warning disable CS0168
