@@ -17,7 +17,7 @@ public class AssignTask: MonoBehaviour
 
 	public delegate void OnTaskComplete (meTask taskName, int slotIndex, int quantity);
 
-    public void checkDailyTask(DailyTaskName taskName,int quantity)
+    public void checkDailyTask(DailyTaskName taskName,int quantity = 1)
     {
         if (dcOperationManager.instance.isDailyChallengeStart())
         {

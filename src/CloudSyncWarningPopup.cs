@@ -64,7 +64,7 @@ public class CloudSyncWarningPopup : MonoBehaviour
     {
         // Each choice restores the time scale that HoldGame set to zero, otherwise the game stays
         // frozen after the popup closes.
-        LoadingGame.instance.PlayLocationAudio(LoadingGame.instance.UiAudioSource, LoadingGame.instance.uiAudio.playButtonTap, false);
+        UIRoot.root.PlayLocationAudio(UIRoot.root.UiAudioSource, UIRoot.root.uiAudio.playButtonTap, false);
         UserAuthenticationManager.Instance.loadCloudDataToLocal();
         Time.timeScale = 1f;
         HideRoot();
@@ -72,7 +72,7 @@ public class CloudSyncWarningPopup : MonoBehaviour
 
     public void onLocalDataButton()
     {
-        LoadingGame.instance.PlayLocationAudio(LoadingGame.instance.UiAudioSource, LoadingGame.instance.uiAudio.playButtonTap, false);
+        UIRoot.root.PlayLocationAudio(UIRoot.root.UiAudioSource, UIRoot.root.uiAudio.playButtonTap, false);
         meGpsController.instance.goWithLocalData();
         Time.timeScale = 1f;
         HideRoot();
@@ -86,7 +86,7 @@ public class CloudSyncWarningPopup : MonoBehaviour
     /// </summary>
     public void OnNoFromCloudDataPopUpClick()
     {
-        LoadingGame.instance.PlayLocationAudio(LoadingGame.instance.UiAudioSource, LoadingGame.instance.uiAudio.playButtonTap, false);
+        UIRoot.root.PlayLocationAudio(UIRoot.root.UiAudioSource, UIRoot.root.uiAudio.playButtonTap, false);
         CloudDataButtonPanel.SetActive(false);
         LocalDataButtonPanel.SetActive(true);
         PopUpHeaderText.text = "LOAD LOCAL DATA";
@@ -98,7 +98,7 @@ public class CloudSyncWarningPopup : MonoBehaviour
     /// </summary>
     public void OnNoFromLocalDataPopUpClick()
     {
-        LoadingGame.instance.PlayLocationAudio(LoadingGame.instance.UiAudioSource, LoadingGame.instance.uiAudio.playButtonTap, false);
+        UIRoot.root.PlayLocationAudio(UIRoot.root.UiAudioSource, UIRoot.root.uiAudio.playButtonTap, false);
         LocalDataButtonPanel.SetActive(false);
         CloudDataButtonPanel.SetActive(true);
         PopUpHeaderText.text = "CLOUD DATA FOUND";
@@ -142,7 +142,7 @@ public class CloudSyncWarningPopup : MonoBehaviour
         backPanel.SetActive(true);
         
         root.GetComponent<Animator>().SetTrigger("In");
-        LoadingGame.instance.PlayLocationAudio(LoadingGame.instance.UiAudioSource, LoadingGame.instance.uiAudio.uiPopupIn, false);
+        UIRoot.root.PlayLocationAudio(UIRoot.root.UiAudioSource, UIRoot.root.uiAudio.uiPopupIn, false);
         // The time scale is set to zero a moment after showing, so the In animation gets its first
         // frames.
         Invoke("HoldGame", 0.1f);
@@ -163,7 +163,7 @@ public class CloudSyncWarningPopup : MonoBehaviour
         // The delay lets the Out animation play before the root and back panel are turned off;
         // Invoke runs on scaled time, so it needs the time scale restored first.
         Invoke("DeactivateRoot", 0.5f);
-        LoadingGame.instance.PlayLocationAudio(LoadingGame.instance.UiAudioSource, LoadingGame.instance.uiAudio.uiPopupOut, false);
+        UIRoot.root.PlayLocationAudio(UIRoot.root.UiAudioSource, UIRoot.root.uiAudio.uiPopupOut, false);
     }
 
     #endregion

@@ -12,7 +12,7 @@ public class RewardsData
     // base data
     public string name;
     public int id;
-    public RewardType rewardType;
+    public AdsManager.RewardType rewardType;
     public Rarity cardRarity;
     public CardVariatoin CardVariant;
 

@@ -223,7 +223,7 @@ public class UICuisineScreen : UIBaseProperty
 	public void SetTotalStars()
 	{
 		int num = 0;
-		int[] iCurrentStars = meGameController.playerDaya.iCurrentStars;
+		List<int> iCurrentStars = meGameController.playerDaya.iCurrentStars;
 		foreach (int num2 in iCurrentStars)
 		{
 			num += num2;

@@ -805,7 +805,7 @@ public class IngameHud : meUI.UIProperty
         isTimerWentToRed = false;
         while (true)
         {
-            if (meGameController.controller.gameState == meGameController.GameState.End || meGameController.controller.gameState == meGameController.GameState.None)
+            if (meGameController.controller.gameState == meGameController.GameState.End || meGameController.controller.gameState == meGameController.GameState.Menu)
             {
                 timerText.text = "00:00";
                 setTimerColorRed(false);

@@ -140,7 +140,7 @@ public class UIInsufficientCoin : UIMonoProperty
                 t_screen = "Market_Decor_Screen";
 
             }
-            else if (UIUpgradeCard.instance.Enumtype == UpgradeCardType.RecipeUpgrade)
+            else if (UIUpgradeCard.instance.Enumtype == UpgradeCardType.FoodUpgrade)
             {
                 t_screen = "Market_Food_Screen";
             }
@@ -156,7 +156,7 @@ public class UIInsufficientCoin : UIMonoProperty
         {
             // With no ad ready, a general info popup is shown from entry 1 of popUpDataList, and
             // the failure is logged.
-            UIRoot.root.popups.infopopup.ShowGeneralInfo(PopupAnimationType.None, UIRoot.root.popups.infopopup.popUpDataList[1].Title, UIRoot.root.popups.infopopup.popUpDataList[1].Descriptaion,
+            UIRoot.root.popups.infopopup.ShowGeneralInfo((int)PopupAnimationType.None, UIRoot.root.popups.infopopup.popUpDataList[1].Title, UIRoot.root.popups.infopopup.popUpDataList[1].Descriptaion,
             "OK", null, null).Show();
 
             if (meGameController.playerDaya.cuisine2MaxCompletedLevel == 0)
@@ -185,7 +185,7 @@ public class UIInsufficientCoin : UIMonoProperty
                 meAnalyticsManager.Instance.SetvideoAdFailedEvent(t_AdUnlockLevel.ToString(), "Market_Decor_Screen");
 
             }
-            else if (UIUpgradeCard.instance.Enumtype == UpgradeCardType.RecipeUpgrade)
+            else if (UIUpgradeCard.instance.Enumtype == UpgradeCardType.FoodUpgrade)
             {
                 meAnalyticsManager.Instance.SetvideoAdFailedEvent(t_AdUnlockLevel.ToString(), "Market_Food_Screen");
             }
@@ -239,7 +239,7 @@ public class UIInsufficientCoin : UIMonoProperty
                 meAnalyticsManager.Instance.SetvideoAdsSuccessFulEvent(t_AdUnlockLevel.ToString(), "Market_Decor_Screen", "0", "0", "0", "0", "0");
 
             }
-            else if (UIUpgradeCard.instance.Enumtype == UpgradeCardType.RecipeUpgrade)
+            else if (UIUpgradeCard.instance.Enumtype == UpgradeCardType.FoodUpgrade)
             {
                 meAnalyticsManager.Instance.SetvideoAdsSuccessFulEvent(t_AdUnlockLevel.ToString(), "Market_Food_Screen", "0", "0", "0", "0", "0");
             }
@@ -274,7 +274,7 @@ public class UIInsufficientCoin : UIMonoProperty
                 meAnalyticsManager.Instance.SetvideoAdsCancelledEvent(t_AdUnlockLevel.ToString(), "Market_Decor_Screen");
 
             }
-            else if (UIUpgradeCard.instance.Enumtype == UpgradeCardType.RecipeUpgrade)
+            else if (UIUpgradeCard.instance.Enumtype == UpgradeCardType.FoodUpgrade)
             {
                 meAnalyticsManager.Instance.SetvideoAdsCancelledEvent(t_AdUnlockLevel.ToString(), "Market_Food_Screen");
             }

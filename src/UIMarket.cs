@@ -618,7 +618,7 @@ public class UIMarket : UIBaseProperty
     {
         for (int i = 0; i < decorsLists.Count; i++)
         {
-            if(decorsLists[i].type == (CookTypeIds) iD)
+            if(decorsLists[i].type == (DataConst.enDecor) iD)
             {
                 return decorsLists[i];
             }

@@ -207,7 +207,7 @@ public class UIPopupInfo : UIMonoProperty
 	/// This variant leaves the no-callback cleared, so closing calls nothing. It does not call
 	/// Show; the caller shows the returned popup.
 	/// </summary>
-	public UIPopupInfo ShowGeneralInfo(int ID,string header, string msg, string btnMsg, GameObject Direct2, string method)
+	public UIPopupInfo ShowGeneralInfo(int ID,string header, string msg, string btnMsg, GameObject Direct2 = null, string method = null)
 	{
 
 		// Unlike the other overloads, this one hides the title image when the ID has no sprite,

@@ -25,6 +25,10 @@ public class UIPowerupSlot : MonoBehaviour
     public bool isCooking = false;
     public bool isCooked = false;
 
+    // What the pre-level screen offers in this slot, and its price in gems (0: free with a video).
+    public PowerUpsData powerUpData;
+    public int gemCost;
+
     int timeInSeconds = 0;
 
 
@@ -60,12 +64,65 @@ public class UIPowerupSlot : MonoBehaviour
 
     public void OnVideoAdButton()
     {
+        UIRoot.root.preLevelSelect.OnVideoAdRequested();
     }
 
     public void OnGemPurchase()
     {
-
+        if (meGameController.playerDaya._gems < gemCost)
+        {
+            UIRoot.root.popups.uiinsufficienGems.OnShow();
+            return;
+        }
+        meGameController.UseCurrency(0, gemCost, 0, 0);
         PreparePowerUp();
+    }
+
+    /// <summary>
+    /// Offers a power-up in this slot: its icon, and the video button when it is free or the gem
+    /// button with its price. No data hides the slot.
+    /// </summary>
+    public void SetPowerUp(PowerUpsData data, int cost)
+    {
+        if (data == null)
+        {
+            deActivate();
+            return;
+        }
+        powerUpData = data;
+        gemCost = cost;
+        gameObject.SetActive(true);
+        imPowerUp.sprite = data.showIcon;
+        txCostCurrency.text = string.Empty + cost;
+        selectCardDialog.SetActive(false);
+        readyButton.SetActive(false);
+        SelectedText.SetActive(false);
+        PowerUpImage.SetActive(true);
+        Timer.SetActive(false);
+        DeselectButton.SetActive(false);
+        videoAdButton.SetActive(cost == 0);
+        GemPurchaseButton.SetActive(cost > 0);
+        isSelected = false;
+        isCooking = false;
+        isCooked = false;
+    }
+
+    /// <summary>
+    /// The slot's power-up has been got (video, gems, or earlier for this level): it is ready and
+    /// selected for the level.
+    /// </summary>
+    public void PowerUpLoaded()
+    {
+        PreparePowerUp();
+        OnReadyButton();
+    }
+
+    public void deActivate()
+    {
+        SelectPowerUp(false);
+        isCooking = false;
+        isCooked = false;
+        gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -179,12 +236,32 @@ public class UIPowerupSlot : MonoBehaviour
     }
 
 
+    /// <summary>
+    /// A power-up got for the current level is kept in lvlswithPowerUps until it is used, so the
+    /// pre-level screen shows it loaded again after leaving and coming back.
+    /// </summary>
     public void ReportPowerUp(bool activate)
     {
+        int level = LevelConfigure.getInstance.currentLevel.levelNumber;
+        meGameController.CuisineInfo.lvlswithPowerUps.Remove(level);
+        if (activate)
+        {
+            meGameController.CuisineInfo.lvlswithPowerUps.Add(level);
+        }
     }
 
+    /// <summary>
+    /// Selecting hands the slot's power-up to the power-up controller, which applies it when the
+    /// level starts; deselecting takes it back if it is the selected one.
+    /// </summary>
     public void SelectPowerUp(bool select)
     {
+        isSelected = select;
+        if (select || mePowerUpController.getInstance.SelectedPower == powerUpData)
+        {
+            mePowerUpController.getInstance.SetSelectedPowerUp(select ? powerUpData : null);
+            mePowerUpController.getInstance.isPowerUpActivated = select;
+        }
     }
 
     public string ReturnStringfromTimeSpan(TimeSpan t)

@@ -192,7 +192,7 @@ public class UIRoot : MonoBehaviour
         }
     }
 
-    public meUI.FadingAudioSource globalAudio
+    public FadingAudioSource globalAudio
     {
         get
         {
@@ -204,7 +204,7 @@ public class UIRoot : MonoBehaviour
     /// Does nothing if either the clip or the source is null. The mute flag is read from player
     /// data on every call, so a settings change applies from the next sound onward.
     /// </summary>
-    public void PlayLocationAudio(AudioSource Lsource, AudioClip clip, bool inLoop)
+    public void PlayLocationAudio(AudioSource Lsource, AudioClip clip, bool inLoop = false)
     {
         if (clip != null && Lsource != null)
         {
@@ -497,10 +497,10 @@ public class UIRoot : MonoBehaviour
             this.gameQuitPanel.Hide();
             return;
         }
-        // In the Game or End state, the top of the navigation stack gets "OnClose", unless it is a
+        // In the InGame or End state, the top of the navigation stack gets "OnClose", unless it is a
         // pre-level select. The first Northen levels are skipped while iMaxLevelSuccessPlayed is 1
         // or less.
-        if (meGameController.controller.gameState == meGameController.GameState.Game || meGameController.controller.gameState == meGameController.GameState.End)
+        if (meGameController.controller.gameState == meGameController.GameState.InGame || meGameController.controller.gameState == meGameController.GameState.End)
         {
             if (!UIRoot.root.popups.backPanel.activeSelf && !UIRoot.root.tutorial.rectangularFocus.gameObject.activeInHierarchy)
             {
@@ -619,8 +619,6 @@ public class UIRoot : MonoBehaviour
     private void PlayLogo()
     {
         this.loadingScreen.AnimateLogo();
-        base.Invoke("LogoVFX", 0.3f);
-        base.Invoke("LogoVFXStop", 15f);
     }
 
     private void DisableLoading()

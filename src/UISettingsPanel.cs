@@ -127,11 +127,11 @@ public class UISettingsPanel : UIBaseProperty
 		Debug.Log("gpgs : " + meGameController.playerDaya.isLogedInGPS + " " + meGpsController.instance.CheckUserLoggedIn());
 		if (meGameController.playerDaya.isLogedInGPS || meGpsController.instance.CheckUserLoggedIn())
 		{
-			toggleGPG.SetState(state: false);
+			toggleGPG.SetState(false);
 		}
 		else
 		{
-			toggleGPG.SetState(state: true);
+			toggleGPG.SetState(true);
 		}
 	}
 

@@ -221,18 +221,18 @@ public class UIShop : UIBaseProperty
 			meGameController.CuisineInfo.adsWatchedForSupplies++;
 			if (suppliesOnWatchVideoFirebase > 0)
 			{
-				meGameController.UpdateCurrencyAndUI(0, 0, suppliesOnWatchVideoFirebase);
-				UIRoot.root.popups.infopopup.ShowGeneralRewardPopUp(11, UIDailyBonusType.SUPPLIES, suppliesOnWatchVideoFirebase, UIRoot.root.popups.infopopup.popUpDataList[11].Title, UIRoot.root.popups.infopopup.popUpDataList[11].Descriptaion).Show();
+				meGameController.UpdateCurrencyAndUI(0, 0, suppliesOnWatchVideoFirebase, 0);
+				UIRoot.root.popups.infopopup.ShowGeneralRewardPopUp(11, UIDailyBonusType.SUPPLY, suppliesOnWatchVideoFirebase, UIRoot.root.popups.infopopup.popUpDataList[11].Title, UIRoot.root.popups.infopopup.popUpDataList[11].Descriptaion).Show();
 			}
 			else
 			{
-				meGameController.UpdateCurrencyAndUI(0, 0, 10);
-				UIRoot.root.popups.infopopup.ShowGeneralRewardPopUp(11, UIDailyBonusType.SUPPLIES, 10, UIRoot.root.popups.infopopup.popUpDataList[11].Title, UIRoot.root.popups.infopopup.popUpDataList[11].Descriptaion).Show();
+				meGameController.UpdateCurrencyAndUI(0, 0, 10, 0);
+				UIRoot.root.popups.infopopup.ShowGeneralRewardPopUp(11, UIDailyBonusType.SUPPLY, 10, UIRoot.root.popups.infopopup.popUpDataList[11].Title, UIRoot.root.popups.infopopup.popUpDataList[11].Descriptaion).Show();
 			}
 		}
 		else if (id == 3)
 		{
-			meGameController.UpdateCurrencyAndUI(1000, 0, 0);
+			meGameController.UpdateCurrencyAndUI(1000, 0, 0, 0);
 			UIRoot.root.popups.infopopup.ShowGeneralRewardPopUp(11, UIDailyBonusType.COINS, 1000, UIRoot.root.popups.infopopup.popUpDataList[11].Title, UIRoot.root.popups.infopopup.popUpDataList[11].Descriptaion).Show();
 		}
 	}
@@ -281,7 +281,7 @@ public class UIShop : UIBaseProperty
 		}
 		if (typ == UIShopCard.ShopCurrencyType.SUPPLY)
 		{
-			meGameController.UpdateCurrencyAndUI(0, 0, quantity);
+			meGameController.UpdateCurrencyAndUI(0, 0, quantity, 0);
 			ShowSucessMsg(quantity + " supplies");
 		}
 	}
@@ -292,7 +292,7 @@ public class UIShop : UIBaseProperty
 	/// </summary>
 	public void ValidateCoinPurchase(float cost, int quantity)
 	{
-		meGameController.UpdateCurrencyAndUI(quantity, 0, 0);
+		meGameController.UpdateCurrencyAndUI(quantity, 0, 0, 0);
 		ShowSucessMsg(quantity + " coins");
 		Events.onUpgradeDone();
 	}

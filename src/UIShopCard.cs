@@ -115,7 +115,7 @@ public class UIShopCard : MonoBehaviour
 		{
 			meGameController.playerDaya.isUnlimitedLifePurchased = true;
 			meGameController.playerDaya.isRemoveAdsPurchased = true;
-			meGameController.UpdateCurrencyAndUI();
+			meGameController.UpdateUI();
 			// During gameplay, a tutorial, or before the story has played, a toast is shown in
 			// place of a popup. The same path is used for restored purchases.
 			if (meGameController.controller.isInGameTutorial() || meGameController.controller.isGameStateInGame() || UIRoot.root.tutorial.isInUITutorial() || !meGameController.playerDaya.isStoryPlayed)

@@ -13,7 +13,7 @@ public class cloudToastScript : MonoBehaviour
         root.SetActive(true);
         root.GetComponent<Animator>().SetTrigger("In");
         Debug.Log("Loading Game :: StorySkipButton false : Cloud Popup ");
-        LoadingGame.instance.PlayLocationAudio(LoadingGame.instance.UiAudioSource, LoadingGame.instance.uiAudio.uiPopupIn, false);
+        UIRoot.root.PlayLocationAudio(UIRoot.root.UiAudioSource, UIRoot.root.uiAudio.uiPopupIn, false);
         // Invoke uses scaled time, so the toast stays up while the time scale is zero.
         Invoke("Hide", 2f);
     }
@@ -21,6 +21,6 @@ public class cloudToastScript : MonoBehaviour
     public void Hide()
     {
         root.SetActive(false);
-        LoadingGame.instance.PlayLocationAudio(LoadingGame.instance.UiAudioSource, LoadingGame.instance.uiAudio.uiPopupOut, false);
+        UIRoot.root.PlayLocationAudio(UIRoot.root.UiAudioSource, UIRoot.root.uiAudio.uiPopupOut, false);
     }
 }

@@ -167,7 +167,7 @@ public class meAudioController : MonoBehaviour {
     /// Does nothing when either the source or the clip is missing. Mute is reapplied on every call
     /// so the current effects setting holds.
     /// </summary>
-    public void PlayLocationAudio(AudioSource Lsource, AudioClip clip,bool inLoop)
+    public void PlayLocationAudio(AudioSource Lsource, AudioClip clip,bool inLoop = false)
     {
         if(clip!=null&&Lsource!=null)
         {

@@ -27,7 +27,8 @@ public class meAuto : meStationBase {
     /// <summary>
     /// source is assigned twice; both calls read the same component.
     /// </summary>
-    void Start() {
+    public override void Start() {
+        base.Start();
         refScript = this;
         source = GetComponent<AudioSource>();
         progress = GetComponentInChildren<UIKitchenItemProgress>();
@@ -35,7 +36,8 @@ public class meAuto : meStationBase {
         sudioInGame = meAudioController.Instance.getAudioData(gameObject.name);
     }
 
-    public void SetInitValues(bool enable) {
+    public override void SetInitValues(bool enable) {
+        base.SetInitValues(enable);
         StartModule();
         enabledStation = enable;
     }

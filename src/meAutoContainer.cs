@@ -86,7 +86,7 @@ public class meAutoContainer : meContainerBase {
     /// Moves every food child into the given hand and tags rice (3) or noodle (4) processing for
     /// later texture choice.
     /// </summary>
-    public void TranformItem(GameObject obj) {
+    public override void TranformItem(GameObject obj) {
         meFoodItem[] items = GetComponentsInChildren<meFoodItem>();
         if (obj == null || items == null) {
             return;
@@ -126,7 +126,7 @@ public class meAutoContainer : meContainerBase {
         }
     }
 
-    public void ResetItem() {
+    public override void ResetItem() {
         transform.Find("item").gameObject.SetActive(false);
         GetComponent<meAutoContainer>().isEmpty = true;
     }

@@ -16,13 +16,15 @@ public class meChopper : meStationBase {
             return chopper.itemsToChop[0].foodItem.rawItemName;
         }
     }
-    void Start() {
+    public override void Start() {
+        base.Start();
         chopper = this;
         source = GetComponent<AudioSource>();
         sudioInGame = meAudioController.Instance.getAudioData(gameObject.name);
     }
 
-    public void SetInitValues(bool enable) {
+    public override void SetInitValues(bool enable) {
+        base.SetInitValues(enable);
         StartModule();
         enabledStation = enable;
     }

@@ -58,7 +58,7 @@ public class meContainerBase : MonoBehaviour {
             DestroyImmediate(itemInChild.gameObject);
         }
     }
-    public void TranformItem(GameObject obj)
+    public virtual void TranformItem(GameObject obj)
     {
         meFoodItem[] children = GetComponentsInChildren<meFoodItem>();
         if (obj == null || children == null)
@@ -80,7 +80,7 @@ public class meContainerBase : MonoBehaviour {
         isEnabled=enable;
         meSectionGeomatry.geomatry.kitchenController.SetLocks(this.gameObject, enable);
     }
-    public void ResetItem()
+    public virtual void ResetItem()
     {
         if (GetComponent<meAutoContainer>() != null)
         {

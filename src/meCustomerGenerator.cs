@@ -1088,7 +1088,7 @@ public class meCustomerGenerator : MonoBehaviour
                 {
                     if (fObject != null && fObject.comboItem != null)
                     {
-                        for (int k = 0; k < fObject.comboItem.combo.Count; k++)
+                        for (int k = 0; k < fObject.comboItem.combo.Length; k++)
                         {
                             if (fObject.comboItem.combo[k].itemId == foodItemID)
                             {

@@ -24,8 +24,9 @@ public class meDipping : meStationBase
         get { return refScript.rawItemname; }
     }
 
-    void Start()
+    public override void Start()
     {
+        base.Start();
         refScript = this;
         source = GetComponent<AudioSource>();
         progress = GetComponentInChildren<UIKitchenItemProgress>();
@@ -36,8 +37,9 @@ public class meDipping : meStationBase
     /// StartModule has to run before enabledStation is set so the pots and progress bar exist
     /// before the station is used.
     /// </summary>
-    public void SetInitValues(bool enable)
+    public override void SetInitValues(bool enable)
     {
+        base.SetInitValues(enable);
         StartModule();
         enabledStation = enable;
     }
@@ -140,7 +142,7 @@ public class meDipping : meStationBase
     /// Returns the station object and the hand object, or null when nothing in hand matches or the
     /// item is not cooked.
     /// </summary>
-    public GameObject[] ReplaceItemsWithHands(meFoodItem tItem)
+    public override GameObject[] ReplaceItemsWithHands(meFoodItem tItem)
     {
         GameObject refObj = container.getItemHand(tItem.foodItem.itemId, processID);
 

@@ -109,7 +109,7 @@ public class meDosa : meStationPlusControl
                 {
                     return;
                 }
-            } else if(CheckForComboProcess()) {
+            } else if(CheckForComboProcess((meFoodItem)null)) {
                 isDone = false;
                 item = null;
                 itemOnStation = false;

@@ -6,7 +6,7 @@ using UnityEngine;
 public class meDrink : MonoBehaviour
 {
     public int pid;
-    public string name;
+    public new string name;
     public int coins;
     public bool isSpecialDrink = false;
 

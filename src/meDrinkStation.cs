@@ -107,7 +107,7 @@ public class meDrinkStation : MonoBehaviour, IUpgradable
                 // Drinks parked on a power-up table station are kept when the station resets.
                 if(!(drinkObjs[i].gameObject.transform.parent.gameObject.GetComponent<mePowerUpTableStation>()))
                 {
-                    DestroyObject(drinkObjs[i]);
+                    Destroy(drinkObjs[i].gameObject);
                 }
             }
         }

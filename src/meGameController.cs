@@ -1334,7 +1334,7 @@ public class meGameController : MonoBehaviour
 	public void SendDailyRewardNotification()
 	{
 		SetLocalNotificationTimmer ();
-        if (playerDaya.isDailyRewardReady && DailyRewardManager.instance.rewardState == DailyRewardState.hidden)
+        if (playerDaya.isDailyRewardReady && DailyRewardManager.instance.rewardState == DailyRewardManager.RewardState.DefaultState)
         {
             Debug.Log("Notification :: setDailyRewardNotification checking");
             pluginManager.notification.setDailyRewardNotification();

@@ -97,7 +97,7 @@ public class meLevelController : MonoBehaviour
             meGameController.playerDaya.CuisinData[index].isCuisineIntroduced = true;
             UIRoot.root.popups.unlockCuisinePopup.OnHide();
             StartCoroutine(UIRoot.root.cuisineScreen.ShowCardCoroutine(index));
-            meGameController.UseCurrency(0, meLevelController.instance.iCusineUnlockGems[index]);
+            meGameController.UseCurrency(0, meLevelController.instance.iCusineUnlockGems[index], 0, 0);
 
             string cusineName = string.Empty;
             if (index == 0)

@@ -24,7 +24,8 @@ public class meMasalaMix : meStationBase {
         }
     }
 
-    void Start() {
+    public override void Start() {
+        base.Start();
         // Only one mixer is expected per scene; a second instance would overwrite this static
         // reference.
         masala = this;
@@ -35,8 +36,8 @@ public class meMasalaMix : meStationBase {
         sudioInGame = meAudioController.Instance.getAudioData(gameObject.name);
     }
 
-    public void SetInitValues(bool enable) {
-        enabled = enable;
+    public override void SetInitValues(bool enable) {
+        base.SetInitValues(enable);
     }
 
     public override void OnDisable() {

@@ -19,7 +19,8 @@ public class meMixing : meStationBase {
 
     GameObject[] assignedPots;
     // Use this for initialization
-    void Start() {
+    public override void Start() {
+        base.Start();
         refScript = this;
         progress = GetComponentInChildren<UIKitchenItemProgress>();
         // Audio source and audio data come from the parent object, unlike the other stations.
@@ -28,8 +29,9 @@ public class meMixing : meStationBase {
     }
 
 
-    public void SetInitValues(bool enable) {
-        // Sets enabledStation, not the component's enabled flag as the masala mixer does.
+    public override void SetInitValues(bool enable) {
+        // The base sets the component's enabled flag and the locks; enabledStation is set here.
+        base.SetInitValues(enable);
         enabledStation = enable;
     }
 

@@ -11,6 +11,7 @@ public class meMixingStation : meMiddleBase {
     }
 
     public override void SetValuestoStations() {
+        GetComponent<meMixing>().SetInitValues(isActivated);
     }
 
     public override void OnTutorialStart() {

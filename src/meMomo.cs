@@ -18,7 +18,8 @@ public class meMomo : meStationBase {
     }
 
     // Use this for initialization
-    void Start() {
+    public override void Start() {
+        base.Start();
         refScript = this;
         source = GetComponent<AudioSource>();
         progress = GetComponentInChildren<UIKitchenItemProgress>();
@@ -28,7 +29,8 @@ public class meMomo : meStationBase {
         animObject.state.SetAnimation(0, "OfAnim", true);
     }
 
-    public void SetInitValues(bool enable) {
+    public override void SetInitValues(bool enable) {
+        base.SetInitValues(enable);
         StartModule();
         enabledStation = enable;
     }
@@ -148,7 +150,7 @@ public class meMomo : meStationBase {
     /***
     *   This function replace the items for with provided items
     ***/
-    public GameObject[] ReplaceItemsWithHands(meFoodItem tItem) {
+    public override GameObject[] ReplaceItemsWithHands(meFoodItem tItem) {
         GameObject handObj = container.getItemHand(tItem.foodItem.itemId, processID);
 
         if (handObj == null) {
@@ -193,7 +195,7 @@ public class meMomo : meStationBase {
         for (int i = 0; i < tItem.Length; i++) {
             // Burnt items are left behind and are not moved onto the station.
             if (tItem[i].currentFoodState != meFoodItem.iStates.BURENED) {
-                TransformItem(gameObject, tItem[i]);
+                TransformItem(gameObject, tItem[i], null);
             }
         }
 

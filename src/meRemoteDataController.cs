@@ -91,7 +91,7 @@ public class meRemoteDataController : MonoBehaviour {
 
 		// Nothing remote is applied unless Firebase analytics is enabled and remote values are
 		// allowed.
-		if (meAnalyticsManager.Instance._isFirebaseAnalyticsEnabled && meFireCompleteTask.Instance.isREmoteAllowed) {
+		if (meAnalyticsManager.Instance.isFirebaseAnalyticsEnabled && meFireCompleteTask.Instance.isREmoteAllowed) {
 			ReadIapDataRemote ();
 			getSuppliesDataFromRemote ();
 			// Unlike the other slots, the first unlock value is copied only when it equals 0.

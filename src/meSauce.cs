@@ -23,15 +23,17 @@ public class meSauce : meStationBase
 	private bool isReplacing  = false;
 	private meFoodItem itemInChild;
 	
-	void Start()
+	public override void Start()
 	{
+		base.Start();
 		refScript = this;
 		source = GetComponent<AudioSource>();
 		progress = GetComponentInChildren<UIKitchenItemProgress>();
 		sudioInGame = meAudioController.Instance.getAudioData(gameObject.name);
 	}
-	public void SetInitValues(bool enable)
+	public override void SetInitValues(bool enable)
 	{
+		base.SetInitValues(enable);
 		StartModule();		
 			this.enabledStation = enable;		
 	}

@@ -15,6 +15,7 @@ public class meSauceStation : meMiddleBase
 	
 	public override void SetValuestoStations(){
 			SetCurrentUpgrade();
+			GetComponent<meSauce>().SetInitValues(isActivated);
 	}
 	public override void OnTutorialStart()
 	{			

@@ -214,7 +214,7 @@ public class meSectionGeomatry : MonoBehaviour
 
                 try
                 {
-                    CuisineDecorDataNew localDECOR = JsonUtility.FromJson<CuisineDecorDataNew>(decorData);
+                    CuisineDecorDataRemote localDECOR = JsonUtility.FromJson<CuisineDecorDataRemote>(decorData);
                     // Here the loop is bounded by the local array, the reverse of the remote path,
                     // so the file needs at least as many entries as the kitchen has.
                     for (int i = 0; i < geomatry.kitchenController.decorUpgrades.Length; i++)

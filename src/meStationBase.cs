@@ -122,7 +122,7 @@ public class meStationBase : MonoBehaviour
 
     //assign init station value
     //if station is enabled or not and locked or not
-    public void SetInitValues(bool enable)
+    public virtual void SetInitValues(bool enable)
     {
         // This sets the MonoBehaviour's enabled flag, not enabledStation.
         enabled = enable;
@@ -1188,7 +1188,7 @@ public class meStationBase : MonoBehaviour
 
     //remove the current station item with an item in hand
     //and place item in hand
-    public GameObject[] ReplaceItemsWithHands(meFoodItem tItem)
+    public virtual GameObject[] ReplaceItemsWithHands(meFoodItem tItem)
     {
         GameObject itemInHand = container.getItemHand(tItem.foodItem.itemId, true, processID);
         if (itemInHand == null)

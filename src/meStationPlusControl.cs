@@ -56,7 +56,8 @@ public class meStationPlusControl : meStationBase {
 	/// Same reset as OnGameForceQuit, so a finished round leaves no item, progress bar or busy flag
 	/// behind.
 	/// </summary>
-	void OnGameOver () {
+	public override void OnGameOver () {
+		base.OnGameOver ();
 		DestroyStationFood();
         itemOnStation = false;
         item = null;

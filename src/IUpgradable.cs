@@ -1,0 +1,7 @@
+/// <summary>
+/// An appliance that takes market upgrades.
+/// </summary>
+public interface IUpgradable
+{
+    void GetUpgrade();
+}

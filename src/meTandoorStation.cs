@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Tandoor appliance: its tandoor spaces are its children (each meTandoor reads defaultValue from
+/// here); as many are enabled as its upgraded capacity allows.
+/// </summary>
+public class meTandoorStation : meKitchenItems
+{
+	public override void SetValuestoStations()
+	{
+		SetCurrentUpgrade();
+		GetCurrentChilds();
+	}
+
+	public override void OnTutorialStart()
+	{
+		SetCurrentUpgrade();
+		// Tutorial cooking and burning take one second each.
+		defaultValue.processTime = 1;
+		defaultValue.burningTime = 1;
+		GetCurrentChilds();
+	}
+
+	public void GetCurrentChilds()
+	{
+		// Spaces past capacity are disabled, so an inactive (capacity 0) tandoor locks every space.
+		meStationBase[] spaces = GetComponentsInChildren<meStationBase>();
+		for (int i = 0; i < spaces.Length; i++)
+		{
+			spaces[i].SetInitValues(i < defaultValue.capacity, defaultValue);
+		}
+	}
+}
