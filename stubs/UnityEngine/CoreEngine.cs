@@ -36,7 +36,8 @@ namespace UnityEngine
 		/// A fresh, empty scene: every object goes, time starts again, PlayerPrefs are read anew from their file.
 		public static void Reset()
 		{
-			foreach (GameObject go in scene.ToList()) MarkDestroyed(go);
+			loading = false;
+			foreach (GameObject go in scene.Where(g => g.transform.parent == null).ToList()) if (!go.destroyed) DestroyNow(go);
 			scene.Clear();
 			invokes.Clear();
 			coroutines.Clear();
@@ -53,6 +54,8 @@ namespace UnityEngine
 		/// Ends loading: fills the serialized fields left unset (as a loaded scene leaves none unset),
 		/// then sends Awake and OnEnable to every active object.
 		public static void EndScene() { EndScene(true); }
+		/// Fills the unset serialized fields now, so the host can set what a job needs on the objects made.
+		public static void FillUnsetFields() { SceneFiller.FillScene(scene); }
 		public static void EndScene(bool fillUnsetFields)
 		{
 			if (fillUnsetFields) SceneFiller.FillScene(scene);
@@ -575,7 +578,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public readonly Type type; public RequireComponent(Type type) { this.type = type; } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
 }

@@ -122,6 +122,8 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			if (type == typeof(Transform) || type == typeof(RectTransform)) return trans;
+			foreach (RequireComponent need in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(need.type) == null) AddComponent(need.type);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.Attach(this);
 			components.Add(c);

@@ -37,7 +37,7 @@ namespace UnityEngine
 		}
 		public static object FromJson(string json, Type type)
 		{
-			if (string.IsNullOrWhiteSpace(json)) return null;
+			if (string.IsNullOrWhiteSpace(json)) throw new ArgumentException("JSON parse error: The document is empty.");
 			if (typeof(Component).IsAssignableFrom(type) || typeof(ScriptableObject).IsAssignableFrom(type))
 				throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
 			object target = New(type);
@@ -47,7 +47,7 @@ namespace UnityEngine
 		public static void FromJsonOverwrite(string json, object objectToOverwrite)
 		{
 			if (objectToOverwrite == null) throw new ArgumentNullException("objectToOverwrite");
-			if (string.IsNullOrWhiteSpace(json)) return;
+			if (string.IsNullOrWhiteSpace(json)) throw new ArgumentException("JSON parse error: The document is empty.");
 			Overwrite(json, objectToOverwrite);
 		}
 
