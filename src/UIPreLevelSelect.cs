@@ -40,6 +40,9 @@ public class UIPreLevelSelect : UIBaseProperty
         // On the first Northern levels the way back stays closed until the tutorial allows it.
         backButton.interactable = !UIRoot.root.tutorial.isDisableStartButtons();
 
+        // The power-up controller fills the slots this level offers; the others stay hidden.
+        powerBlock2.deActivate();
+        powerBlock3.deActivate();
         int stars = 0;
         foreach (PlayerData.Level level in meGameController.CuisineInfo.levels)
         {
