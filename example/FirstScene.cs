@@ -5,6 +5,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using Spine.Unity;
 using UnityStandardAssets.ImageEffects;
 
 public static class FirstScene
@@ -46,19 +47,77 @@ public static class FirstScene
 		levels.iCusineMaxStars = new[] { 180, 180, 288, 288 };
 		levels.iCusineUnlockGems = new int[4];
 
+		var vfx = game.GetComponent<meVFXController>();
+		vfx.vfxObjectPrefabs = new[] {
+			Effect<UIFlyToPos>("Coin_ToHUD"), Effect<UIFlyToPos>("supply"), Effect<UIFlyToPos>("diamond"),
+			Effect<SkeletonAnimation>("BurntFood"), Effect<meEffect>("FoodReady"), Effect<meEffect>("ChoppingEffect"), Effect<meEffect>("Masala_Mix") };
+
 		var ui = new GameObject("UIRoot");
 		ui.AddComponent<AudioSource>();
-		ui.AddComponent<UIRoot>();
-		var popupTexts = new GameObject("InfoPopup").AddComponent<UIPopupInfo>();
-		popupTexts.transform.SetParent(ui.transform);
-		popupTexts.PopUpData = Resources.Load<TextAsset>("PopupTexts");
+		UIRoot root = ui.AddComponent<UIRoot>();
+		// Panels the scene holds twice, for the cuisines and for the event, and the rows they hold more than once.
+		root.preLevelSelect = Part<UIPreLevelSelect>("UIPreLevelSelection", ui);
+		root.holiPreLevelSelect = Part<UIPreLevelSelect>("HoliPreLevelSelection", ui);
+		foreach (UIPreLevelSelect pre in new[] { root.preLevelSelect, root.holiPreLevelSelect })
+		{
+			pre.powerBlock = Part<UIPowerupSlot>("PowerBlock1", pre.gameObject);
+			pre.powerBlock2 = Part<UIPowerupSlot>("PowerBlock2", pre.gameObject);
+			pre.powerBlock3 = Part<UIPowerupSlot>("PowerBlock3", pre.gameObject);
+		}
+		root.resultScreen = Part<UIResultScreen>("UIResultScreen", ui);
+		root.holiUIResultScreen = Part<UIResultScreen>("HoliResultScreen", ui);
+		foreach (UIResultScreen result in new[] { root.resultScreen, root.holiUIResultScreen })
+		{
+			result.Re_coins = Part<UIRewards>("Re_coins", result.gameObject);
+			result.Re_coins_Lose = Part<UIRewards>("Re_coins_Lose", result.gameObject);
+			result.Re_supply = Part<UIRewards>("Re_supply", result.gameObject);
+		}
+		root.worldMap = Part<UIWorldmap>("WorldMap", ui);
+		root.holiLevelSelect = root.worldMap.gameObject.AddComponent<HoliUILevel>();
+		UIPopupInfo info = Part<UIPopupInfo>("InfoPopup", ui);
+		info.PopUpData = Resources.Load<TextAsset>("PopupTexts");
 
 		Engine.FillUnsetFields();
 		// The kitchen is the cuisine prefab's, loaded with a level: the first scene holds none of it.
 		Object.DestroyImmediate(Object.FindObjectOfType<meSectionGeomatry>().gameObject);
 		Object.DestroyImmediate(Object.FindObjectOfType<meKitchenControllerBase>().gameObject);
+		// Panels and popups wait hidden until shown.
+		foreach (UIBaseProperty panel in Object.FindObjectsOfType<UIBaseProperty>()) Hidden(panel.root, panel.animatorRoot);
+		foreach (meUI.UIMonoProperty popup in Object.FindObjectsOfType<meUI.UIMonoProperty>()) Hidden(popup.root);
 		// What the scene's widgets carry beyond their own fields.
-		UIRoot root = ui.GetComponent<UIRoot>();
+		info.UIbonus = new[] { new UIPopupInfo.UIDailyBonusReward { root = new GameObject("Bonus"), icon = Widgets<Image>(1)[0], txCount = Widgets<Text>(1)[0] } };
+		info.popUpSprite = Enumerable.Range(0, 12).Select(i => new PopUpTitleImage()).ToList();
+		root.popups.warning.btnYes.gameObject.AddComponent<Image>();
+		root.popups.warning.btnNo.gameObject.AddComponent<Image>();
+		root.popups.pausemenu.menu.root.AddComponent<Animator>();
+		root.popups.unlockCuisinePopup.contentText = new[] { "", "", "", "" };
+		root.popups.unlockCuisinePopup.iconCuisine = Blanks<Sprite>(4);
+		root.dailyRewardManager.rewards = new[] { new UIPopupInfo.DailyBonusCount { type = UIDailyBonusType.COINS, count = 100 } };
+		IngameHud inGame = root.hud.ingameHud;
+		inGame.lineFills = Widgets<Image>(3).Select(i => i.gameObject).ToArray();
+		inGame.starsFill = Widgets<Image>(3).Select(i => i.gameObject).ToArray();
+		inGame.progressLine = Widgets<Image>(3).Select(i => i.GetComponent<RectTransform>()).ToArray();
+		inGame.customerReferencePoint = Enumerable.Range(0, 6).Select(i => new GameObject("Customer" + i)).ToArray();
+		foreach (UIResultScreen result in new[] { root.resultScreen, root.holiUIResultScreen })
+		{
+			result.stars = Widgets<Image>(3).Select(i => i.gameObject).ToArray();
+			result.vfxStars = Widgets<Image>(3).Select(i => i.gameObject).ToArray();
+			result.starsTouch = Widgets<Image>(3).Select(i => i.gameObject).ToArray();
+			result.starEffects = Widgets<Image>(3).Select(i => i.gameObject).ToArray();
+			result.starLineFills = Widgets<Image>(3).Select(i => i.GetComponent<RectTransform>()).ToArray();
+			result.starLineFillsLose = Widgets<Image>(3).Select(i => i.GetComponent<RectTransform>()).ToArray();
+			result.rewardBox.AddComponent<Image>();
+			foreach (UIRewards row in new[] { result.Re_coins, result.Re_coins_Lose, result.Re_supply })
+				row.txquantity.gameObject.AddComponent<ScoreCounter>();
+		}
+		mePowerUpController powerUps = game.GetComponent<mePowerUpController>();
+		// The ten power-ups, the pre-cooked meal once per cuisine at the places the controller reads it from.
+		EnumPowerUps[] kinds = { EnumPowerUps.Cooking_Boost, EnumPowerUps.Fast_Priya, EnumPowerUps.Guranteed_Tip, EnumPowerUps.Precooked_Meal,
+			EnumPowerUps.Precooked_Meal, EnumPowerUps.No_Burn, EnumPowerUps.Double_Tip, EnumPowerUps.Head_Start, EnumPowerUps.Precooked_Meal, EnumPowerUps.Precooked_Meal };
+		EnumCusine[] meals = { EnumCusine.Northen, EnumCusine.Northen, EnumCusine.Northen, EnumCusine.Southern, EnumCusine.Northen,
+			EnumCusine.Northen, EnumCusine.Northen, EnumCusine.Northen, EnumCusine.Coastal, EnumCusine.IndoChiense };
+		powerUps.PowerData = kinds.Select((kind, i) => new PowerUpsData { id = i, typePower = kind, typeCusine = meals[i], name = kind.ToString(), iPercentageIncrease = 20 }).ToArray();
+		powerUps.availablePowerUps = new PowerUpsData[3];
 		root.splash.disableTime = 2f;
 		root.splash.LoadiingScreen.SetActive(false);
 		root.splash.LoadiingScreen.AddComponent<UIProgressbar>();
@@ -90,6 +149,31 @@ public static class FirstScene
 			foreach (GameObject star in card.stars.Concat(card.starsBase)) star.transform.SetParent(stars.transform);
 		}
 		return page;
+	}
+
+	/// A part of the scene with its own object, under parent.
+	static T Part<T>(string name, GameObject parent) where T : Component
+	{
+		var go = new GameObject(name);
+		go.transform.SetParent(parent.transform);
+		return go.AddComponent<T>();
+	}
+
+	/// An effect prefab of the VFX pool.
+	static meVFXController.VFXObject Effect<T>(string name) where T : Component
+	{
+		GameObject prefab = Resources.Load<GameObject>("Effects/" + name);
+		if (prefab.GetComponent<T>() == null) prefab.AddComponent<T>();
+		return new meVFXController.VFXObject { vfxPrefab = prefab, amountToPool = 10 };
+	}
+
+	static void Hidden(params GameObject[] roots)
+	{
+		foreach (GameObject r in roots)
+		{
+			if (r.GetComponent<Animator>() == null) r.AddComponent<Animator>();
+			r.SetActive(false);
+		}
 	}
 
 	/// Blank art, as the engine stand-in gives for art that is not there.
