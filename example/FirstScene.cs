@@ -42,10 +42,16 @@ public static class FirstScene
 		level.indoChinaData = LoadCuisine("IndoChina");
 
 		new GameObject("Background", typeof(SpriteRenderer), typeof(UIBGScale));
+		new GameObject("AudioController", typeof(AudioSource), typeof(meAudioController));
 		var levels = game.GetComponent<meLevelController>();
 		levels.iCusineUnlockLevels = new[] { 0, 15, 30, 45 };
 		levels.iCusineMaxStars = new[] { 180, 180, 288, 288 };
 		levels.iCusineUnlockGems = new int[4];
+		// The prefabs the level controller makes the player and the plates' raw items from.
+		levels.playerPrefab_Android = PlayerPrefab();
+		levels.rowItemPrefab_Android = Prefab("RawItem", typeof(SpriteRenderer), typeof(Animator), typeof(meFoodItem));
+		// The store's product catalog, as the shop's inspector list holds it.
+		JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("Products").text, game.GetComponent<meIAPData>().allProduct);
 
 		var vfx = game.GetComponent<meVFXController>();
 		vfx.vfxObjectPrefabs = new[] {
@@ -76,6 +82,17 @@ public static class FirstScene
 		root.holiLevelSelect = root.worldMap.gameObject.AddComponent<HoliUILevel>();
 		UIPopupInfo info = Part<UIPopupInfo>("InfoPopup", ui);
 		info.PopUpData = Resources.Load<TextAsset>("PopupTexts");
+		// The recipe popup, with its two order rows (a combo fills both).
+		UIFoodProcess recipe = Part<UIFoodProcess>("FoodProcess", ui);
+		recipe.OrderLayerOne = Part<UIOrderElements>("OrderLayerOne", recipe.gameObject);
+		recipe.OrderLayerTwo = Part<UIOrderElements>("OrderLayerTwo", recipe.gameObject);
+		recipe.OrderLayerOne.id = 1;
+		// The coin and trash labels over the tables and the bin, one per table.
+		Part<UIFeedback>("Feedback", ui).feedbackObject = Widgets<Text>(6).Select(label => label.gameObject).ToArray();
+		root.coinOffer = Part<UIPopupCoinOffer>("CoinOfferPopup", ui);
+		root.coinOffer.coinOfferCards = Enumerable.Range(0, 3).Select(i => Part<UICoinOfferCard>("CoinOfferCard" + (i + 1), root.coinOffer.gameObject)).ToArray();
+		root.comboShop = Part<UIShopCombo>("ComboShop", ui);
+		root.comboCard = Part<UIComboCard>("StarterPackCard", root.comboShop.gameObject);
 
 		Engine.FillUnsetFields();
 		// The kitchen is the cuisine prefab's, loaded with a level: the first scene holds none of it.
@@ -98,6 +115,24 @@ public static class FirstScene
 		inGame.starsFill = Widgets<Image>(3).Select(i => i.gameObject).ToArray();
 		inGame.progressLine = Widgets<Image>(3).Select(i => i.GetComponent<RectTransform>()).ToArray();
 		inGame.customerReferencePoint = Enumerable.Range(0, 6).Select(i => new GameObject("Customer" + i)).ToArray();
+		inGame.timerRoot.AddComponent<Animator>();
+		inGame.pauseButton.AddComponent<Button>();
+		// The supply refill time sits in its own box, which the supply timer shows and hides.
+		var supplyBox = new GameObject("SupplyTimer");
+		supplyBox.transform.SetParent(root.hud.transform);
+		root.hud.worldHud.txTimeSupplyReplnish.transform.SetParent(supplyBox.transform);
+		// Each recipe row: the raw item and up to five steps and the dish, with the arrows between them.
+		foreach (UIOrderElements row in new[] { recipe.OrderLayerOne, recipe.OrderLayerTwo })
+			foreach (UIProcess steps in new[] { row.Initial, row.Dependent, row.Combined })
+			{
+				steps.processImages = Widgets<Image>(7);
+				steps.processIcons = Widgets<Image>(6);
+			}
+		// The level's start and end banners: their animations and Spine titles.
+		UIGameInfo banners = root.popups.gameInfo;
+		banners.startObject.AddComponent<Animator>();
+		banners.endObject.AddComponent<Animator>();
+		banners.startAnimationName = "Start"; banners.idleAnimationName = "Idle"; banners.levelWinANimationName = "Win"; banners.levelLoseANimationName = "Lose";
 		foreach (UIResultScreen result in new[] { root.resultScreen, root.holiUIResultScreen })
 		{
 			result.stars = Widgets<Image>(3).Select(i => i.gameObject).ToArray();
@@ -107,6 +142,8 @@ public static class FirstScene
 			result.starLineFills = Widgets<Image>(3).Select(i => i.GetComponent<RectTransform>()).ToArray();
 			result.starLineFillsLose = Widgets<Image>(3).Select(i => i.GetComponent<RectTransform>()).ToArray();
 			result.rewardBox.AddComponent<Image>();
+			foreach (GameObject button in new[] { result.homeButton, result.replayButtonObject, result.nextButtonObject }) button.AddComponent<Button>();
+			result.potVfx.AddComponent<ParticleSystem>();
 			foreach (UIRewards row in new[] { result.Re_coins, result.Re_coins_Lose, result.Re_supply })
 				row.txquantity.gameObject.AddComponent<ScoreCounter>();
 		}
@@ -124,6 +161,7 @@ public static class FirstScene
 		root.homeScreen.continueCurrentcuisine = Blanks<Sprite>(4);
 		Object.FindObjectOfType<UIBGScale>().spriteImage.sprite = Resources.Load<Sprite>("MainBG");
 		root.levelSelect.dayObjs = Enumerable.Range(0, 8).Select(LevelDay).ToArray();
+		root.levelSelect.cardImageSprite = root.levelSelect.levelScreenBG = Blanks<Sprite>(4);
 		root.shop.SupplyTextTimer.AddComponent<Text>();
 		root.loadingScreen.playObject.AddComponent<Animator>();
 		root.levelSelect.panel.AddComponent<ScrollRect>().content = new GameObject("Days").GetComponent<RectTransform>();
@@ -131,6 +169,82 @@ public static class FirstScene
 		meSpecialOffer offer = Object.FindObjectOfType<meSpecialOffer>();
 		offer.pddata.SetOf1Text2 = new int[1]; offer.pddata.SetOf2Text2 = new int[2]; offer.pddata.SetOf3Text2 = new int[3]; offer.pddata.SetOf4Text2 = new int[4];
 		offer.spdData.SetOf1Text = Widgets<Text>(1); offer.spdData.SetOf2Text = Widgets<Text>(2); offer.spdData.SetOf3Text = Widgets<Text>(3); offer.spdData.SetOf4Text = Widgets<Text>(4);
+		// The store's products the offers and the supplies popup sell (Products.json).
+		offer.specialOfferProductId = "combo_Diwali_Starter";
+		root.popups.outofSupplies.supply_1_id = "supplies_pack_1";
+		root.popups.outofSupplies.OutOfSupplyValue = 10;
+		root.coinOffer.coinOfferCards[0].productID = products.recommended_coin_offer_1;
+		root.coinOffer.coinOfferCards[1].productID = products.recommended_coin_offer_2;
+		root.coinOffer.coinOfferCards[2].productID = products.recommended_coin_offer_3;
+		root.comboCard.productID = products.combo_1;
+		// The restore toast waits hidden until a restored purchase shows it.
+		Hidden(root.popups.restoreToast.root);
+		// The tutorial overlays and the story wait hidden; the focus frame carries its pointer, the arrow its hand animation.
+		Hidden(root.tutorial.root, root.tutorial.tapAndHoldSlider, root.uiCustomTutorial.root, root.hand.root, root.progressiveStory.root, root.storyTextPanel);
+		new GameObject("Pointer_Spine").transform.SetParent(root.tutorial.rectangularFocus);
+		root.tutorial.arrowObj.AddComponent<Spine.Unity.SkeletonGraphic>();
+		foreach (GameObject tab in new[] { root.market.applianceMarket, root.market.decorMarket, root.market.foodMarket }) tab.AddComponent<ScrollRect>();
+		root.cuisineScreen.cardButtonAnim = Widgets<Animator>(4);
+		// The quit dialog and the daily reward wait hidden, the reward's two panels inside it.
+		Hidden(root.gameQuitPanel.root, root.dailyRewardManager.root);
+		// The cloud-sync choice and the settings' sign-in, sign-out and data-reset panels wait hidden.
+		Hidden(root.popups.cloudSyncPopup.root, root.popups.settings.signInPanel, root.popups.settings.signOutPanel, root.popups.settings.dataResetPanel);
+		// The 50-supply gift waits hidden; its message line is a text.
+		info.AnimationPrefeb.SetActive(false);
+		info.suplyTextFeedback.AddComponent<Text>();
+		root.dailyRewardManager.rewardPanel.transform.SetParent(root.dailyRewardManager.root.transform);
+		root.dailyRewardManager.waitingPanel.transform.SetParent(root.dailyRewardManager.root.transform);
+		// The daily challenge: its master task list, the refresh hour (18:00), the rarity shares, and the popup's three slots.
+		game.GetComponent<meDailyChallengeController>().taskMasterList = DailyTasks();
+		var challenge = game.GetComponent<dcOperationManager>();
+		challenge.nextChestOpen = 18; challenge.PercentForCommon = 60; challenge.PercentForRare = 90;
+		UIDailyChallengePopUp slots = root.dailyChallenges;
+		slots.chestSlot = Widgets<Image>(3); slots.taskFillImage = Widgets<Image>(3); slots.cardImage = Widgets<Image>(3); slots.knifes = Widgets<Image>(3);
+		slots.chestText = Widgets<Text>(3); slots.taskCompleteStatus = Widgets<Text>(3); slots.coinCount = Widgets<Text>(3);
+		slots.claimPress = Objects(3); slots.taskBar = Objects(3); slots.slot = Objects(3); slots.slotRoot = Objects(3); slots.coinParticle = Objects(3); slots.completedText = Objects(3);
+		// The four cuisine cards: stars, button art, lock and the unlock animation; their star and gem texts.
+		root.cuisineScreen.card = Enumerable.Range(0, 4).Select(i => new Cards { txStars = Widgets<Text>(1)[0], btn = new GameObject("Card" + (i + 1), typeof(Image)).AddComponent<Button>(),
+			anim = Widgets<Animator>(1)[0], btnImage = Widgets<Image>(1)[0], unlockGraphics = Widgets<SkeletonGraphic>(1)[0], StarsRoot = new GameObject("StarsRoot"), lockObject = new GameObject("Lock"), unlockGemsCostTxt = Widgets<Text>(1)[0] }).ToArray();
+		root.cuisineScreen.cardDetails = Enumerable.Range(0, 4).Select(i => new CardDetails { mxStars = Widgets<Text>(1)[0], unlockStars = Widgets<Text>(1)[0], unlockGems = Widgets<Text>(1)[0] }).ToArray();
+		root.cuisineScreen.introducedSprite = Blanks<Sprite>(4);
+		// The market's tab buttons show their state by sprite.
+		foreach (GameObject tab in new[] { root.market.appliancebutton, root.market.recommdendbasebtn.gameObject, root.market.decorbasebtn.gameObject, root.market.foodbasebtn.gameObject }) tab.AddComponent<Image>();
+		// The market's card slots, as many as the largest cuisine fills: appliances, raw items, decor, and the recommended ones.
+		root.market.AppliancesCards = Enumerable.Range(1, 11).Select(i => Part<UIUpgradeCard>("ApplianceCard" + i, root.market.applianceMarket)).ToArray();
+		root.market.FoodCards = Enumerable.Range(1, 10).Select(i => Part<UIUpgradeCard>("FoodCard" + i, root.market.foodMarket)).ToArray();
+		root.market.DecorCards = Enumerable.Range(1, 4).Select(i => Part<UIUpgradeCard>("DecorCard" + i, root.market.decorMarket)).ToArray();
+		root.market.RecommendedCards = Enumerable.Range(1, 3).Select(i => Part<UIUpgradeCard>("RecommendedCard" + i, root.market.recommendedMarket)).ToArray();
+		root.market.namesMarket = new[] { "UPGRADES", "APPLIANCE", "FOOD", "INTERIOR" };
+		// The settings' four switches, each its own; the event gift box's three opening animations.
+		UISettingsPanel settings = root.popups.settings;
+		settings.toggleMusic = Part<UIToggle>("MusicToggle", settings.root);
+		settings.toggleSFX = Part<UIToggle>("SFXToggle", settings.root);
+		settings.togglePushNoti = Part<UIToggle>("PushToggle", settings.root);
+		settings.toggleGPG = Part<UIToggle>("GPGToggle", settings.root);
+		root.hud.worldHud.dailyChallengeButton.gameObject.AddComponent<Animator>();
+		// The shop and the pause menu wait hidden until opened.
+		Hidden(root.iapData.root, root.popups.pausemenu.menu.root);
+		root.popups.holiRewardPopup.gift1Anim = "Gift1_Open";
+		root.popups.holiRewardPopup.gift2Anim = "Gift2_Open";
+		root.popups.holiRewardPopup.gift3Anim = "Gift3_Open";
+	}
+
+	/// The daily challenge's tasks, as the controller's inspector lists them: all open from the first Northern level,
+	/// rarer tasks asking more for more coins.
+	static System.Collections.Generic.List<meTask> DailyTasks()
+	{
+		var tasks = new[] {
+			(DailyTaskName.earnStars, "Earn 5 stars", 5), (DailyTaskName.serveDrink, "Serve 10 drinks", 10), (DailyTaskName.readRecipe, "Read 3 recipes", 3),
+			(DailyTaskName.collectTip, "Collect 30 coins of tips", 30), (DailyTaskName.burnNoItem, "Finish 2 levels burning nothing", 2), (DailyTaskName.trashNoItem, "Finish 2 levels trashing nothing", 2),
+			(DailyTaskName.earn3Stars, "Win 2 levels with 3 stars", 2), (DailyTaskName.useHeadStart, "Use a head start", 1) };
+		return tasks.Select((t, i) => new meTask { id = i + 1, name = t.Item1.ToString(), taskName = t.Item1, description = t.Item2, taskQuantity = t.Item3,
+			taskType = (TaskType)(i / 3 + 1), rewardCoinCount = new[] { 50, 100, 200 }[i / 3], cusineNumber = 1, levelNumber = 1 }).ToList();
+	}
+
+	/// Plain objects of a widget row, each with its animator.
+	static GameObject[] Objects(int count)
+	{
+		return Widgets<Animator>(count).Select(a => a.gameObject).ToArray();
 	}
 
 	/// A day page of the level select: twelve level cards, each with its stars.
@@ -139,7 +253,7 @@ public static class FirstScene
 		var page = new GameObject("Day" + (day + 1));
 		for (int i = 0; i < 12; i++)
 		{
-			var card = new GameObject("Level" + (day * 12 + i + 1), typeof(Image)).AddComponent<UILevelCard>();
+			var card = new GameObject("Level" + (day * 12 + i + 1), typeof(Image), typeof(Button)).AddComponent<UILevelCard>();
 			card.transform.SetParent(page.transform);
 			card.currentLevel = day * 12 + i + 1;
 			var stars = new GameObject("StarsCollections");
@@ -149,6 +263,27 @@ public static class FirstScene
 			foreach (GameObject star in card.stars.Concat(card.starsBase)) star.transform.SetParent(stars.transform);
 		}
 		return page;
+	}
+
+	/// The player: the character with her two hand plates and the hands-full sign.
+	static GameObject PlayerPrefab()
+	{
+		meContainer hands = Prefab("Player", typeof(PlayerController), typeof(meContainer)).GetComponent<meContainer>();
+		hands.leftHandPlate = Prefab("Player/LeftPlate", typeof(mePlayerPlate));
+		hands.rightHandPlate = Prefab("Player/RightPlate", typeof(mePlayerPlate));
+		hands.handFullObject = Prefab("Player/HandFull", typeof(Animator));
+		foreach (GameObject part in new[] { hands.leftHandPlate, hands.rightHandPlate, hands.handFullObject }) part.transform.SetParent(hands.transform);
+		hands.leftPlate = hands.leftHandPlate.GetComponent<mePlayerPlate>();
+		hands.rightPlate = hands.rightHandPlate.GetComponent<mePlayerPlate>();
+		return hands.gameObject;
+	}
+
+	/// A prefab of the project (an asset, outside the scene until instantiated) with its components.
+	static GameObject Prefab(string name, params System.Type[] components)
+	{
+		GameObject prefab = Resources.Load<GameObject>("Prefabs/" + name);
+		foreach (System.Type type in components) if (prefab.GetComponent(type) == null) prefab.AddComponent(type);
+		return prefab;
 	}
 
 	/// A part of the scene with its own object, under parent.
@@ -198,6 +333,25 @@ public static class FirstScene
 		JsonUtility.FromJsonOverwrite(json, data.foodListObject);
 		JsonUtility.FromJsonOverwrite(json, data.comboItemList);
 		JsonUtility.FromJsonOverwrite(json, data.rawItemList);
+		foreach (object list in new object[] { data.foodListObject, data.comboItemList, data.rawItemList }) BlankArt(list);
 		return data;
+	}
+
+	/// The items' pictures: the data names none, so each is a blank texture of its own.
+	static void BlankArt(object data)
+	{
+		foreach (System.Reflection.FieldInfo field in data.GetType().GetFields())
+		{
+			object value = field.GetValue(data);
+			if (field.FieldType == typeof(Texture2D) && value == null) field.SetValue(data, new Texture2D(128, 128) { name = field.Name });
+			var list = value as System.Collections.IList;
+			if (list != null)
+				for (int i = 0; i < list.Count; i++)
+				{
+					if (field.FieldType == typeof(Texture2D[]) && list[i] == null) list[i] = new Texture2D(128, 128) { name = field.Name };
+					else if (list[i] != null && !(list[i] is Object) && !(list[i] is string) && list[i].GetType().IsClass) BlankArt(list[i]);
+				}
+			else if (value != null && !(value is Object) && !(value is string) && value.GetType().IsClass) BlankArt(value);
+		}
 	}
 }

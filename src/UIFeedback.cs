@@ -37,8 +37,9 @@ public class UIFeedback : MonoBehaviour {
         feedbackObject[id].SetActive(true);
         feedbackObject[id].GetComponentInChildren<Text>().text = string.Empty + val;
 
-        // Each call queues another two second hide that turns off every feedback object, even ones
-        // shown later.
+        // The hide, which turns off every feedback object, is pushed back to two seconds after the
+        // latest call.
+        CancelInvoke("DisableFeedbackCoinCustomer");
         Invoke("DisableFeedbackCoinCustomer", 2.0f);
     }
 

@@ -649,9 +649,7 @@ public class UILevelSelect : UIBaseProperty
 				}
 				
 			case EnumCusine.Coastal:
-				// This compares against 95, while getCurrentDay treats 96 as the end of these
-				// cuisines.
-				if (currentLevelCompleted == 95)
+				if (currentLevelCompleted == 96)
 				{
 					return true;
 				}
@@ -660,7 +658,7 @@ public class UILevelSelect : UIBaseProperty
 				}
 				
 			case EnumCusine.IndoChiense:
-				if (currentLevelCompleted == 95)
+				if (currentLevelCompleted == 96)
 				{
                     return true;
 				}

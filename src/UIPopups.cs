@@ -136,16 +136,14 @@ public class UIPopups : MonoBehaviour
 			return true;
 		}
 
-        // These holi popups are closed, but the method still returns false for them.
         if (holiRewardPopup.root.activeSelf)
             holiRewardPopup.OnHide();
         else
         if (holiEventInfoScreen.root.activeSelf)
             holiEventInfoScreen.OnHide();
         else
-        if (holiEventInfoScreen.root.activeSelf)
-            holiEventInfoScreen.OnHide();
+            return false;
 
-        return false;
+        return true;
 	}
 }

@@ -47,7 +47,7 @@ public class UIResultScreen : UIBaseProperty
     public GameObject reward2XButton;
     public Text txLevelNumber;
     public Text txLevelNumberLose;
-    private Text reward2Xvalue;
+    [SerializeField] private Text reward2Xvalue;
     public SkeletonGraphic priyaWinAnim;
     public SkeletonGraphic priyaLoseAnim;
     public float starAppearanceTime = 0.4f;
@@ -365,6 +365,8 @@ public class UIResultScreen : UIBaseProperty
             // value, times a 1007-unit bar width. For example, a threshold of 500 with pMaxValue
             // 1000 sits at 503.5. The division is floating-point only if pMaxValue is a float.
             starLineFills[i].anchoredPosition = new Vector2(LevelConfigure.getInstance.currentLevel.coinsRequiredForStars[i] / UIRoot.root.hud.pMaxValue * 1007f, starLineFills[i].anchoredPosition.y);
+            // The star lights when the filling bar reaches its marker.
+            scales[i] = starLineFills[i].anchoredPosition.x;
         }
 
         for (int i = 0; i < starLineFillsLose.Length; i++)

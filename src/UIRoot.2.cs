@@ -412,22 +412,20 @@ public class UIRoot : MonoBehaviour
             UIRoot.root.popups.settings.onSignOutNoButtonClick();
             return;
         }
-        // There is no return here, so after hiding this warning the same press carries on to the
-        // checks below.
         if (this.popups.holiEventWarningPopup.root.activeSelf)
         {
             this.popups.holiEventWarningPopup.OnHide();
+            return;
         }
         if (this.popups.unlockCuisinePopup.root.activeSelf)
         {
             this.popups.unlockCuisinePopup.OnHide();
             return;
         }
-        // This also falls through, so closing the daily popup can let a later branch act on the
-        // same press.
         if (this.popups.dailyPopUp.root.activeSelf)
         {
             this.popups.dailyPopUp.OnClose();
+            return;
         }
         if (this.dailyRewardManager.root.activeSelf && !this.dailyRewardManager.isPickOneMore && !UIRoot.root.popups.infopopup.root.activeSelf)
         {
@@ -514,8 +512,6 @@ public class UIRoot : MonoBehaviour
                 }
             }
         }
-        // The last three checks do not return, so more than one of these screens can react to a
-        // single press.
         if (this.preLevelSelect.root.activeSelf && !this.tutorial.isDisableStartButtons())
         {
             this.preLevelSelect.OnBackButton();
@@ -523,11 +519,13 @@ public class UIRoot : MonoBehaviour
             {
                 this.uiCustomTutorial.HideCustomTutorial();
             }
+            return;
         }
         if (this.holiPreLevelSelect.root.activeSelf && !this.tutorial.isDisableStartButtons())
         {
             Debug.Log("press holi back here...");
             this.holiPreLevelSelect.OnBackButton();
+            return;
         }
         if (this.levelSelect.root.activeSelf)
         {

@@ -443,7 +443,7 @@ public class UItutorial : MonoBehaviour
 		}
 		if (obj.GetComponent<meDippingStation>() != null && obj.name == "RedSauceStation")
 		{
-			return "Tap to dip in white sauce...";
+			return "Tap to dip in red sauce...";
 		}
 		if (obj.GetComponent<meDippingStation>() != null && obj.name == "BlackSauceStation")
 		{
@@ -713,9 +713,8 @@ public class UItutorial : MonoBehaviour
 		{
 			rectangularFocus.sizeDelta = new Vector2(230f, 320f);
 			rectangularFocus.transform.localPosition = new Vector2(-213f, 5f);
-			// Subtracted, not assigned: each visit to UpgradeButton moves the pointer another 60
-			// units down. Other targets reset it to a fixed spot.
-			rectangularFocus.transform.Find("Pointer_Spine").localPosition -= new Vector3(0f, 60f, 0f);
+			// 60 units below the spot other targets use.
+			rectangularFocus.transform.Find("Pointer_Spine").localPosition = new Vector3(8.7f, -72.3f, 0f);
 		}
 		else
 		{
@@ -757,9 +756,8 @@ public class UItutorial : MonoBehaviour
 	{
 		if (objUI != null && (bool)objUI.GetComponent<Button>())
 		{
-			// A listener is added each time this object becomes the target and is never removed
-			// here. A button reused across steps or tutorials collects several listeners, and one
-			// click then fires onProcessComplete more than once.
+			// A listener is added each time this object becomes the target; the click removes it
+			// again (ProceedTutorialProcess).
 			objUI.GetComponent<Button>().onClick.AddListener(delegate
 			{
 				ProceedTutorialProcess(objUI);
@@ -775,6 +773,7 @@ public class UItutorial : MonoBehaviour
 
 	private void ProceedTutorialProcess(GameObject tObj)
 	{
+		tObj.GetComponent<Button>().onClick.RemoveAllListeners();
 		if (tObj.name == "UpgradeButton" || tObj.name == "buttonDeliver")
 		{
 			meGameController.CuisineInfo.listUiTutorialID.Add(CurrentUITutorialData.id);

@@ -378,21 +378,20 @@ public class meCustomer : MonoBehaviour, meInterface.IReference
         {
             customerSkeleton.state.SetAnimation(0, idleAnimation, true);
         }
-        // When an eating or drinking clip ends, the pose goes back to the mood that matches the
-        // remaining wait time. Only the calm branch resets the state to Idle, so a sad or angry
-        // guest stays in Eating or Drinking.
+        // When an eating or drinking clip ends, the guest is Idle again and the pose goes back to
+        // the mood that matches the remaining wait time.
         if (trackEntry.Animation.Name.Equals(drinkAnimation) ||
             trackEntry.Animation.Name.Equals(eatAnimation) ||
             trackEntry.Animation.Name.Equals(eatAnimationAlt)
             )
         {
+            customerState = CustomerState.Idle;
             if (cutomerValues.customerWaitTime > customerAngryTime && cutomerValues.customerWaitTime <= customerSadTime)
                 customerSkeleton.state.SetAnimation(0, sadAnimationAlt, true);
             else if (cutomerValues.customerWaitTime <= customerAngryTime)
                 customerSkeleton.state.SetAnimation(0, angryAnimationAlt, true);
             else
             {
-                customerState = CustomerState.Idle;
                 customerSkeleton.state.SetAnimation(0, idleAnimation, true);
             }
         }
@@ -1053,13 +1052,12 @@ private IEnumerator ShowOrder()
     #region LongPressFood
 
     /// <summary>
-    /// CancelInvoke cancels every pending Invoke on this component, including a scheduled Disappear
-    /// or ThinkForOrder, not only the long press.
+    /// Only the pending long press is cancelled; a scheduled Disappear or ThinkForOrder stays.
     /// </summary>
     public void PointerUp()
     {
         longPressOn = false;
-        CancelInvoke();
+        CancelInvoke("LongPressEvent");
 		if (meGameController.controller.gameState == meGameController.GameState.TutorialIngame && meGameController.CurrentCusine == EnumCusine.Northen && meGameController.CuisineInfo.currentLevel == 3) {
 			TapAndHoldProgressBar.instance.StopPregressBar ();
 		}

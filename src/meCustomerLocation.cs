@@ -194,10 +194,10 @@ public class meCustomerLocation : MonoBehaviour, meInterface.IReference
                     AddCoins(additionalEarning + toppingCoin + meLevelController.instance.getLevelUpgrade(sItem.foodItem.rawItemId)[meContainer.Contain.GetItemUpgradeLevelByID(sItem.foodItem.rawItemId)].coinsPerPotion);
                     ResetPlateItem(sItem);
 
-                    // Southern always reports tutorial progress on a serve; other cuisines only do
-                    // so in tutorials past level 1.
-                    if (meGameController.CurrentCusine == EnumCusine.Southern ||
-                        (meGameController.CuisineInfo.currentLevel > 1 && meGameController.controller.isInGameTutorial()))
+                    // In a tutorial, Southern reports progress on every serve; other cuisines only
+                    // past level 1.
+                    if ((meGameController.CurrentCusine == EnumCusine.Southern || meGameController.CuisineInfo.currentLevel > 1) &&
+                        meGameController.controller.isInGameTutorial())
                         meTutorialHandler.onProcessComplete();
                 }
             }
@@ -414,7 +414,7 @@ public class meCustomerLocation : MonoBehaviour, meInterface.IReference
 		if(meGameController.controller.isInGameTutorial())
 			meTutorialHandler.onProcessComplete();
 
-		Invoke("PlayCoinFeedback" , 0.5f);
+		StartCoroutine(PlayCoinFeedback());
 
 		// When the game was quit mid-level, coins are neither banked nor shown, but the pile is
 		// still hidden and the seat freed.
@@ -423,7 +423,6 @@ public class meCustomerLocation : MonoBehaviour, meInterface.IReference
             MeCoinCounter.IncrementCoinScore(coins + tips);
             MeCoinCounter.IncrementTipsScore(tips);
 		UIFeedback.Instance.SetFeedbackAt(UIRoot.root.hud.ingameHud.customerReferencePoint[locationIndex].transform.position,false,coins+tips,locationIndex);
-		StartCoroutine(PlayCoinFeedback());
 		meAudioController.Instance.PlayLocationAudio(source, source.clip,false);
 		}
 		customerCoins.SetActive(false);

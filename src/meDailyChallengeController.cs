@@ -50,8 +50,8 @@ public class meDailyChallengeController : MonoBehaviour
         {
             using (FileStream stream = File.Open(dataPath, FileMode.Open))
             {
-                // An empty file skips loading, so the available list stays empty until something
-                // fills it.
+                // An empty file (a save cut short) is not read; the available list is filled
+                // from the master list instead.
                 if (stream.Length > 0)
                 {
                     // On a parse failure, the empty lists created in Awake are kept.
@@ -67,6 +67,10 @@ public class meDailyChallengeController : MonoBehaviour
                         dailyData.avaliableList.Clear();
                         dailyData.avaliableList.AddRange(taskMasterList);
                     }
+                }
+                else
+                {
+                    dailyData.avaliableList.AddRange(taskMasterList);
                 }
             }
         }

@@ -261,7 +261,7 @@ public class meLevelController : MonoBehaviour
         if (meGameController.CurrentCusine == EnumCusine.Coastal)
             DisableSpecialRawItem();
         // Listeners are told that the level data has loaded only after every plate is filled.
-        Events.onLevelDataLoaded();
+        Events.onLevelDataLoaded?.Invoke();
     }
 
     /// <summary>

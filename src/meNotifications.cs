@@ -157,14 +157,9 @@ public class meNotifications : MonoBehaviour
 		else if (System.DateTime.Now.Hour == 10)
 		{
 			sec = 60 - System.DateTime.Now.Second;
-			// During minutes 0 and 1 of the 10 o'clock hour, totalTime is not assigned. The method
-			// then returns whatever the shared field last held.
-			if (System.DateTime.Now.Minute > 1)
-			{
-				min = 59 - System.DateTime.Now.Minute;
-				// 82800 s is 23 h. At 10:30:15 this gives 23 h 29 min 45 s until tomorrow's 10:00.
-				totalTime = 82800 + (min * 60) + sec;
-			}
+			min = 59 - System.DateTime.Now.Minute;
+			// 82800 s is 23 h. At 10:30:15 this gives 23 h 29 min 45 s until tomorrow's 10:00.
+			totalTime = 82800 + (min * 60) + sec;
 		}
 		else if (System.DateTime.Now.Hour > 10)
 		{
@@ -201,12 +196,8 @@ public class meNotifications : MonoBehaviour
 		else if (System.DateTime.Now.Hour == 18)
 		{
 			sec = 60 - System.DateTime.Now.Second;
-			if (System.DateTime.Now.Minute > 1)
-			{
-				min = 59 - System.DateTime.Now.Minute;
-				// During minutes 0 and 1 of 18:00, the previous totalTime is returned unchanged.
-				totalTime = 82800 + (min * 60) + sec;
-			}
+			min = 59 - System.DateTime.Now.Minute;
+			totalTime = 82800 + (min * 60) + sec;
 		}
 		else if (System.DateTime.Now.Hour > 18)
 		{

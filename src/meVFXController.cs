@@ -27,13 +27,14 @@ public class meVFXController : MonoBehaviour
 		vfxController = this;
 	}
     /// <summary>
-    /// Uses only pooled copies. When a pool is empty, it returns null and no effect plays.
+    /// When a pool is empty a new copy is made, named like the pooled ones so it can come back.
     /// </summary>
     public static GameObject PlayEffects(string effName,Vector3 pos)
     {
-        GameObject eff=	vfxController.GetObjectForType(effName, true);
+        GameObject eff=	vfxController.GetObjectForType(effName, false);
        if(eff!=null)
         { eff.transform.position = pos;
+          eff.name = effName;
         }
         return eff;
     }

@@ -72,11 +72,15 @@ public class me_LocalNotificationController {
 			int rem = (meGameController.playerDaya.supplyMaxAmount-meGameController.playerDaya._supplies)%meGameController.playerDaya.supplyGenerationUnits; 
 			if(rem>0)
 				intRemax = intRemax + 1;
-			// With 2 units of 600 s each and 120 s left, this gives 1080 s.
+			// What is left of the current unit plus the whole units after it: with 2 units of 600 s
+			// each and 120 s left, this gives 720 s.
 			if(intRemax>1)
-				Totalseconds = (intRemax*meGameController.playerDaya.supplyunitGenerationTime)-Totalseconds;
+				Totalseconds = ((intRemax-1)*meGameController.playerDaya.supplyunitGenerationTime)+Totalseconds;
 			if(!meGameController.playerDaya.isUnlimitedLifePurchased)
+			{
 				Debug.Log("Local Noti 3 supplies :: Notification start");
+				setLocalNotification(Msg.msg_EnoughSuppliesNew.Value,Totalseconds);
+			}
 		}
 	}
 	public void setDailyChallegneNotification()

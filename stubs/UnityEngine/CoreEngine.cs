@@ -314,11 +314,13 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		/// Calls a method by name the way SendMessage does; false when the object has no such method.
+		/// Calls a method by name the way SendMessage and Invoke do (a method returning IEnumerator runs
+		/// as a coroutine); false when the object has no such method.
 		internal static bool CallMessage(Object target, string name, object value)
 		{
 			if (FindMethod(target.GetType(), name, value) == null) return false;
-			Call(target, name, value, false);
+			object r = Call(target, name, value, false);
+			if (r is IEnumerator && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, (IEnumerator)r, name);
 			return true;
 		}
 		internal static IEnumerator CallEnumerator(MonoBehaviour target, string name, object value)

@@ -20,6 +20,9 @@ public abstract class GameTest : IDisposable
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Application.platform = RuntimePlatform.Android;
 		meGameController.playerDaya = null;
+		// A new process starts on the Northern cuisine; the chosen cuisine is static and outlives a scene.
+		typeof(meGameController).GetField("currentGameCusine", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, EnumCusine.Northen);
+		typeof(meGameController).GetField("currentCuisineIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 		foreach (FieldInfo f in typeof(Events).GetFields(BindingFlags.Public | BindingFlags.Static))
 			if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
 	}

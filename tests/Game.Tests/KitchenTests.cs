@@ -1,16 +1,236 @@
-using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
+/// A level played in the Northern kitchen: customers and their orders, cooking at the stations, serving
+/// and collecting the pay, power-ups and the recipe popup. Every action is a tap the player makes.
 public class KitchenTests : GameTest
 {
-	[Fact]
-	public void Explore()
+	/// The game started for a player who has won the first levels (so no tutorial runs), with the kitchen
+	/// loaded.
+	Kitchen Open(int levelsWon = 3)
 	{
 		StartGame(5f);
-		foreach (var t in new Type[]{typeof(meAudioController), typeof(meCustomerGenerator), typeof(meVFXController), typeof(mePowerUpController), typeof(UIFeedback), typeof(TapAndHoldProgressBar), typeof(meSectionGeomatry), typeof(meKitchenControllerBase), typeof(PlayerController), typeof(meContainer), typeof(AssignTask), typeof(dcOperationManager), typeof(UIFoodProcess), typeof(meTutorialHandler), typeof(meCoastalAdons)})
-			Console.WriteLine("EXPLORE " + t.Name + " " + (UnityEngine.Object.FindObjectOfType(t) != null));
-		Console.WriteLine("EXPLORE player " + (meLevelController.instance.PlayerObject != null));
+		PlayerData.CuisineData northern = meGameController.CuisineInfo;
+		for (int i = 1; i <= levelsWon; i++) northern.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
+		northern.totalLevelPlayed = levelsWon;
+		northern.isBurnTutorialFinish = true;
+		Kitchen kitchen = Kitchen.Load();
+		Engine.RunSeconds(1.5f);
+		return kitchen;
+	}
+
+	static meFoodItem[] Held(Kitchen k)
+	{
+		return k.Hands.GetComponentsInChildren<meFoodItem>();
+	}
+
+	/// Once the first customer has ordered, cooks their Paneer Tikka on the tandoor and serves it.
+	static void CookAndServe(Kitchen k)
+	{
+		Engine.RunSeconds(4f);
+		k.Tap(k.plates[0]);
+		k.Tap(k.tandoor);
+		Engine.RunSeconds(3f);
+		k.Tap(k.tandoor);
+		k.Tap(k.table);
+	}
+
+	/// Job 5: customers come one after another to the table and order; unserved, they lose patience and
+	/// leave angry, and once nobody is left the level ends on the result screen.
+	[Fact]
+	public void UnservedCustomersLeaveAngryAndTheLevelEnds()
+	{
+		Kitchen k = Open();
+		// Customers who wait only 3 s (the kitchen's customer kinds share one prefab).
+		k.generator.customerPrefabs[0].GetComponent<meCustomer>().cutomerCuisineSpecificValues[0].customerWaitTime = 3f;
+		k.Play(1);
+		Engine.RunSeconds(4.6f);
+
+		meCustomer first = k.Seat.getCustomer();
+		Assert.Equal("Paneer Tikka", first.getItem().itemName);
+		Assert.True(k.table.tableObject.root.activeSelf);
+		Assert.Equal(" 3", Root.hud.ingameHud.customerCount.text);
+		Assert.Equal("01:29", Root.hud.ingameHud.timerText.text);
+
+		Engine.RunSeconds(3.5f);
+		Assert.True(k.generator.customerGoneAngry);
+		Assert.NotSame(first, k.Seat.getCustomer());
+
+		Engine.RunSeconds(15f);
+		Assert.Equal(4, k.generator.TotalCustomersApper);
+		Assert.Equal(0, k.generator.TotalServedCustomers);
+		Assert.Equal(meGameController.GameState.End, meGameController.controller.gameState);
+		Assert.True(Root.resultScreen.root.activeSelf);
+	}
+
+	/// Job 6: a raw item from its plate cooks on the tandoor, burns when left there, and is taken back.
+	[Fact]
+	public void FoodLeftOnTheTandoorCooksThenBurns()
+	{
+		Kitchen k = Open();
+		k.Play(1);
+		k.Tap(k.plates[0]);
+		k.Tap(k.tandoor);
+		Assert.Empty(Held(k));
+
+		Engine.RunSeconds(3f);
+		Assert.Equal(meFoodItem.iStates.COOKED, k.tandoor.item.currentFoodState);
+		Assert.Equal(-1, k.tandoor.item.nextPID);
+		Engine.RunSeconds(2f);
+		Assert.Equal(meFoodItem.iStates.BURENED, k.tandoor.item.currentFoodState);
+		Assert.Equal(1, meAnalyticsManager.Instance.ItemBurenCount);
+
+		k.Tap(k.tandoor);
+		Assert.Equal(meFoodItem.iStates.BURENED, Held(k).Single().currentFoodState);
+		Assert.Null(k.tandoor.item);
+	}
+
+	/// Job 6: onion is chopped on the board, goes to the chopped-food pot, and from there to the hand.
+	[Fact]
+	public void ChoppedOnionGoesToThePotThenTheHand()
+	{
+		Kitchen k = Open(9);
+		meGameController.CuisineInfo.listPIdsIntroduced.Add((int)DataConst.enNorthenAppliance.Chopping);
+		meGameController.CuisineInfo.rawItemIds.Add(4);
+		k.Play(1);
+		k.Tap(k.plates[0]);
+		Assert.Equal("Onion Pakora", Held(k).Single().foodItem.itemName);
+
+		k.Tap(k.chopper);
+		Engine.RunSeconds(2.1f);
+		Assert.Equal(meFoodItem.processState.CHOPPED, k.pot.getItem().pTextureState);
+
+		k.Tap(k.pot);
+		meFoodItem onion = Held(k).Single();
+		Assert.Equal(meFoodItem.processState.CHOPPED, onion.pTextureState);
+		Assert.Equal(5, onion.nextPID);
+		Assert.Null(k.pot.getItem());
+	}
+
+	/// Job 6: the bin takes the worst item in the hands first (burnt before raw) and charges its wastage.
+	[Fact]
+	public void TheBinTakesTheBurntItemFirstAndChargesItsWaste()
+	{
+		Kitchen k = Open();
+		k.Play(1);
+		k.Tap(k.plates[0]);
+		k.Tap(k.tandoor);
+		Engine.RunSeconds(5f);
+		k.Tap(k.tandoor);
+		k.Tap(k.plates[0]);
+
+		k.Tap(k.bin);
+		Assert.Equal(meFoodItem.iStates.NONE, Held(k).Single().currentFoodState);
+		Engine.RunSeconds(0.2f);
+		Assert.Equal("-2", UIFeedback.Instance.textWithCoin.text);
+		Assert.Equal(1, Root.resultScreen.foodTrashCount);
+		Assert.Equal(-2, Root.resultScreen.foodTrashAmount);
+	}
+
+	/// Job 7: a cooked dish served to the waiting customer is eaten and paid for; the pile with the tip
+	/// shows on the table, and a tap collects it into the level's coins.
+	[Fact]
+	public void ServedDishIsPaidAndCollected()
+	{
+		Kitchen k = Open();
+		k.Play(1);
+		CookAndServe(k);
+		meCustomer customer = k.Seat.getCustomer();
+		Assert.Equal(12, k.table.coins);
+		Assert.Empty(Held(k));
+		Engine.RunSeconds(1.5f);
+		Assert.True(k.table.isCoinAvailable());
+		Assert.Equal("2", k.table.tipText.text);
+
+		k.Tap(k.table);
+		Assert.Equal(14, MeCoinCounter.getCurrentCoins());
+		Assert.Equal(2, MeCoinCounter.getCurrentTips());
+		Assert.Equal("14", UIFeedback.Instance.feedbackObject[0].GetComponent<Text>().text);
+		Assert.Equal(1, k.generator.TotalServedCustomers);
+		Engine.RunSeconds(1f);
+		Assert.True(customer == null);
+		Assert.NotNull(k.Seat.getCustomer());
+	}
+
+	/// Job 7: a customer who only wants a drink (in a level of drinks only) is served a glass from the
+	/// dispenser and pays for it.
+	[Fact]
+	public void ServedDrinkIsPaid()
+	{
+		Kitchen k = Open();
+		k.SelectLevel(1);
+		LevelConfigure.Level level = LevelConfigure.getInstance.currentLevel;
+		level.customerWithOnlyDrink = level.totalNumberOfCustomersToServe;
+		Root.preLevelSelect.OnPlayButton();
+		Engine.RunSeconds(5f);
+		Assert.True(k.Seat.getCustomer().isCustomerWantsaDrink());
+
+		k.Tap(k.drinks);
+		Assert.NotNull(k.Hands.GetComponentInChildren<meDrink>());
+		k.Tap(k.table);
+		Assert.Equal(5, k.table.coins);
+		Assert.False(k.Seat.getCustomer().isCustomerWantsaDrink());
+		Engine.RunSeconds(1.5f);
+		Assert.True(k.table.isCoinAvailable());
+	}
+
+	/// Job 13: a power-up bought with gems on the pre-level screen is switched on when the level starts:
+	/// the fast player walks 7.5 units a second instead of 5.
+	[Fact]
+	public void PowerUpBoughtBeforeTheLevelIsOnInTheLevel()
+	{
+		Kitchen k = Open();
+		k.SelectLevel(3);
+		UIPowerupSlot slot = Root.preLevelSelect.powerBlock2;
+		Assert.Equal(EnumPowerUps.Fast_Priya, slot.powerUpData.typePower);
+		slot.OnGemPurchase();
+		slot.OnReadyButton();
+		Assert.Equal(0, Player._gems);
+
+		Root.preLevelSelect.OnPlayButton();
+		Engine.RunSeconds(3.5f);
+		k.Player.OnTap(k.bin.gameObject);
+		Engine.RunSeconds(1f);
+		Assert.InRange(k.Player.transform.position.x, 7f, 8f);
+	}
+
+	/// Job 18: holding a waiting customer opens the recipe of its order and pauses the game; a short tap
+	/// does not.
+	[Fact]
+	public void LongPressOnACustomerShowsTheRecipe()
+	{
+		Kitchen k = Open();
+		k.Play(1);
+		Engine.RunSeconds(4.6f);
+		GameObject customer = k.Seat.getCustomer().gameObject;
+
+		k.Player.OnPress(customer);
+		Engine.RunSeconds(0.2f);
+		k.Player.OnRelease(customer);
+		Engine.RunSeconds(0.5f);
+		Assert.False(Root.popups.foodProcess.root.activeSelf);
+
+		k.Player.OnPress(customer);
+		Engine.RunSeconds(0.6f);
+		Assert.True(Root.popups.foodProcess.root.activeSelf);
+		Assert.Equal("Paneer Tikka", Root.popups.foodProcess.headerText.text);
+		Assert.Equal(meGameController.GameState.Pause, meGameController.controller.gameState);
+	}
+
+	/// Job 18: a tap on a customer who is eating does not keep them from leaving and paying.
+	[Fact]
+	public void TapOnAnEatingCustomerStillLetsThemPay()
+	{
+		Kitchen k = Open();
+		k.Play(1);
+		CookAndServe(k);
+
+		GameObject customer = k.Seat.getCustomer().gameObject;
+		k.Player.OnPress(customer);
+		k.Player.OnRelease(customer);
+		Engine.RunSeconds(1.5f);
+		Assert.True(k.table.isCoinAvailable());
 	}
 }

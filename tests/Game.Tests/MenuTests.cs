@@ -1,0 +1,450 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// Jobs 3 (cuisines), 4 (level select and start), 8 (result), 9 (market), 19 (settings),
+/// 20 (pause, back key, quit) and 24 (the Holi event), from the first scene through the handlers a tap calls.
+public class MenuTests : GameTest
+{
+	/// A returning player's save: the Northern levels won with these stars, the level after them
+	/// played once, paneer and chicken on the plates, the market tutorials seen. Loaded by the start, then the home screen is up.
+	void StartAsPlayer(params int[] northernStars)
+	{
+		var save = new PlayerData();
+		save.Init();
+		PlayerData.CuisineData northern = save.CuisinData[0];
+		for (int i = 0; i < northernStars.Length; i++)
+			northern.levels.Add(new PlayerData.Level { levelNumber = i + 1, levelStars = northernStars[i] });
+		northern.totalLevelPlayed = northernStars.Length + 1;
+		northern.rawItemIds.AddRange(new[] { 2, 3 });
+		northern.listUiTutorialID.AddRange(new[] { 2, 3, 10 });
+		save.iCurrentStars[0] = northernStars.Sum();
+		meGameController.playerDaya = save;
+		// The cuisine played last is static and outlives the engine's reset.
+		meGameController.CurrentCusine = EnumCusine.Northen;
+		StartGame(6f);
+	}
+
+	/// Levels 1 (3 stars) and 2 (2 stars) won, 3 played; the Northern card chosen, its kitchen loaded.
+	void AtNorthernLevelSelect()
+	{
+		StartAsPlayer(3, 2);
+		Kitchen.Load();
+		new GameObject("CustomerGC").AddComponent<meCustomerGC>();
+		Root.cuisineScreen.OnCardSelectPlay(1);
+		Engine.RunSeconds(2f);
+	}
+
+	static UILevelCard Card(int level)
+	{
+		return Root.levelSelect.dayObjs[0].transform.GetChild(level - 1).GetComponent<UILevelCard>();
+	}
+
+	void Play(int level, int coins, int tips)
+	{
+		Root.levelSelect.OnLevelSelect(Card(level));
+		Engine.RunSeconds(0.5f);
+		Root.preLevelSelect.OnPlayButton();
+		Engine.RunSeconds(1f);
+		// The level's coin counter is static too; a fresh start has it at 0.
+		MeCoinCounter.resetCoins();
+		MeCoinCounter.IncrementCoinScore(coins);
+		MeCoinCounter.IncrementTipsScore(tips);
+	}
+
+	static void Escape()
+	{
+		Input.PressKey(KeyCode.Escape);
+		Engine.RunFrames(1);
+	}
+
+	// Job 3
+	[Fact]
+	public void LockedCuisineIsBoughtWithGemsOnlyWhenThePlayerHasEnough()
+	{
+		StartGame(6f);
+		Root.homeScreen.SelectCuisineButton();
+		Engine.RunSeconds(1f);
+		UICuisineScreen screen = Root.cuisineScreen;
+		Assert.True(screen.root.activeSelf);
+		// Southern needs 15 stars; 15 short gives 1 × 13 × 2 gems.
+		Assert.Equal("26", screen.cardDetails[1].unlockGems.text);
+
+		screen.OnSelectedCuisine(2);
+		Assert.Equal("SOUTHERN DELIGHT", Root.popups.unlockCuisinePopup.cuisineName.text);
+		Root.popups.unlockCuisinePopup.OnUnlockButton();
+		Assert.True(Root.popups.uiinsufficienGems.root.activeSelf);
+		Assert.Equal(20, Player._gems);
+		Assert.False(Player.CuisinData[1].isCuisineIntroduced);
+
+		Root.popups.uiinsufficienGems.OnHide();
+		Player._gems = 30;
+		screen.OnSelectedCuisine(2);
+		Root.popups.unlockCuisinePopup.OnUnlockButton();
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(4, Player._gems);
+		Assert.True(Player.CuisinData[1].isCuisineIntroduced);
+		Assert.False(Root.popups.unlockCuisinePopup.root.activeSelf);
+		Assert.True(screen.card[1].btn.interactable);
+		Assert.False(screen.card[1].lockObject.activeSelf);
+	}
+
+	[Fact]
+	public void CuisineOpensFreeOnceTheStarsAreEarned()
+	{
+		StartAsPlayer(3, 3, 3, 3, 3);
+		Root.homeScreen.SelectCuisineButton();
+		Engine.RunSeconds(1f);
+
+		UICuisineScreen screen = Root.cuisineScreen;
+		Assert.True(screen.card[1].btn.interactable);
+		Assert.False(screen.card[1].lockObject.activeSelf);
+		Assert.False(screen.card[2].btn.interactable);
+		Assert.Equal(20, Player._gems);
+	}
+
+	// Job 4
+	[Fact]
+	public void LevelSelectShowsStarsAndLocksAndPlayStartsTheChosenLevel()
+	{
+		AtNorthernLevelSelect();
+		Assert.True(Root.levelSelect.root.activeSelf);
+		Assert.Equal(new[] { 3, 2, 0, 0 }, Enumerable.Range(1, 4).Select(l => Card(l).stars.Count(s => s.activeSelf)));
+		Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(1, 4).Select(l => Card(l).GetComponent<UnityEngine.UI.Button>().interactable));
+
+		Root.levelSelect.OnLevelSelect(Card(3));
+		Engine.RunSeconds(0.1f);
+		Assert.True(Root.preLevelSelect.root.activeSelf);
+		Assert.Same(Root.preLevelSelect.gameObject, Root.navigations.LastRoot);
+		Assert.Equal(3, LevelConfigure.getInstance.currentLevel.levelNumber);
+		// Level 3 asks for 4 + 4 dishes and offers the cooking boost from the start.
+		Assert.Equal(8, LevelConfigure.getInstance.configuredItems.Count);
+		Assert.Equal(EnumPowerUps.Cooking_Boost, Root.preLevelSelect.powerBlock.powerUpData.typePower);
+
+		Root.preLevelSelect.OnPlayButton();
+		Assert.Equal(40, Player._supplies);
+		Assert.Equal(meGameController.GameState.InGame, meGameController.controller.gameState);
+		Assert.Equal(1, Root.preLevelSelect.LevelsPlayedInCurrentSession);
+		Assert.True(Root.hud.ingameHud.root.activeSelf);
+	}
+
+	// Job 8
+	[Fact]
+	public void TimeOverShowsTheWinAndSavesStarsAndCoinsThenNextOpensTheMarket()
+	{
+		AtNorthernLevelSelect();
+		// Level 3 gives stars at 35, 70 and 100 coins.
+		Play(3, 80, 10);
+		int coins = Player._coins;
+		meGameController.controller.ReportTimeOver();
+		Engine.RunSeconds(1f);
+
+		UIResultScreen result = Root.resultScreen;
+		Assert.Equal(meGameController.GameState.End, meGameController.controller.gameState);
+		Assert.True(result.root.activeSelf);
+		Assert.True(result.gameWinObject.activeSelf);
+		Assert.False(result.gameLoseObject.activeSelf);
+		Assert.Equal("80", result.coinsEarned.text);
+		Assert.Equal("10", result.tipsEarned.text);
+		Assert.Equal(coins + 80, Player._coins);
+		Assert.Equal(2, Player.CuisinData[0].levels.Single(l => l.levelNumber == 3).levelStars);
+		Assert.Equal(3, Player.cuisine1MaxCompletedLevel);
+
+		result.OnNextButton();
+		Engine.RunSeconds(0.5f);
+		Assert.False(result.root.activeSelf);
+		Assert.True(Root.market.root.activeSelf);
+	}
+
+	[Fact]
+	public void ReplayWithFewerStarsKeepsTheBestAndRestartReopensThePreLevelScreen()
+	{
+		AtNorthernLevelSelect();
+		// Level 2 (2 stars saved) gives one star at 25 coins.
+		Play(2, 30, 0);
+		meGameController.controller.ReportTimeOver();
+		Engine.RunSeconds(1f);
+		Assert.True(Root.resultScreen.gameWinObject.activeSelf);
+		Assert.Equal(2, Player.CuisinData[0].levels.Single(l => l.levelNumber == 2).levelStars);
+
+		Root.resultScreen.onRestartButtonPressed();
+		Engine.RunSeconds(0.5f);
+		Assert.False(Root.resultScreen.root.activeSelf);
+		Assert.True(Root.preLevelSelect.root.activeSelf);
+		Assert.Equal(0, MeCoinCounter.getCurrentCoins());
+	}
+
+	// Job 9
+	void AtNorthernMarket()
+	{
+		StartAsPlayer(3, 3, 3, 3);
+		Kitchen.Load();
+		Root.cuisineScreen.OnCardSelectPlay(1);
+		Engine.RunSeconds(2f);
+		Root.levelSelect.OnMarket();
+		Engine.RunSeconds(0.5f);
+		Assert.True(Root.market.root.activeSelf);
+	}
+
+	static UIUpgradeCard FoodCard(string name)
+	{
+		return Root.market.FoodCards.Single(c => c.gameObject.activeSelf && c.txName.text == name);
+	}
+
+	[Fact]
+	public void FoodUpgradeIsBoughtWithCoins()
+	{
+		AtNorthernMarket();
+		Player._coins = 1000;
+		UIUpgradeCard paneer = FoodCard("Paneer");
+		Assert.Equal("250", paneer.txCoinCost.text);
+
+		paneer.OnUpgradeButton();
+		Assert.Equal(750, Player._coins);
+		Assert.Equal(1, meGameController.controller.GetItemUpgrade(2).upgradeLevel);
+		Assert.False(Root.popups.inSufficientCoinPopup.root.activeSelf);
+		Engine.RunSeconds(1f);
+		Assert.Equal("600", paneer.txCoinCost.text);
+	}
+
+	[Fact]
+	public void CoinShortfallWithoutAVideoOffersGemsThatPayTheRest()
+	{
+		AtNorthernMarket();
+		// No video to offer: the gems are.
+		Application.internetReachability = NetworkReachability.NotReachable;
+		UIUpgradeCard paneer = FoodCard("Paneer");
+		paneer.OnUpgradeButton();
+
+		UIInsufficientCoin popup = Root.popups.inSufficientCoinPopup;
+		Assert.True(popup.root.activeSelf);
+		Assert.Same(paneer, popup.uiUpgradeCard);
+		Assert.Equal(50, meGameController.controller.totalCoinDiffMarkt);
+		Assert.Equal(1, meGameController.controller.gemCostMarket);
+		Assert.True(popup.gemButton.activeSelf);
+		Assert.Equal(200, Player._coins);
+		Assert.Equal(0, meGameController.controller.GetItemUpgrade(2).upgradeLevel);
+
+		popup.OnGemButtonClicked();
+		Assert.False(popup.root.activeSelf);
+		Assert.Equal(0, Player._coins);
+		Assert.Equal(19, Player._gems);
+		Assert.Equal(1, meGameController.controller.GetItemUpgrade(2).upgradeLevel);
+	}
+
+	// Job 19
+	[Fact]
+	public void SettingsMuteTheMusicShowCreditsAndOpenLinks()
+	{
+		StartGame(6f);
+		Application.lastOpenedURL = null;
+		Root.homeScreen.OnSettingsButton();
+		UISettingsPanel settings = Root.popups.settings;
+		Assert.True(settings.root.activeSelf);
+
+		settings.OnMusicClick();
+		Assert.True(Player.isMusicDisabled);
+		Assert.True(settings.toggleMusic.activeState.activeSelf);
+		Assert.True(Root.globalAudio.Source.mute);
+		settings.OnSFXClick();
+		Assert.True(Player.isSFXDisabled);
+		Assert.True(settings.toggleSFX.activeState.activeSelf);
+
+		settings.OnCreditsButton();
+		Assert.True(Root.credit.root.activeSelf);
+		Escape();
+		Assert.False(Root.credit.root.activeSelf);
+		Assert.True(settings.root.activeSelf);
+
+		settings.OnFbButton();
+		Assert.Null(Application.lastOpenedURL);
+		Engine.RunSeconds(0.2f);
+		Assert.Equal("https://social.example/gamepage", Application.lastOpenedURL);
+	}
+
+	[Fact]
+	public void SignOutThenSignInAgainFromSettings()
+	{
+		StartGame(6f);
+		Root.homeScreen.OnSettingsButton();
+		UISettingsPanel settings = Root.popups.settings;
+		Assert.True(meGpsController.instance.CheckUserLoggedIn());
+
+		settings.OnGooglePlayButtonClick();
+		Assert.True(settings.signOutPanel.activeSelf);
+		settings.onSignOutYesButtonClick();
+		Assert.False(meGpsController.instance.CheckUserLoggedIn());
+
+		settings.onSignOutNoButtonClick();
+		settings.OnGooglePlayButtonClick();
+		Engine.RunSeconds(1f);
+		Assert.True(meGpsController.instance.CheckUserLoggedIn());
+	}
+
+	[Fact]
+	public void DataResetRestartsWithANewPlayerKeepingUnlimitedSupplies()
+	{
+		StartAsPlayer(3, 3);
+		Player._coins = 999;
+		Player.isUnlimitedLifePurchased = true;
+		Root.homeScreen.OnSettingsButton();
+		Root.popups.settings.onDataReset();
+		Assert.True(Root.popups.settings.dataResetPanel.activeSelf);
+
+		Root.popups.settings.onDataResetYesButtonClick();
+		Engine.RunSeconds(6f);
+		Assert.True(Root.homeScreen.root.activeSelf);
+		Assert.Equal(200, Player._coins);
+		Assert.Empty(Player.CuisinData[0].levels);
+		Assert.True(Player.isUnlimitedLifePurchased);
+	}
+
+	// Job 20
+	[Fact]
+	public void QuittingFromPauseEndsTheLevelAsLost()
+	{
+		AtNorthernLevelSelect();
+		Play(3, 80, 0);
+		// The level's clock starts 4 s after play.
+		Engine.RunSeconds(4f);
+		int forceQuits = 0;
+		Events.onGameForceQuit += () => forceQuits++;
+
+		Root.hud.onPauseButtonClicked();
+		Assert.True(Root.popups.pausemenu.menu.root.activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		Root.popups.pausemenu.onCloseButtonClicked();
+		Engine.RunSeconds(0.6f);
+		Assert.True(Root.popups.warning.root.activeSelf);
+
+		Root.popups.warning.OnYesButton();
+		Assert.True(Root.preLevelSelect.isGameQuitFromMiddle);
+		Assert.Equal(1, forceQuits);
+		Assert.Equal(1f, Time.timeScale);
+		Engine.RunSeconds(0.7f);
+		Assert.Equal(meGameController.GameState.End, meGameController.controller.gameState);
+		Assert.True(Root.resultScreen.gameLoseObject.activeSelf);
+		Assert.False(Root.resultScreen.gameWinObject.activeSelf);
+		Assert.False(Root.popups.warning.root.activeSelf);
+		Assert.False(Root.popups.pausemenu.menu.root.activeSelf);
+	}
+
+	[Fact]
+	public void BackKeyClosesOnlyThePreLevelScreen()
+	{
+		AtNorthernLevelSelect();
+		Root.levelSelect.OnLevelSelect(Card(3));
+		Engine.RunSeconds(0.5f);
+
+		Escape();
+		Engine.RunSeconds(0.5f);
+		Assert.False(Root.preLevelSelect.root.activeSelf);
+		Assert.True(Root.levelSelect.root.activeSelf);
+	}
+
+	[Fact]
+	public void BackKeyOnTheHomeScreenAsksBeforeQuitting()
+	{
+		StartGame(6f);
+		int quits = Application.quitRequests;
+		Escape();
+		Assert.True(Root.gameQuitPanel.root.activeSelf);
+
+		Root.gameQuitPanel.OnQuitGame();
+		Assert.Equal(quits, Application.quitRequests);
+		Engine.RunSeconds(0.7f);
+		Assert.Equal(quits + 1, Application.quitRequests);
+	}
+
+	// Job 24
+	void AtEventMap(int levelsWon)
+	{
+		StartGame(6f);
+		meGameController.CurrentCusine = EnumCusine.SpecialEventCuisine;
+		for (int i = 1; i <= levelsWon; i++) meGameController.CuisineInfo.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
+		Root.holiLevelSelect.Show();
+	}
+
+	[Fact]
+	public void EventGiftAtLevelThreeIsClaimedOnTheMap()
+	{
+		AtEventMap(3);
+		HoliRewardUnlockPopup gift = Root.popups.holiRewardPopup;
+		Assert.True(Root.holiLevelSelect.root.activeSelf);
+		Assert.True(gift.root.activeSelf);
+		Assert.False(gift.claimButton.activeSelf);
+		int coins = Player._coins;
+
+		Engine.RunSeconds(2.3f);
+		Assert.True(gift.claimButton.activeSelf);
+		Assert.Equal("20000", gift.reward1CoinTxt.text);
+		gift.ClaimButton();
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(coins + 20000, Player._coins);
+		Assert.Equal(3, PlayerPrefs.GetInt("HoliRewardStatus"));
+		Assert.True(Root.holiLevelSelect.gift3Claimed.activeSelf);
+		Assert.False(gift.root.activeSelf);
+	}
+
+	/// The event kitchen at the top of its prefab: geometry, kitchen controller, six raw plates, the
+	/// decor, the customer generator and recycler; no stations.
+	static void EventKitchen()
+	{
+		Engine.BeginScene();
+		var kitchen = new GameObject("HoliKitchen");
+		var controller = kitchen.AddComponent<meHoliKitchenController>();
+		kitchen.AddComponent<meSectionGeomatry>().kitchenController = controller;
+		kitchen.AddComponent<meCustomerGenerator>().customerPrefabs = Enumerable.Range(0, 3).Select(i => new GameObject("Customer" + i)).ToArray();
+		kitchen.AddComponent<meCustomerGC>();
+		controller.platesForRowItem = Enumerable.Range(0, 6).Select(i => new GameObject("RawPlate" + i, typeof(BoxCollider), typeof(meRawItemPlate))).ToArray();
+		controller.choppingStoragePot = controller.tandoorStationSpcae = controller.fryStationSpace = controller.warmingStationSpace = controller.spicesStoragePot = controller.customerSeatsSpace = new GameObject[0];
+		controller.decorUpgrades = Enumerable.Range(0, 4).Select(i => new UIDecorUpgrades { type = (DataConst.enDecor)i, upgrades = new[] { new DecorUpgrade() } }).ToArray();
+		controller.spritePlants = new SpriteRenderer[0];
+		Engine.EndScene();
+	}
+
+	/// The event map with no level won, its kitchen loaded and level 1 chosen.
+	void AtEventPreLevel()
+	{
+		AtEventMap(0);
+		EventKitchen();
+		Engine.RunSeconds(1f);
+		Root.holiLevelSelect.OnPlayLevel();
+		Engine.RunSeconds(0.5f);
+		Assert.True(Root.holiPreLevelSelect.root.activeSelf);
+	}
+
+	[Fact]
+	public void LostEventLevelStartsTheEventAgain()
+	{
+		AtEventPreLevel();
+		Root.holiPreLevelSelect.OnPlayButton();
+		Engine.RunSeconds(1f);
+		MeCoinCounter.resetCoins();
+		meGameController.controller.ReportTimeOver();
+		Engine.RunSeconds(1f);
+
+		UIResultScreen result = Root.holiUIResultScreen;
+		Assert.True(result.root.activeSelf);
+		Assert.True(result.gameLoseObject.activeSelf);
+		Assert.False(Root.resultScreen.root.activeSelf);
+		result.OnNextButton();
+		Engine.RunSeconds(0.5f);
+		Assert.True(Root.holiLevelSelect.root.activeSelf);
+		Assert.True(Root.popups.holiStreakPopup.root.activeSelf);
+		Assert.Empty(meGameController.CuisineInfo.levels);
+	}
+
+	[Fact]
+	public void BackKeyClosesTheEventInfoButNotTheScreenBehind()
+	{
+		AtEventPreLevel();
+		Root.popups.holiEventInfoScreen.OnSettingsButton();
+		Assert.True(Root.popups.holiEventInfoScreen.root.activeSelf);
+
+		Escape();
+		Engine.RunSeconds(0.5f);
+		Assert.False(Root.popups.holiEventInfoScreen.root.activeSelf);
+		Assert.True(Root.holiPreLevelSelect.root.activeSelf);
+	}
+}
