@@ -187,13 +187,13 @@ public static class FirstScene
 		root.cuisineScreen.cardButtonAnim = Widgets<Animator>(4);
 		// The quit dialog and the daily reward wait hidden, the reward's two panels inside it.
 		Hidden(root.gameQuitPanel.root, root.dailyRewardManager.root);
+		root.dailyRewardManager.rewardPanel.transform.SetParent(root.dailyRewardManager.root.transform);
+		root.dailyRewardManager.waitingPanel.transform.SetParent(root.dailyRewardManager.root.transform);
 		// The cloud-sync choice and the settings' sign-in, sign-out and data-reset panels wait hidden.
 		Hidden(root.popups.cloudSyncPopup.root, root.popups.settings.signInPanel, root.popups.settings.signOutPanel, root.popups.settings.dataResetPanel);
 		// The 50-supply gift waits hidden; its message line is a text.
 		info.AnimationPrefeb.SetActive(false);
 		info.suplyTextFeedback.AddComponent<Text>();
-		root.dailyRewardManager.rewardPanel.transform.SetParent(root.dailyRewardManager.root.transform);
-		root.dailyRewardManager.waitingPanel.transform.SetParent(root.dailyRewardManager.root.transform);
 		// The daily challenge: its master task list, the refresh hour (18:00), the rarity shares, and the popup's three slots.
 		game.GetComponent<meDailyChallengeController>().taskMasterList = DailyTasks();
 		var challenge = game.GetComponent<dcOperationManager>();

@@ -1,6 +1,8 @@
 // Stands in for the Google Mobile Ads Unity plugin (GoogleMobileAds.Api), its legacy rewarded-video API.
 // No network: a load succeeds at once (OnAdLoaded) unless a test has set RewardBasedVideoAd.FailNextLoad;
 // Show plays the loaded video to its end at once: OnAdOpening, OnAdStarted, OnAdRewarded, OnAdClosed.
+// On Android the video plays in an activity of its own, so the player is paused while it is up
+// (OnApplicationPause true after OnAdOpening, false after OnAdClosed).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -92,10 +94,13 @@ namespace GoogleMobileAds.Api
 				return;
 			}
 			loaded = false;
+			bool ownActivity = Application.platform == RuntimePlatform.Android;
 			if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
+			if (ownActivity) Engine.Pause(true);
 			if (OnAdStarted != null) OnAdStarted(this, EventArgs.Empty);
 			if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "Reward", Amount = 1 });
 			if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
+			if (ownActivity) Engine.Pause(false);
 		}
 	}
 }

@@ -97,6 +97,7 @@ public class ProgressTests : GameTest
 	[Fact]
 	public void LevelCostsSuppliesThatComeBackOverTime()
 	{
+		meGameController.playerDaya = ReturningPlayer();
 		StartGame();
 		Kitchen kitchen = Kitchen.Load();
 		Engine.RunSeconds(1.5f);
@@ -132,8 +133,9 @@ public class ProgressTests : GameTest
 	[Fact]
 	public void UnlimitedSuppliesAreNotSpent()
 	{
+		meGameController.playerDaya = ReturningPlayer();
+		meGameController.playerDaya.isUnlimitedLifePurchased = true;
 		StartGame();
-		Player.isUnlimitedLifePurchased = true;
 		Kitchen kitchen = Kitchen.Load();
 		Engine.RunSeconds(1.5f);
 		kitchen.Play(3);
@@ -145,7 +147,9 @@ public class ProgressTests : GameTest
 	[Fact]
 	public void TooFewSuppliesOpenTheOutOfSuppliesPopup()
 	{
-		meGameController.playerDaya = new PlayerData { _supplies = 5, isExtra50SuppliesGivn = true };
+		meGameController.playerDaya = ReturningPlayer();
+		meGameController.playerDaya._supplies = 5;
+		meGameController.playerDaya.isExtra50SuppliesGivn = true;
 		StartGame();
 		Kitchen kitchen = Kitchen.Load();
 		Engine.RunSeconds(1.5f);

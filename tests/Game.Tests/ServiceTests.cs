@@ -102,7 +102,7 @@ public class ServiceTests : GameTest, IDisposable
 
 	/// A supplies reward of 0 is the unlimited pack; bought in the supply shop it shows no restore toast.
 	[Fact]
-	public void UnlimitedSuppliesPackEndsTheSupplyCount()
+	public void UnlimitedSuppliesBoughtInTheSupplyShopEndTheSupplyCount()
 	{
 		StartGame();
 		Root.hud.OnSupplyClick();
@@ -153,7 +153,7 @@ public class ServiceTests : GameTest, IDisposable
 		card.OnPurchaseButtonPress();
 		Assert.True(Player.isBaskedUpgradePurchased);
 		Assert.Equal(meGameController.controller.MaxSupplyCapping, Player.supplyMaxAmount);
-		Assert.True(Player._supplies >= 100);
+		Assert.Equal(100, Player._supplies);
 	}
 
 	// ---- 11. Restore purchases ----
@@ -235,6 +235,8 @@ public class ServiceTests : GameTest, IDisposable
 		int gems = Player._gems;
 		Root.hud.OnGemNetworkButton();
 		Assert.Equal(gems + 1, Player._gems);
+		Engine.RunSeconds(3.5f);
+		Assert.Null(Popup);
 
 		Application.internetReachability = NetworkReachability.NotReachable;
 		Root.hud.OnGemNetworkButton();
@@ -306,6 +308,11 @@ public class ServiceTests : GameTest, IDisposable
 		Root.iapData.OnPurchaseButtonClicked(0);
 		Root.resultScreen.OnNextButton();
 		Assert.Single(log.FindAll(l => l == "Ads :: forced ad shown"));
+
+		Player.isCoinPackPurchase = false;
+		Player.nextLevelToShowAds = Player.totalTimesLevelPlayed + 1;
+		Root.resultScreen.OnNextButton();
+		Assert.Equal(2, log.FindAll(l => l == "Ads :: forced ad shown").Count);
 	}
 
 	// ---- 21. Notifications ----
@@ -341,7 +348,7 @@ public class ServiceTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void PushesGoOutForTenAndSixOClockAndQuietHoursMoveThem()
+	public void PushesGoOutFor10And18OClockAndQuietHoursMoveThem()
 	{
 		var save = new PlayerData();
 		save.Init();
@@ -353,6 +360,7 @@ public class ServiceTests : GameTest, IDisposable
 		Assert.InRange((SendAfter(Push("Daily Reward")) - Next(10)).TotalSeconds, -5, 5);
 		Assert.InRange((SendAfter(Push("Daily Challenges")) - Next(18)).TotalSeconds, -5, 5);
 
+		// As a new day's challenges do, allow the next challenge push.
 		PlayerPrefs.SetInt("DailyChallengeOnesignalNoti", 0);
 		DateTime due = DateTime.Now.AddHours(2);
 		meNotifications._ref.NoNotifiationTimeStart = due.Hour - 1;
