@@ -23,6 +23,8 @@ public abstract class GameTest : IDisposable
 		// A new process starts on the Northern cuisine; the chosen cuisine is static and outlives a scene.
 		typeof(meGameController).GetField("currentGameCusine", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, EnumCusine.Northen);
 		typeof(meGameController).GetField("currentCuisineIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+		foreach (FieldInfo f in typeof(MeCoinCounter).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static))
+			if (f.FieldType == typeof(int)) f.SetValue(null, 0);
 		foreach (FieldInfo f in typeof(Events).GetFields(BindingFlags.Public | BindingFlags.Static))
 			if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
 	}

@@ -31,7 +31,8 @@ public class Kitchen
 		var root = new GameObject("NorthernKitchen");
 		var kitchen = root.AddComponent<meNorthernKitchenController>();
 		root.AddComponent<meSectionGeomatry>().kitchenController = kitchen;
-		k.generator = root.AddComponent<meCustomerGenerator>();
+		// The generator parents its customers under its own object and drops its first child at game over.
+		k.generator = Part("CustomerGenerator", root).AddComponent<meCustomerGenerator>();
 		GameObject customer = Customer();
 		k.generator.customerPrefabs = new[] { customer, customer, customer };
 

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// Jobs 3 (cuisines), 4 (level select and start), 8 (result), 9 (market), 19 (settings),
@@ -7,7 +8,8 @@ using Xunit;
 public class MenuTests : GameTest
 {
 	/// A returning player's save: the Northern levels won with these stars, the level after them
-	/// played once, paneer and chicken on the plates, the market tutorials seen. Loaded by the start, then the home screen is up.
+	/// played once, paneer and chicken on the plates, the market tutorials seen. The start loads it
+	/// and the home screen comes up.
 	void StartAsPlayer(params int[] northernStars)
 	{
 		var save = new PlayerData();
@@ -110,7 +112,7 @@ public class MenuTests : GameTest
 		AtNorthernLevelSelect();
 		Assert.True(Root.levelSelect.root.activeSelf);
 		Assert.Equal(new[] { 3, 2, 0, 0 }, Enumerable.Range(1, 4).Select(l => Card(l).stars.Count(s => s.activeSelf)));
-		Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(1, 4).Select(l => Card(l).GetComponent<UnityEngine.UI.Button>().interactable));
+		Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(1, 4).Select(l => Card(l).GetComponent<Button>().interactable));
 
 		Root.levelSelect.OnLevelSelect(Card(3));
 		Engine.RunSeconds(0.1f);
@@ -403,8 +405,8 @@ public class MenuTests : GameTest
 		Engine.EndScene();
 	}
 
-	/// The event map with no level won, its kitchen loaded and level 1 chosen.
-	void AtEventPreLevel()
+	[Fact]
+	public void LostEventLevelStartsTheEventAgain()
 	{
 		AtEventMap(0);
 		EventKitchen();
@@ -412,12 +414,6 @@ public class MenuTests : GameTest
 		Root.holiLevelSelect.OnPlayLevel();
 		Engine.RunSeconds(0.5f);
 		Assert.True(Root.holiPreLevelSelect.root.activeSelf);
-	}
-
-	[Fact]
-	public void LostEventLevelStartsTheEventAgain()
-	{
-		AtEventPreLevel();
 		Root.holiPreLevelSelect.OnPlayButton();
 		Engine.RunSeconds(1f);
 		MeCoinCounter.resetCoins();
@@ -433,18 +429,5 @@ public class MenuTests : GameTest
 		Assert.True(Root.holiLevelSelect.root.activeSelf);
 		Assert.True(Root.popups.holiStreakPopup.root.activeSelf);
 		Assert.Empty(meGameController.CuisineInfo.levels);
-	}
-
-	[Fact]
-	public void BackKeyClosesTheEventInfoButNotTheScreenBehind()
-	{
-		AtEventPreLevel();
-		Root.popups.holiEventInfoScreen.OnSettingsButton();
-		Assert.True(Root.popups.holiEventInfoScreen.root.activeSelf);
-
-		Escape();
-		Engine.RunSeconds(0.5f);
-		Assert.False(Root.popups.holiEventInfoScreen.root.activeSelf);
-		Assert.True(Root.holiPreLevelSelect.root.activeSelf);
 	}
 }

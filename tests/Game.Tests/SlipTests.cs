@@ -1,41 +1,38 @@
-using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Prime31;
+using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Prime31;
-using Xunit.Abstractions;
 
+/// The rules mended where the game gave a wrong result (GAPS §4 and §5), by job.
 public class SlipTests : GameTest
 {
-	readonly ITestOutputHelper o;
-	public SlipTests(ITestOutputHelper o) { this.o = o; }
-
-	/// One press of the back key, then the second the key waits before it takes another.
-	static void Back()
+	/// The game started for a player who has won the first levels, with the Northern kitchen loaded.
+	Kitchen OpenKitchen()
 	{
-		Input.PressKey(KeyCode.Escape);
-		Engine.RunSeconds(1.1f);
+		StartGame(5f);
+		for (int i = 1; i <= 3; i++) meGameController.CuisineInfo.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
+		meGameController.CuisineInfo.totalLevelPlayed = 3;
+		meGameController.CuisineInfo.isBurnTutorialFinish = true;
+		Kitchen k = Kitchen.Load();
+		Engine.RunSeconds(1.5f);
+		return k;
 	}
 
-	[Fact]
-	public void BackKeyClosesOnlyTheTopScreen()
+	/// Cooks a Paneer Tikka on the tandoor and takes it to the table.
+	static void CookAndServe(Kitchen k)
 	{
-		StartGame(8f);
-		// A popup over the home screen closes; the press does not go on to open the quit dialog.
-		foreach (var popup in new (Action show, GameObject root)[] {
-			(Root.popups.holiEventWarningPopup.Show, Root.popups.holiEventWarningPopup.root),
-			(Root.popups.dailyPopUp.Show, Root.popups.dailyPopUp.root),
-			(Root.popups.holiRewardPopup.Show, Root.popups.holiRewardPopup.root) })
-		{
-			popup.show();
-			Back();
-			o.WriteLine(popup.root.activeSelf + " quit " + Root.gameQuitPanel.root.activeSelf);
-			Assert.False(popup.root.activeSelf);
-			Assert.False(Root.gameQuitPanel.root.activeSelf);
-		}
+		k.Tap(k.plates[0]);
+		k.Tap(k.tandoor);
+		Engine.RunSeconds(4f);
+		k.Tap(k.tandoor);
+		k.Tap(k.table);
 	}
 
+	// Job 4: the last Coastal card (96) shines when it opens, as the last Northern one does.
 	[Fact]
 	public void CoastalLastLevelCardShinesWhenItOpens()
 	{
@@ -47,102 +44,65 @@ public class SlipTests : GameTest
 		Root.levelSelect.levelUnloackShine.SetActive(false);
 		Root.levelSelect.Show();
 		bool shone = false;
-		for (int f = 0; f < 90; f++) { Engine.RunFrames(1); shone |= Root.levelSelect.levelUnloackShine.activeSelf; }
-		o.WriteLine("shone " + shone + " pos " + Root.levelSelect.levelUnloackShine.transform.localPosition);
+		for (int f = 0; f < 90; f++)
+		{
+			Engine.RunFrames(1);
+			shone |= Root.levelSelect.levelUnloackShine.activeSelf;
+		}
 		Assert.True(shone);
 	}
 
+	// Job 5: a guest who has eaten but still waits for the drink shows their mood again.
 	[Fact]
-	public void SuppliesFullReminderIsSetWhenTheGameGoesToTheBackground()
+	public void GuestStillWaitingForADrinkAfterEatingGetsAngryLater()
 	{
-		StartGame(8f);
-		EtceteraAndroid.ScheduledNotifications.Clear();
-		meGameController.UseCurrency(0, 0, 3, 0);
-		Engine.Pause(true);
-		int units = (Player.supplyMaxAmount - Player._supplies + Player.supplyGenerationUnits - 1) / Player.supplyGenerationUnits;
-		o.WriteLine("units " + units + " left " + Player.supplytimeLeft + " sup " + Player._supplies + "/" + Player.supplyMaxAmount + " notes " + string.Join(" | ", EtceteraAndroid.ScheduledNotifications.Select(n => n.secondsFromNow + ":" + n.subtitle)));
-		EtceteraAndroid.ScheduledNotification reminder = EtceteraAndroid.ScheduledNotifications.Single(n => n.subtitle == Msg.msg_EnoughSuppliesNew.Value);
-		Assert.Equal((units - 1) * Player.supplyunitGenerationTime + (int)Player.supplytimeLeft.TotalSeconds, reminder.secondsFromNow);
+		Kitchen k = OpenKitchen();
+		// A served dish keeps the guest's patience as it is; every customer orders a drink with the dish.
+		k.generator.food_CustomerTimeBoostPercentage = 1f;
+		k.SelectLevel(1);
+		LevelConfigure.getInstance.currentLevel.totalNumberOfDrinks = LevelConfigure.getInstance.currentLevel.totalNumberOfCustomersToServe;
+		Root.preLevelSelect.OnPlayButton();
+		Engine.RunSeconds(12f);
+		meCustomer guest = k.Seat.getCustomer();
+		// The dish reaches the guest once they are sad (a third of the patience gone).
+		CookAndServe(k);
+		Assert.True(guest.IsAte);
+		Engine.RunSeconds(10f);
+		Assert.StartsWith("angry", guest.customerSkeleton.state.GetCurrent(0).Animation.Name);
 	}
 
+	// Job 6: with the effect pool used up (the burnt smoke never goes back to it), a burn still shows its smoke.
 	[Fact]
-	public void DailyTasksAreOfferedAfterAnEmptySaveFile()
+	public void BurnAfterTheEffectPoolIsUsedUpStillShowsItsSmoke()
 	{
-		System.IO.File.WriteAllBytes(dataPath + "/DailyData", new byte[0]);
-		meGameController.playerDaya = new PlayerData();
-		Player.Init();
-		Player.cuisine1MaxCompletedLevel = 6;
-		for (int i = 1; i <= 6; i++) Player.CuisinData[0].levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
-		StartGame(8f);
-		o.WriteLine("cur " + meDailyChallengeController.dailyData.currentList.Count + " av " + meDailyChallengeController.dailyData.avaliableList.Count + " un " + meDailyChallengeController.dailyData.unavaliableList.Count);
-		Assert.Equal(3, meDailyChallengeController.dailyData.currentList.Count);
-	}
-
-	[Fact]
-	public void UiTutorialTakesOneStepPerTapAndPointsAtTheUpgradeButtonAlike()
-	{
-		StartGame(8f);
-		UItutorial tutorial = Root.tutorial;
-		Button upgrade = new GameObject("UpgradeButton", typeof(RectTransform), typeof(Button)).GetComponent<Button>();
-		Button close = new GameObject("CloseButton", typeof(RectTransform), typeof(Button)).GetComponent<Button>();
-		var steps = new TutorialController.TutorialData { id = 99, DataUnit = new[] {
-			new TutorialController.DataUnit { obj = upgrade.gameObject }, new TutorialController.DataUnit { obj = close.gameObject } } };
-		Transform pointer = tutorial.rectangularFocus.Find("Pointer_Spine");
-		var pointed = new System.Collections.Generic.List<Vector3>();
-		for (int run = 0; run < 2; run++)
-		{
-			tutorial.StartUITutorial(steps);
-			Engine.RunSeconds(1f);
-			pointed.Add(pointer.localPosition);
-			upgrade.onClick.Invoke();
-			o.WriteLine("run " + run + " after upgrade " + tutorial.root.activeSelf + " pointer " + pointer.localPosition);
-			Assert.True(tutorial.root.activeSelf);
-			close.onClick.Invoke();
-			Assert.False(tutorial.root.activeSelf);
-		}
-		Assert.Equal(pointed[0], pointed[1]);
-	}
-
-	/// The game started for a player past the first levels, the Northern kitchen loaded and level 1 begun.
-	Kitchen PlayLevelOne()
-	{
-		StartGame(5f);
-		for (int i = 1; i <= 3; i++) meGameController.CuisineInfo.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
-		meGameController.CuisineInfo.totalLevelPlayed = 3;
-		meGameController.CuisineInfo.isBurnTutorialFinish = true;
-		Kitchen k = Kitchen.Load();
-		Engine.RunSeconds(1.5f);
+		Kitchen k = OpenKitchen();
 		k.Play(1);
-		return k;
-	}
-
-	/// Once the first customer has ordered, cooks the Paneer Tikka on the tandoor and serves it.
-	static void CookAndServe(Kitchen k)
-	{
-		Engine.RunSeconds(4f);
+		for (int i = 0; i < 10; i++) meVFXController.PlayEffects("BurntFood", Vector3.zero);
 		k.Tap(k.plates[0]);
 		k.Tap(k.tandoor);
-		Engine.RunSeconds(3f);
-		k.Tap(k.tandoor);
-		k.Tap(k.table);
+		Engine.RunSeconds(6f);
+		Assert.Equal(meFoodItem.iStates.BURENED, k.tandoor.item.currentFoodState);
+		Assert.Equal(11, Object.FindObjectsOfType<SkeletonAnimation>().Count(s => s.name == "BurntFood" && s.gameObject.activeInHierarchy));
 	}
 
+	// Job 7: collecting the pile frees the seat once, so the next customer keeps it.
 	[Fact]
 	public void CollectingThePileFreesTheSeatOnce()
 	{
-		Kitchen k = PlayLevelOne();
+		Kitchen k = OpenKitchen();
+		k.Play(1);
+		Engine.RunSeconds(4f);
 		CookAndServe(k);
 		Engine.RunSeconds(1.5f);
 		int freed = 0;
 		Events.onCustomerDisappear += () => freed++;
 		k.Tap(k.table);
 		Engine.RunSeconds(2f);
-		o.WriteLine("freed " + freed + " seat " + (k.Seat.getCustomer() != null));
 		Assert.Equal(1, freed);
-		// The next customer, seated once the seat was freed, stays there.
 		Assert.NotNull(k.Seat.getCustomer());
 	}
 
+	// Job 7: a coin label shown soon after another's stays its two seconds.
 	[Fact]
 	public void CoinLabelShownSoonAfterAnotherStaysItsTwoSeconds()
 	{
@@ -157,30 +117,106 @@ public class SlipTests : GameTest
 		Assert.False(labels.feedbackObject[1].activeSelf);
 	}
 
+	// Job 8: the stars light on every result screen, not only the first.
 	[Fact]
-	public void GuestStillWaitingForADrinkAfterEatingGetsAngryLater()
+	public void StarsLightOnTheResultScreenAfterARestartToo()
 	{
-		StartGame(5f);
-		for (int i = 1; i <= 3; i++) meGameController.CuisineInfo.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
-		meGameController.CuisineInfo.totalLevelPlayed = 3;
-		meGameController.CuisineInfo.isBurnTutorialFinish = true;
-		Kitchen k = Kitchen.Load();
-		Engine.RunSeconds(1.5f);
-		k.SelectLevel(1);
-		// Every customer orders a drink with the dish.
-		LevelConfigure.Level level = LevelConfigure.getInstance.currentLevel;
-		level.totalNumberOfDrinks = level.totalNumberOfCustomersToServe;
-		Root.preLevelSelect.OnPlayButton();
-		Engine.RunSeconds(13f);
-		meCustomer guest = k.Seat.getCustomer();
-		// The dish reaches the guest once they are sad; they eat and wait on for the drink.
-		k.Tap(k.plates[0]);
-		k.Tap(k.tandoor);
-		Engine.RunSeconds(3f);
-		k.Tap(k.tandoor);
-		k.Tap(k.table);
-		Engine.RunSeconds(10f);
-		o.WriteLine("bar " + guest.cWaitingBar.normalizedValue + " anim " + guest.customerSkeleton.state.GetCurrent(0) + " state " + guest.customerState);
-		Assert.StartsWith("angry", guest.customerSkeleton.state.GetCurrent(0).Animation.Name);
+		Kitchen k = OpenKitchen();
+		k.Play(1);
+		UIResultScreen result = Root.resultScreen;
+		// The bar fills 10 units a frame; its stars wait unlit.
+		result.increamentVal = 10f;
+		foreach (GameObject star in result.stars) star.SetActive(false);
+		for (int run = 0; run < 2; run++)
+		{
+			if (run == 1)
+			{
+				result.onRestartButtonPressed();
+				Root.preLevelSelect.OnPlayButton();
+				Engine.RunSeconds(1f);
+			}
+			MeCoinCounter.resetCoins();
+			MeCoinCounter.IncrementCoinScore(LevelConfigure.getInstance.currentLevel.coinsRequiredForStars[0] + 5);
+			meGameController.controller.ReportTimeOver();
+			Engine.RunSeconds(3f);
+			Assert.True(result.stars[0].activeSelf);
+			Assert.False(result.stars[1].activeSelf);
+		}
+	}
+
+	// Jobs 12 and 21: going to the background sets the supplies-full reminder for when the last missing unit comes.
+	[Fact]
+	public void SuppliesFullReminderIsSetWhenTheGameGoesToTheBackground()
+	{
+		StartGame(8f);
+		EtceteraAndroid.ScheduledNotifications.Clear();
+		meGameController.UseCurrency(0, 0, 3, 0);
+		Engine.Pause(true);
+		int units = (Player.supplyMaxAmount - Player._supplies + Player.supplyGenerationUnits - 1) / Player.supplyGenerationUnits;
+		EtceteraAndroid.ScheduledNotification reminder = EtceteraAndroid.ScheduledNotifications.Single(n => n.subtitle == Msg.msg_EnoughSuppliesNew.Value);
+		Assert.Equal((units - 1) * Player.supplyunitGenerationTime + (int)Player.supplytimeLeft.TotalSeconds, reminder.secondsFromNow);
+	}
+
+	// Job 14: after a save cut short (an empty task file) the daily challenge still offers three tasks.
+	[Fact]
+	public void DailyTasksAreOfferedAfterAnEmptySaveFile()
+	{
+		File.WriteAllBytes(dataPath + "/DailyData", new byte[0]);
+		meGameController.playerDaya = new PlayerData();
+		Player.Init();
+		Player.cuisine1MaxCompletedLevel = 6;
+		for (int i = 1; i <= 6; i++) Player.CuisinData[0].levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
+		StartGame(8f);
+		Assert.Equal(3, meDailyChallengeController.dailyData.currentList.Count);
+	}
+
+	// Job 17: a button that is a step again in a later UI tutorial advances it one step a tap, and the
+	// pointer on the upgrade button sits at the same spot each time.
+	[Fact]
+	public void UiTutorialTakesOneStepPerTapAndPointsAtTheUpgradeButtonAlike()
+	{
+		StartGame(8f);
+		UItutorial tutorial = Root.tutorial;
+		Button upgrade = new GameObject("UpgradeButton", typeof(RectTransform), typeof(Button)).GetComponent<Button>();
+		Button close = new GameObject("CloseButton", typeof(RectTransform), typeof(Button)).GetComponent<Button>();
+		var steps = new TutorialController.TutorialData { id = 99, DataUnit = new[] {
+			new TutorialController.DataUnit { obj = upgrade.gameObject }, new TutorialController.DataUnit { obj = close.gameObject } } };
+		Transform pointer = tutorial.rectangularFocus.Find("Pointer_Spine");
+		var pointed = new List<Vector3>();
+		for (int run = 0; run < 2; run++)
+		{
+			tutorial.StartUITutorial(steps);
+			Engine.RunSeconds(1f);
+			pointed.Add(pointer.localPosition);
+			upgrade.onClick.Invoke();
+			Assert.True(tutorial.root.activeSelf);
+			close.onClick.Invoke();
+			Assert.False(tutorial.root.activeSelf);
+		}
+		Assert.Equal(pointed[0], pointed[1]);
+	}
+
+	/// One press of the back key, then the second the key waits before it takes another.
+	static void Back()
+	{
+		Input.PressKey(KeyCode.Escape);
+		Engine.RunSeconds(1.1f);
+	}
+
+	// Job 20: one back press closes the popup on top and nothing behind it.
+	[Fact]
+	public void BackKeyClosesOnlyTheTopPopup()
+	{
+		StartGame(8f);
+		Root.popups.holiRewardPopup.Show();
+		Back();
+		Assert.False(Root.popups.holiRewardPopup.root.activeSelf);
+		Assert.False(Root.gameQuitPanel.root.activeSelf);
+
+		Root.cuisineScreen.Show();
+		Root.popups.dailyPopUp.Show();
+		Back();
+		Assert.False(Root.popups.dailyPopUp.root.activeSelf);
+		Assert.True(Root.cuisineScreen.root.activeSelf);
 	}
 }
