@@ -109,6 +109,16 @@ public class Kitchen
 		do Engine.RunFrames(1); while (Player.isMove);
 	}
 
+	/// Cooks a Paneer Tikka on the tandoor and takes it to the table.
+	public void CookAndServe()
+	{
+		Tap(plates[0]);
+		Tap(tandoor);
+		Engine.RunSeconds(4f);
+		Tap(tandoor);
+		Tap(table);
+	}
+
 	/// A customer as its prefab holds it: the Spine character, the patience bar under its timer canvas,
 	/// and its times for each cuisine (ordering after 0.5 s, waiting 30 s, eating 1 s).
 	static GameObject Customer()

@@ -26,17 +26,6 @@ public class KitchenTests : GameTest
 		return k.Hands.GetComponentsInChildren<meFoodItem>();
 	}
 
-	/// Once the first customer has ordered, cooks their Paneer Tikka on the tandoor and serves it.
-	static void CookAndServe(Kitchen k)
-	{
-		Engine.RunSeconds(4f);
-		k.Tap(k.plates[0]);
-		k.Tap(k.tandoor);
-		Engine.RunSeconds(3f);
-		k.Tap(k.tandoor);
-		k.Tap(k.table);
-	}
-
 	/// Job 5: customers come one after another to the table and order; unserved, they lose patience and
 	/// leave angry, and once nobody is left the level ends on the result screen.
 	[Fact]
@@ -136,7 +125,8 @@ public class KitchenTests : GameTest
 	{
 		Kitchen k = Open();
 		k.Play(1);
-		CookAndServe(k);
+		Engine.RunSeconds(4f);
+		k.CookAndServe();
 		meCustomer customer = k.Seat.getCustomer();
 		Assert.Equal(12, k.table.coins);
 		Assert.Empty(Held(k));
@@ -225,7 +215,8 @@ public class KitchenTests : GameTest
 	{
 		Kitchen k = Open();
 		k.Play(1);
-		CookAndServe(k);
+		Engine.RunSeconds(4f);
+		k.CookAndServe();
 
 		GameObject customer = k.Seat.getCustomer().gameObject;
 		k.Player.OnPress(customer);

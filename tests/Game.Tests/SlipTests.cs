@@ -22,16 +22,6 @@ public class SlipTests : GameTest
 		return k;
 	}
 
-	/// Cooks a Paneer Tikka on the tandoor and takes it to the table.
-	static void CookAndServe(Kitchen k)
-	{
-		k.Tap(k.plates[0]);
-		k.Tap(k.tandoor);
-		Engine.RunSeconds(4f);
-		k.Tap(k.tandoor);
-		k.Tap(k.table);
-	}
-
 	// Job 4: the last Coastal card (96) shines when it opens, as the last Northern one does.
 	[Fact]
 	public void CoastalLastLevelCardShinesWhenItOpens()
@@ -65,7 +55,7 @@ public class SlipTests : GameTest
 		Engine.RunSeconds(12f);
 		meCustomer guest = k.Seat.getCustomer();
 		// The dish reaches the guest once they are sad (a third of the patience gone).
-		CookAndServe(k);
+		k.CookAndServe();
 		Assert.True(guest.IsAte);
 		Engine.RunSeconds(10f);
 		Assert.StartsWith("angry", guest.customerSkeleton.state.GetCurrent(0).Animation.Name);
@@ -92,7 +82,7 @@ public class SlipTests : GameTest
 		Kitchen k = OpenKitchen();
 		k.Play(1);
 		Engine.RunSeconds(4f);
-		CookAndServe(k);
+		k.CookAndServe();
 		Engine.RunSeconds(1.5f);
 		int freed = 0;
 		Events.onCustomerDisappear += () => freed++;
