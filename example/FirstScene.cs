@@ -50,13 +50,15 @@ public static class FirstScene
 		// The prefabs the level controller makes the player and the plates' raw items from.
 		levels.playerPrefab_Android = PlayerPrefab();
 		levels.rowItemPrefab_Android = Prefab("RawItem", typeof(SpriteRenderer), typeof(Animator), typeof(meFoodItem));
+		levels.comboItemPrefab = Prefab("ComboItem", typeof(SpriteRenderer), typeof(meComboFoodItem));
 		// The store's product catalog, as the shop's inspector list holds it.
 		JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("Products").text, game.GetComponent<meIAPData>().allProduct);
 
 		var vfx = game.GetComponent<meVFXController>();
 		vfx.vfxObjectPrefabs = new[] {
 			Effect<UIFlyToPos>("Coin_ToHUD"), Effect<UIFlyToPos>("supply"), Effect<UIFlyToPos>("diamond"),
-			Effect<SkeletonAnimation>("BurntFood"), Effect<meEffect>("FoodReady"), Effect<meEffect>("ChoppingEffect"), Effect<meEffect>("Masala_Mix") };
+			Effect<SkeletonAnimation>("BurntFood"), Effect<meEffect>("FoodReady"), Effect<meEffect>("ChoppingEffect"), Effect<meEffect>("Masala_Mix"),
+			Effect<meEffect>("RiceStationVFX"), Effect<meEffect>("MomoStationSteamVFX"), Effect<meEffect>("Blacksauce_FX"), Effect<meEffect>("Redsauce_FX") };
 
 		var ui = new GameObject("UIRoot");
 		ui.AddComponent<AudioSource>();
@@ -227,6 +229,7 @@ public static class FirstScene
 		root.popups.holiRewardPopup.gift1Anim = "Gift1_Open";
 		root.popups.holiRewardPopup.gift2Anim = "Gift2_Open";
 		root.popups.holiRewardPopup.gift3Anim = "Gift3_Open";
+		Kitchens.Register();
 	}
 
 	/// The daily challenge's tasks, as the controller's inspector lists them: all open from the first Northern level,

@@ -291,7 +291,7 @@ public class PlayerController : MonoBehaviour
                 location.ServeItemToCustomer(served, null);
             }
         }
-        else if (location.getItemID() != 0 && !customer.IsAte)
+        else if (customer.getItem() != null && !customer.IsAte)
         {
             meFoodItem dish = hands.getCookedItemToServe(location.getItemID(), customer.getCoastalAddon);
             if (dish != null)

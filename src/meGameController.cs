@@ -343,6 +343,7 @@ public class meGameController : MonoBehaviour
         {
             if(meSectionGeomatry.geomatry.gameObject.name != DataConst.CusineGeometryName)
             {
+                meLevelController.instance.PlayerObject.transform.parent = null;
                 Destroy(meSectionGeomatry.geomatry.gameObject);
                 LoadAndInstantiate();
             }

@@ -56,6 +56,16 @@ namespace UnityEngine
 		public static void EndScene() { EndScene(true); }
 		/// Fills the unset serialized fields now, so the host can set what a job needs on the objects made.
 		public static void FillUnsetFields() { SceneFiller.FillScene(scene); }
+		/// The host's part of a prefab: fills the hierarchy's unset fields as a saved prefab has them, then takes it
+		/// out of the scene, an asset that Instantiate copies.
+		public static GameObject MakePrefab(GameObject root)
+		{
+			List<GameObject> parts = root.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).ToList();
+			SceneFiller.FillPrefab(parts);
+			parts = root.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).ToList();
+			foreach (GameObject go in parts) { go.inScene = false; scene.Remove(go); }
+			return root;
+		}
 		public static void EndScene(bool fillUnsetFields)
 		{
 			if (fillUnsetFields) SceneFiller.FillScene(scene);

@@ -100,6 +100,10 @@ namespace UnityEngine
 		}
 
 		// ---- filling a loaded scene ----
+		/// In a prefab (prefab true) a field of a game component type gets the prefab's own object of that type or
+		/// stays null: a prefab holds no reference to a scene object.
+		static bool prefab;
+		internal static void FillPrefab(List<GameObject> parts) { prefab = true; try { FillScene(parts); } finally { prefab = false; } }
 		internal static void FillScene(List<GameObject> scene)
 		{
 			var done = new HashSet<Component>();
@@ -149,7 +153,7 @@ namespace UnityEngine
 				if (IsGameType(t))
 				{
 					Object existing = ExistingOf(t, scene);
-					if (existing != null) return existing;
+					if (existing != null || prefab) return existing;
 					return new GameObject(t.Name).AddComponent(t);
 				}
 				Transform w = Widget(fieldName, owner);

@@ -150,6 +150,7 @@ public class KitchenTests : GameTest
 	public void ServedDrinkIsPaid()
 	{
 		Kitchen k = Open();
+		k.drinks.iActiveLvl = 1;
 		k.SelectLevel(1);
 		LevelConfigure.Level level = LevelConfigure.getInstance.currentLevel;
 		level.customerWithOnlyDrink = level.totalNumberOfCustomersToServe;

@@ -32,9 +32,6 @@ public class MenuTests : GameTest
 	{
 		StartAsPlayer(3, 2);
 		Kitchen.Load();
-		new GameObject("CustomerGC").AddComponent<meCustomerGC>();
-		Root.cuisineScreen.OnCardSelectPlay(1);
-		Engine.RunSeconds(2f);
 	}
 
 	static UILevelCard Card(int level)
@@ -181,8 +178,6 @@ public class MenuTests : GameTest
 	{
 		StartAsPlayer(3, 3, 3, 3);
 		Kitchen.Load();
-		Root.cuisineScreen.OnCardSelectPlay(1);
-		Engine.RunSeconds(2f);
 		Root.levelSelect.OnMarket();
 		Engine.RunSeconds(0.5f);
 		Assert.True(Root.market.root.activeSelf);

@@ -202,9 +202,6 @@ public class ServiceTests : GameTest, IDisposable
 		meGameController.CurrentCusine = EnumCusine.Northen;
 		StartGame(6f);
 		Kitchen.Load();
-		new GameObject("CustomerGC").AddComponent<meCustomerGC>();
-		Root.cuisineScreen.OnCardSelectPlay(1);
-		Engine.RunSeconds(2f);
 		Root.levelSelect.OnLevelSelect(Root.levelSelect.dayObjs[0].transform.GetChild(2).GetComponent<UILevelCard>());
 		Engine.RunSeconds(0.5f);
 		Root.preLevelSelect.OnPlayButton();

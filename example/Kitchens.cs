@@ -1,0 +1,199 @@
+// The host's part of the kitchen prefabs: each cuisine's kitchen as its prefab holds it (its controller, the raw
+// item plates, the tables with their seats, the customer generator with the customer prefab, the bin and the
+// stations its dishes are cooked on), registered at the Resources path the game loads it from
+// (DataConst.getPrefabpath), and the sounds the stations look up. A level chosen from the home screen loads it.
+using System.Linq;
+using System.Reflection;
+using Spine.Unity;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Kitchens
+{
+	static GameObject customer;
+
+	/// Builds every kitchen prefab and registers it; called while the first scene is built.
+	public static void Register()
+	{
+		customer = Engine.MakePrefab(Customer());
+		Register(EnumCusine.Northen, Northern());
+		Register(EnumCusine.Southern, Southern());
+		Register(EnumCusine.Coastal, Coastal());
+		Register(EnumCusine.IndoChiense, IndoChina());
+	}
+
+	static void Register(EnumCusine cuisine, GameObject kitchen)
+	{
+		Resources.Register(DataConst.getPrefabpath(cuisine), Engine.MakePrefab(kitchen));
+	}
+
+	/// The Northern kitchen: the tandoor, the chopping board with its pot, the drink dispenser and the bin.
+	static GameObject Northern()
+	{
+		GameObject root;
+		var kitchen = Kitchen<meNorthernKitchenController>("NorthernKitchen", 6, out root);
+
+		var tandoor = Part("Tandoor", root).AddComponent<meTandoorStation>();
+		tandoor.processID = 1;
+		tandoor.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3, burningTime = 2 } };
+		kitchen.tandoorStationSpcae = new[] { Station<meTandoor>("TandoorSpace", tandoor.gameObject).gameObject };
+
+		var chopper = Station<meChopper>("ChoppingBoard", root);
+		chopper.processID = 2;
+		var chopping = chopper.gameObject.AddComponent<meChoppingStation>();
+		chopping.processID = 2;
+		chopping.upgrades = new[] { new Upgrades { capacity = 1, processTime = 2 } };
+		kitchen.choppingStoragePot = new[] { Part("ChoppedPot", root, typeof(BoxCollider)).AddComponent<meChoppedContainer>().gameObject };
+
+		meDrinkStation drinks = Drinks(root, kitchen, "Lassi");
+
+		kitchen.processingStations = new meStationBase[] { kitchen.tandoorStationSpcae[0].GetComponent<meTandoor>(), chopper };
+		kitchen.ApplianceMapping = new[] { Appliance(tandoor.gameObject, 1), Appliance(chopping.gameObject, 2), Appliance(drinks.gameObject, 0) };
+		return root;
+	}
+
+	/// The Southern kitchen.
+	static GameObject Southern()
+	{
+		GameObject root;
+		var kitchen = Kitchen<meSouthernKitchenController>("SouthernKitchen", 5, out root);
+		meDrinkStation drinks = Drinks(root, kitchen, "Filter Coffee");
+		kitchen.processingStations = new meStationBase[0];
+		kitchen.ApplianceMapping = new[] { Appliance(drinks.gameObject, 0) };
+		return root;
+	}
+
+	/// The Coastal kitchen.
+	static GameObject Coastal()
+	{
+		GameObject root;
+		var kitchen = Kitchen<meCoastalKitchenController>("CoastalKitchen", 8, out root);
+		meDrinkStation drinks = Drinks(root, kitchen, "Kokum Juice");
+		kitchen.processingStations = new meStationBase[0];
+		kitchen.ApplianceMapping = new[] { Appliance(drinks.gameObject, 0) };
+		return root;
+	}
+
+	/// The IndoChina kitchen.
+	static GameObject IndoChina()
+	{
+		GameObject root;
+		var kitchen = Kitchen<meIndoChinakitchenController>("IndoChinaKitchen", 10, out root);
+		meDrinkStation drinks = Drinks(root, kitchen, "Iced Tea");
+		kitchen.processingStations = new meStationBase[0];
+		kitchen.ApplianceMapping = new[] { Appliance(drinks.gameObject, 0) };
+		return root;
+	}
+
+	/// A kitchen's shared parts: its controller and geometry, the customer generator, tables with their seats,
+	/// the raw item plates, the bin (10 units from the player's spot) and the customer collector.
+	static T Kitchen<T>(string name, int plates, out GameObject root) where T : meKitchenControllerBase
+	{
+		root = new GameObject(name);
+		var kitchen = root.AddComponent<T>();
+		root.AddComponent<meSectionGeomatry>().kitchenController = kitchen;
+		// The generator parents its customers under its own object and drops its first child at game over.
+		var generator = Part("CustomerGenerator", root).AddComponent<meCustomerGenerator>();
+		generator.customerPrefabs = new[] { customer, customer, customer };
+		int[] kinds = { 0, 1, 2 };
+		generator.iCustomerindexsNorthenDrink = generator.iCustomerindexsNorthenMeal = generator.iCustomerindexsSouthernDrink = generator.iCustomerindexsSouthernMeal = kinds;
+		generator.iCustomerindexsCoastalDrink = generator.iCustomerindexsCoastalMeal = generator.iCustomerindexsIndoChinaDrink = generator.iCustomerindexsIndoChinaMeal = kinds;
+		// Serving the dish or the drink gives the customer more patience.
+		generator.food_CustomerTimeBoostPercentage = 1.2f;
+		generator.drink_CustomerTimeBoostMultiplier = 1.5f;
+
+		var table = Part("Table", root, typeof(BoxCollider), typeof(AudioSource)).AddComponent<meCustomerLocation>();
+		table.customerCoinsVariations = Enumerable.Range(0, 3).Select(i => Part("Coins" + i, table.gameObject)).ToArray();
+		table.tipObject = Part("Tip", table.gameObject);
+		foreach (GameObject shown in table.customerCoinsVariations.Concat(new[] { table.tipObject })) shown.SetActive(false);
+		table.tableObject = new TableObject { root = Part("Order", table.gameObject) };
+		table.tableObject.itemImage = Part("Dish", table.tableObject.root, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+		table.tableObject.drinkObject = Part("Drink", table.tableObject.root, typeof(SpriteRenderer));
+		var seat = Part("Seat", root).AddComponent<meSeat>();
+		seat.location = table;
+		table.tableRefPoint = seat.gameObject;
+		kitchen.customerSeatsSpace = new[] { seat.gameObject };
+		kitchen.customerLocations = new[] { table.gameObject };
+
+		GameObject top = root;
+		kitchen.platesForRowItem = Enumerable.Range(0, plates).Select(i => Part("RawPlate" + i, top, typeof(BoxCollider)).AddComponent<meRawItemPlate>().gameObject).ToArray();
+
+		var bin = Part("Dustbin", root).AddComponent<meDustbin>();
+		bin.transform.position = new Vector3(10f, 0f, 0f);
+		Sound(bin);
+		root.AddComponent<meCustomerGC>();
+		kitchen.decorUpgrades = Enumerable.Range(0, 4).Select(i => new UIDecorUpgrades { type = (DataConst.enDecor)i, upgrades = new[] { new DecorUpgrade() } }).ToArray();
+		kitchen.spritePlants = new SpriteRenderer[0];
+		kitchen.fryStationSpace = kitchen.warmingStationSpace = kitchen.spicesStoragePot = new GameObject[0];
+		return kitchen;
+	}
+
+	/// The drink dispenser, open from level 5, with its glass prefab and the kitchen's drinks.
+	static meDrinkStation Drinks(GameObject root, meKitchenControllerBase kitchen, params string[] names)
+	{
+		var drinks = Station<meDrinkStation>("DrinkDispenser", root);
+		drinks.upgrades = new[] { new Upgrades { capacity = 2, processTime = 1, coinGeneration = 5 } };
+		drinks.iActiveLvl = 5;
+		Part("Initial", drinks.gameObject);
+		drinks.Drink = Prefab("Glass", typeof(SpriteRenderer), typeof(meDrink));
+		drinks.Drink.GetComponent<meDrink>().iconSpace = drinks.Drink.GetComponent<SpriteRenderer>();
+		kitchen.drinks = names.Select((name, i) => new UIDrinkData { Name = name, id = i, coins = 5 }).ToArray();
+		return drinks;
+	}
+
+	/// A customer as its prefab holds it: the Spine character, the patience bar under its timer canvas,
+	/// and its times for each cuisine (ordering after 0.5 s, waiting 30 s, eating 1 s).
+	static GameObject Customer()
+	{
+		var go = new GameObject("Customer", typeof(SkeletonAnimation));
+		var customer = go.AddComponent<meCustomer>();
+		foreach (FieldInfo f in typeof(meCustomer).GetFields())
+			if (f.IsDefined(typeof(SpineAnimation), false)) f.SetValue(customer, f.Name);
+		customer.customerSkeleton = go.GetComponent<SkeletonAnimation>();
+		customer.cWaitingBar = Part("Bar", Part("InGameTimer", go, typeof(UIColoredBar)), typeof(Slider)).GetComponent<Slider>();
+		customer.customerVFX = new Effects { angryEffect = Part("Angry", go, typeof(ParticleSystem)) };
+		customer.cutomerCuisineSpecificValues = Enumerable.Range(0, 4).Select(i => new CustomerVariables { customerOrderTime = 0.5f, customerWaitTime = 30f, customerEatingTime = 1f }).ToArray();
+		customer.customerTipPercent = 20;
+		return go;
+	}
+
+	/// A station space: its collider, its progress bar and its sound.
+	static T Station<T>(string name, GameObject parent) where T : Component
+	{
+		GameObject space = Part(name, parent, typeof(BoxCollider));
+		var progress = Part("Progress", space).AddComponent<UIKitchenItemProgress>();
+		progress.childObject = Part("Bar", progress.gameObject);
+		progress.progressBar = progress.childObject.AddComponent<ProgressBar>();
+		progress.progressBar.cookingBar = Part("Cooking", progress.childObject, typeof(Image)).GetComponent<Image>();
+		progress.progressBar.burningBar = Part("Burning", progress.childObject, typeof(Image)).GetComponent<Image>();
+		Sound(space);
+		return space.AddComponent<T>();
+	}
+
+	/// The station's entry in the audio controller's list, looked up by the station's name.
+	static void Sound(Object station)
+	{
+		var audio = Object.FindObjectOfType<meAudioController>();
+		if (audio.ingameSFX.All(sfx => sfx.aSource != station.name)) audio.ingameSFX.Add(new AudioInGame { aSource = station.name });
+	}
+
+	static ApplianceIdDuo Appliance(GameObject appliance, int id)
+	{
+		return new ApplianceIdDuo { Appliance = appliance, StationID = id };
+	}
+
+	/// A prefab of the project (an asset, outside the scene until instantiated) with its components.
+	static GameObject Prefab(string name, params System.Type[] components)
+	{
+		GameObject prefab = Resources.Load<GameObject>("Prefabs/" + name);
+		foreach (System.Type type in components) if (prefab.GetComponent(type) == null) prefab.AddComponent(type);
+		return prefab;
+	}
+
+	static GameObject Part(string name, GameObject parent, params System.Type[] components)
+	{
+		var go = new GameObject(name, components);
+		go.transform.SetParent(parent.transform);
+		return go;
+	}
+}
