@@ -63,15 +63,81 @@ public static class Kitchens
 		return root;
 	}
 
-	/// The Coastal kitchen.
+	/// The Coastal kitchen: fish on the tawa, prawns in the fryer, the red and black sauce dips with their
+	/// pots, the crab and prawn soup pots, the salad and rice toppings, the warming line and the aquarium.
 	static GameObject Coastal()
 	{
 		GameObject root;
-		var kitchen = Kitchen<meCoastalKitchenController>("CoastalKitchen", 8, out root);
-		meDrinkStation drinks = Drinks(root, kitchen, "Kokum Juice");
-		kitchen.processingStations = new meStationBase[0];
-		kitchen.ApplianceMapping = new[] { Appliance(drinks.gameObject, 0) };
+		var kitchen = Kitchen<meCoastalKitchenController>("CoastalKitchen", 6, out root);
+
+		var tawa = Part("Tawa", root).AddComponent<meTawaStation>();
+		tawa.processID = 4;
+		tawa.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3, burningTime = 2 } };
+		kitchen.tawaStationSpcae = new[] { Station<meTawa>("TawaSpace", tawa.gameObject).gameObject };
+		Part("Effects", kitchen.tawaStationSpcae[0]);
+
+		var fryer = Part("Fryer", root).AddComponent<meFryingStation>();
+		fryer.processID = 5;
+		fryer.upgrades = tawa.upgrades;
+		kitchen.fryStationSpace = new[] { Station<meFryer>("FryerSpace", fryer.gameObject).gameObject };
+
+		kitchen.dippingStoragePot = Enumerable.Range(0, 2).Select(i => Part("DippingPot" + i, kitchen.gameObject, typeof(BoxCollider)).AddComponent<meDippingContainer>().gameObject).ToArray();
+		meDipping red = Dipping("RedSauceStation", root, 6), black = Dipping("BlackSauceStation", root, 7);
+
+		meSoup crab = Soup("CrabSoupStation", root, 1, 5), prawn = Soup("PrawnSoupStation", root, 0, 4);
+		kitchen.soupObjectReference = new[] { crab.gameObject, prawn.gameObject };
+		kitchen.drinks = new[] { new UIDrinkData { Name = "Prawn Soup", id = 0 }, new UIDrinkData { Name = "Crab Soup", id = 1 } };
+
+		// The toppings open with their raw items: salad (9, topping 1) from level 8, rice (8, topping 2) from level 9.
+		kitchen.specialRawItemSpace = new[] { "SaladStation", "RiceStation" }.Select((name, i) => {
+			GameObject space = Part(name, kitchen.gameObject, typeof(BoxCollider), typeof(AudioSource));
+			Part("Lock", space);
+			space.AddComponent<meSaladAndRiceStation>().stationId = i + 1;
+			Sound(space);
+			return space; }).ToArray();
+		root.AddComponent<meCoastalAdons>().data = Enumerable.Range(0, 8).Select(id => new meCoastalAdons.Data { foodItemId = id,
+			saladTexture = Resources.Load<Texture2D>("Coastal/Salad" + id), riceTexture = Resources.Load<Texture2D>("Coastal/Rice" + id) }).ToList();
+
+		// The warming line opens with the tawa; its spaces look their sound up by its name.
+		var warming = Part("WarmingStation", root, typeof(AudioSource)).AddComponent<meWarmingStation>();
+		warming.processID = 10;
+		warming.upgrades = new[] { new Upgrades { capacity = 2 } };
+		Sound(warming);
+		kitchen.warmingStationSpace = Enumerable.Range(0, 2).Select(i => Station<meWarming>("WarmingSpace" + i, warming.gameObject).gameObject).ToArray();
+
+		kitchen.aquariumAnimObj = Enumerable.Range(0, 2).Select(i => Part("Aquarium" + i, root).AddComponent<SkeletonAnimation>()).ToArray();
+		kitchen.aquariumAnim = new[] { ScriptableObject.CreateInstance<SkeletonDataAsset>() };
+
+		kitchen.processingStations = new meStationBase[] { kitchen.tawaStationSpcae[0].GetComponent<meTawa>(), kitchen.fryStationSpace[0].GetComponent<meFryer>(), red, black, crab, prawn };
+		// The soup tutorials read the crab soup pot at [3] and the prawn soup pot at [4].
+		kitchen.stationsColliders = new[] { tawa.gameObject, fryer.gameObject, red.gameObject, crab.gameObject, prawn.gameObject, black.gameObject, warming.gameObject }
+			.Select(obj => new meKitchenControllerBase.StationsColliders { obj = obj }).ToArray();
+		kitchen.ApplianceMapping = new[] { Appliance(tawa.gameObject, 4), Appliance(fryer.gameObject, 5), Appliance(red.gameObject, 6), Appliance(black.gameObject, 7),
+			Appliance(crab.gameObject, 8), Appliance(prawn.gameObject, 8), Appliance(warming.gameObject, 4) };
 		return root;
+	}
+
+	/// A sauce dip (process 6 red, 7 black) that hands its dipped items to the kitchen's dipping pots.
+	static meDipping Dipping(string name, GameObject root, int processID)
+	{
+		var dipping = Station<meDipping>(name, root);
+		dipping.processID = processID;
+		var station = dipping.gameObject.AddComponent<meDippingStation>();
+		station.processID = processID;
+		station.upgrades = new[] { new Upgrades { capacity = 2, processTime = 2 } };
+		return dipping;
+	}
+
+	/// A soup pot (process 8) whose soup is handed out as the drink drinkID; its tutorial runs at level iActiveLvl.
+	static meSoup Soup(string name, GameObject root, int drinkID, int iActiveLvl)
+	{
+		var soup = Station<meSoup>(name, root);
+		soup.drinkID = drinkID;
+		var station = soup.gameObject.AddComponent<meSoupStation>();
+		station.processID = 8;
+		station.iActiveLvl = iActiveLvl;
+		station.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3 } };
+		return soup;
 	}
 
 	/// The IndoChina kitchen.
