@@ -145,6 +145,7 @@ public static class FirstScene
 			result.starLineFillsLose = Widgets<Image>(3).Select(i => i.GetComponent<RectTransform>()).ToArray();
 			result.rewardBox.AddComponent<Image>();
 			foreach (GameObject button in new[] { result.homeButton, result.replayButtonObject, result.nextButtonObject }) button.AddComponent<Button>();
+			result.nextButtonObject.AddComponent<Animator>();
 			result.potVfx.AddComponent<ParticleSystem>();
 			foreach (UIRewards row in new[] { result.Re_coins, result.Re_coins_Lose, result.Re_supply })
 				row.txquantity.gameObject.AddComponent<ScoreCounter>();
@@ -229,6 +230,9 @@ public static class FirstScene
 		root.popups.holiRewardPopup.gift1Anim = "Gift1_Open";
 		root.popups.holiRewardPopup.gift2Anim = "Gift2_Open";
 		root.popups.holiRewardPopup.gift3Anim = "Gift3_Open";
+		// The event runs: the level select shows its button, whose tap opens the event's map.
+		root.holiLevelSelect.isHoliButtonActive = true;
+		root.holiEventButton.AddComponent<Button>().onClick.AddListener(root.holiLevelSelect.OnEventButton);
 		Kitchens.Register();
 	}
 

@@ -20,6 +20,7 @@ public static class Kitchens
 		Register(EnumCusine.Southern, Southern());
 		Register(EnumCusine.Coastal, Coastal());
 		Register(EnumCusine.IndoChiense, IndoChina());
+		GameObject holiRoot; var holi = Kitchen<meHoliKitchenController>("HoliKitchen", 6, out holiRoot); Drinks(holiRoot, holi, "Thandai"); holi.processingStations = new meStationBase[0]; holi.ApplianceMapping = new ApplianceIdDuo[0]; Register(EnumCusine.SpecialEventCuisine, holiRoot); // TEMP
 	}
 
 	static void Register(EnumCusine cuisine, GameObject kitchen)

@@ -22,6 +22,37 @@ public class HoliUILevel : UIBaseProperty
     // Set by the event result screen before Show.
     public bool isLevelLoose;
     public bool isPlayUnlockAudio;
+    // The player's own cuisine, given back when the event is left.
+    private EnumCusine playerCuisine;
+
+    /// <summary>
+    /// The level select's event button: the event becomes the cuisine and its kitchen loads; the map is
+    /// the bottom of the navigation stack while the event runs.
+    /// </summary>
+    public void OnEventButton()
+    {
+        UIRoot.root.PlayLocationAudio(UIRoot.root.UiAudioSource, UIRoot.root.uiAudio.holiEventButton, false);
+        playerCuisine = meGameController.CurrentCusine;
+        meGameController.CurrentCusine = EnumCusine.SpecialEventCuisine;
+        meGameController.controller.LoadCusineGeomatry();
+        UIRoot.root.levelSelect.HideRoot();
+        Show();
+        UIRoot.root.ReplaceNavigationToWorldMap(gameObject);
+    }
+
+    /// <summary>
+    /// The back key and the map's home button leave the event: the player's cuisine and its kitchen
+    /// come back with the home screen.
+    /// </summary>
+    public void OnClose()
+    {
+        HideRoot();
+        meGameController.CurrentCusine = playerCuisine;
+        meGameController.controller.LoadCusineGeomatry();
+        UIRoot.root.navigations.rootObjs.Clear();
+        UIRoot.root.homeScreen.Show();
+        UIRoot.root.homeScreen.OnCurrentCuisine();
+    }
 
     public override void Show()
     {

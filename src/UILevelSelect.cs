@@ -73,12 +73,14 @@ public class UILevelSelect : UIBaseProperty
 	public new void Hide()
 	{
 		UIRoot.root.hand.Disablehand();
+		HideHoliEventButton();
 		base.Hide();
 		rectSnap.SetPageToPos(globalPageIndex);
 	}
 	public new void HideRoot()
 	{
 		UIRoot.root.hand.Disablehand();
+		HideHoliEventButton();
 		base.HideRoot();
 		rectSnap.SetPageToPos(globalPageIndex);
 	}
@@ -261,6 +263,7 @@ public class UILevelSelect : UIBaseProperty
 
 
 		DeactivateRest(day);
+		ShowHoliEventButton();
 	}
     public override void ShowRoot()
     {

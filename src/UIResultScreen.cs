@@ -47,6 +47,7 @@ public class UIResultScreen : UIBaseProperty
     public GameObject reward2XButton;
     public Text txLevelNumber;
     public Text txLevelNumberLose;
+    [SerializeField]
     private Text reward2Xvalue;
     public SkeletonGraphic priyaWinAnim;
     public SkeletonGraphic priyaLoseAnim;

@@ -527,6 +527,11 @@ public class UIRoot : MonoBehaviour
             this.holiPreLevelSelect.OnBackButton();
             return;
         }
+        if (this.holiLevelSelect.isWorldMap)
+        {
+            this.holiLevelSelect.OnClose();
+            return;
+        }
         if (this.levelSelect.root.activeSelf)
         {
             this.levelSelect.OnBackButton();

@@ -354,12 +354,33 @@ public class MenuTests : GameTest
 	}
 
 	// Job 24
+	/// A player at the Northern level select taps the event button, with these event levels won before.
 	void AtEventMap(int levelsWon)
 	{
-		StartGame(6f);
-		meGameController.CurrentCusine = EnumCusine.SpecialEventCuisine;
-		for (int i = 1; i <= levelsWon; i++) meGameController.CuisineInfo.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
-		Root.holiLevelSelect.Show();
+		AtNorthernLevelSelect();
+		PlayerData.CuisineData holi = Player.CuisinData[Player.GetCuisineIndex(EnumCusine.SpecialEventCuisine)];
+		for (int i = 1; i <= levelsWon; i++) holi.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
+		Assert.True(Root.holiEventButton.activeSelf);
+		Root.holiEventButton.GetComponent<Button>().onClick.Invoke();
+		Engine.RunSeconds(1f);
+	}
+
+	[Fact]
+	public void EventOpensFromTheLevelSelectAndTheBackKeyLeavesIt()
+	{
+		AtEventMap(0);
+		Assert.Equal(EnumCusine.SpecialEventCuisine, meGameController.CurrentCusine);
+		Assert.Equal("HoliKitchen", meSectionGeomatry.geomatry.name);
+		Assert.True(Root.holiLevelSelect.root.activeSelf);
+		Assert.False(Root.levelSelect.root.activeSelf);
+		Assert.False(Root.holiEventButton.activeSelf);
+
+		Escape();
+		Engine.RunSeconds(1f);
+		Assert.False(Root.holiLevelSelect.root.activeSelf);
+		Assert.True(Root.homeScreen.root.activeSelf);
+		Assert.Equal(EnumCusine.Northen, meGameController.CurrentCusine);
+		Assert.Equal("NorthernKitchen", meSectionGeomatry.geomatry.name);
 	}
 
 	[Fact]
@@ -383,42 +404,43 @@ public class MenuTests : GameTest
 		Assert.False(gift.root.activeSelf);
 	}
 
-	/// The event kitchen at the top of its prefab: geometry, kitchen controller, six raw plates, the
-	/// decor, the customer generator and recycler; no stations.
-	static void EventKitchen()
+	/// Plays the next event level from the map and ends it with these coins earned.
+	static UIResultScreen PlayEventLevel(int coins)
 	{
-		Engine.BeginScene();
-		var kitchen = new GameObject("HoliKitchen");
-		var controller = kitchen.AddComponent<meHoliKitchenController>();
-		kitchen.AddComponent<meSectionGeomatry>().kitchenController = controller;
-		kitchen.AddComponent<meCustomerGenerator>().customerPrefabs = Enumerable.Range(0, 3).Select(i => new GameObject("Customer" + i)).ToArray();
-		kitchen.AddComponent<meCustomerGC>();
-		controller.platesForRowItem = Enumerable.Range(0, 6).Select(i => new GameObject("RawPlate" + i, typeof(BoxCollider), typeof(meRawItemPlate))).ToArray();
-		controller.choppingStoragePot = controller.tandoorStationSpcae = controller.fryStationSpace = controller.warmingStationSpace = controller.spicesStoragePot = controller.customerSeatsSpace = new GameObject[0];
-		controller.decorUpgrades = Enumerable.Range(0, 4).Select(i => new UIDecorUpgrades { type = (DataConst.enDecor)i, upgrades = new[] { new DecorUpgrade() } }).ToArray();
-		controller.spritePlants = new SpriteRenderer[0];
-		Engine.EndScene();
-	}
-
-	[Fact]
-	public void LostEventLevelStartsTheEventAgain()
-	{
-		AtEventMap(0);
-		EventKitchen();
-		Engine.RunSeconds(1f);
 		Root.holiLevelSelect.OnPlayLevel();
 		Engine.RunSeconds(0.5f);
 		Assert.True(Root.holiPreLevelSelect.root.activeSelf);
 		Root.holiPreLevelSelect.OnPlayButton();
 		Engine.RunSeconds(1f);
 		MeCoinCounter.resetCoins();
+		MeCoinCounter.IncrementCoinScore(coins);
 		meGameController.controller.ReportTimeOver();
-		Engine.RunSeconds(1f);
-
-		UIResultScreen result = Root.holiUIResultScreen;
-		Assert.True(result.root.activeSelf);
-		Assert.True(result.gameLoseObject.activeSelf);
+		Engine.RunSeconds(3f);
+		Assert.True(Root.holiUIResultScreen.root.activeSelf);
 		Assert.False(Root.resultScreen.root.activeSelf);
+		return Root.holiUIResultScreen;
+	}
+
+	[Fact]
+	public void WonEventLevelShowsNextBackToTheMap()
+	{
+		AtEventMap(0);
+		UIResultScreen result = PlayEventLevel(500);
+		Engine.RunSeconds(8f);
+		Assert.Contains("Pop", result.nextButtonObject.GetComponent<Animator>().triggers);
+		result.OnNextButton();
+		Engine.RunSeconds(0.5f);
+		Assert.True(Root.holiLevelSelect.root.activeSelf);
+		Assert.False(Root.popups.holiStreakPopup.root.activeSelf);
+		Assert.Equal(1, meGameController.CuisineInfo.levels.Single().levelNumber);
+	}
+
+	[Fact]
+	public void LostEventLevelStartsTheEventAgain()
+	{
+		AtEventMap(0);
+		UIResultScreen result = PlayEventLevel(0);
+		Assert.True(result.gameLoseObject.activeSelf);
 		result.OnNextButton();
 		Engine.RunSeconds(0.5f);
 		Assert.True(Root.holiLevelSelect.root.activeSelf);
