@@ -404,6 +404,22 @@ public class MenuTests : GameTest
 		Assert.False(gift.root.activeSelf);
 	}
 
+	[Fact]
+	public void EventInfoAndWarningPopupsCloseByTheBackKey()
+	{
+		AtEventMap(0);
+		foreach (UIBaseProperty popup in new UIBaseProperty[] { null, Root.popups.holiEventWarningPopup })
+		{
+			GameObject shown = popup == null ? Root.popups.holiEventInfoScreen.root : popup.root;
+			if (popup == null) Root.popups.holiEventInfoScreen.OnSettingsButton(); else Root.popups.holiEventWarningPopup.OnShow();
+			Assert.True(shown.activeSelf);
+			Escape();
+			Engine.RunSeconds(1f);
+			Assert.False(shown.activeSelf);
+			Assert.True(Root.holiLevelSelect.root.activeSelf);
+		}
+	}
+
 	/// Plays the next event level from the map and ends it with these coins earned.
 	static UIResultScreen PlayEventLevel(int coins)
 	{
