@@ -244,7 +244,7 @@ public class TutorialController : MonoBehaviour
 
 	/// <summary>
 	/// A station is one step: the item is placed, cooked and picked up there. Chopping and masala
-	/// hand their items to a pot, which is a step of its own.
+	/// hand their items to a pot, and the auto cooker fills one, which is a step of its own.
 	/// </summary>
 	private void AddItemObjects(meItem item, List<GameObject> objs)
 	{
@@ -261,6 +261,10 @@ public class TutorialController : MonoBehaviour
 			else if (station is meMasalaMix)
 			{
 				objs.Add(getFreePot(kitchen.spicesStoragePot));
+			}
+			else if (station is meAuto)
+			{
+				objs.Add(getFreePot(station.GetComponent<meAutoStation>().storagePots));
 			}
 		}
 	}
