@@ -74,15 +74,69 @@ public static class Kitchens
 		return root;
 	}
 
-	/// The IndoChina kitchen.
+	/// The IndoChina kitchen: the wok, the momo steamer, the sauce station, the Manchurian and Schezwan mixers and
+	/// the rice and noodle cookers with their pots. Its customers' drinks are the four momos (drink ids 0-3, as
+	/// meSauce tags them), served from the hands; it has no drink dispenser, whose glass it could not serve.
 	static GameObject IndoChina()
 	{
 		GameObject root;
 		var kitchen = Kitchen<meIndoChinakitchenController>("IndoChinaKitchen", 10, out root);
-		meDrinkStation drinks = Drinks(root, kitchen, "Iced Tea");
-		kitchen.processingStations = new meStationBase[0];
-		kitchen.ApplianceMapping = new[] { Appliance(drinks.gameObject, 0) };
+
+		var wok = Part("Wok", root).AddComponent<meFryingStation>();
+		wok.processID = 2;
+		wok.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3, burningTime = 3 } };
+		kitchen.fryStationSpace = kitchen.tawaStationSpcae = new[] { Station<meKadhai>("WokSpace", wok.gameObject).gameObject };
+
+		var momo = Station<meMomo>("MomoSteamer", root);
+		var steamer = momo.gameObject.AddComponent<meMomoStation>();
+		steamer.processID = 7;
+		steamer.upgrades = new[] { new Upgrades { capacity = 4, processTime = 3 } };
+		kitchen.momoObjectReference = new[] { Part("momoRef", momo.gameObject) };
+
+		var sauce = Station<meSauce>("SauceStation", root);
+		sauce.processID = 8;
+		var sauceStation = sauce.gameObject.AddComponent<meSauceStation>();
+		sauceStation.processID = 8;
+		sauceStation.upgrades = new[] { new Upgrades { capacity = 4 } };
+
+		GameObject mixers = Part("MixingStation", root);
+		Sound(mixers);
+		meMixing manchurian = Mixer("Manchurian", mixers, 5, 6), schezwan = Mixer("Schezwan", mixers, 6, 7);
+		meAuto rice = Cooker("RiceCooker", root, 3), noodles = Cooker("NoodleCooker", root, 4);
+
+		string[] momos = { "Chicken Chilly Momo", "Chicken Soya Momo", "Veg Chilly Momo", "Veg Soya Momo" };
+		kitchen.drinks = momos.Select((name, i) => new UIDrinkData { Name = name, id = i }).ToArray();
+		kitchen.processingStations = new meStationBase[] { kitchen.fryStationSpace[0].GetComponent<meKadhai>(), momo, sauce, manchurian, schezwan, rice, noodles };
+		kitchen.ApplianceMapping = new[] { Appliance(wok.gameObject, 2), Appliance(rice.gameObject, 3), Appliance(noodles.gameObject, 4),
+			Appliance(manchurian.gameObject, 5), Appliance(schezwan.gameObject, 6), Appliance(momo.gameObject, 7), Appliance(sauce.gameObject, 8) };
 		return root;
+	}
+
+	/// A mixer under the mixing station (whose name its sound is looked up by), showing the gravy or sauce it adds.
+	static meMixing Mixer(string name, GameObject parent, int process, int rawItem)
+	{
+		var mixer = Station<meMixing>(name, parent);
+		mixer.processID = process;
+		var station = mixer.gameObject.AddComponent<meMixingStation>();
+		station.processID = process;
+		station.rawItemId = rawItem;
+		Part("item", mixer.gameObject, typeof(SpriteRenderer));
+		return mixer;
+	}
+
+	/// An auto cooker and the pot it fills with the rice or noodles it cooks.
+	static meAuto Cooker(string name, GameObject parent, int process)
+	{
+		var cooker = Station<meAuto>(name, parent);
+		cooker.processID = process;
+		var station = cooker.gameObject.AddComponent<meAutoStation>();
+		station.processID = process;
+		station.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3 } };
+		var pot = Part(name + "Pot", parent, typeof(BoxCollider)).AddComponent<meAutoContainer>();
+		pot.processID = process;
+		Part("item", pot.gameObject);
+		station.storagePots = new[] { pot.gameObject };
+		return cooker;
 	}
 
 	/// A kitchen's shared parts: its controller and geometry, the customer generator, tables with their seats,
