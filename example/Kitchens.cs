@@ -52,15 +52,48 @@ public static class Kitchens
 		return root;
 	}
 
-	/// The Southern kitchen.
+	/// The Southern kitchen: the idli steamer, the dosa and appam griddles, the tawa (uttapam), the fryer
+	/// (vada), the chutney station that tops a dish, and the coffee dispenser.
 	static GameObject Southern()
 	{
 		GameObject root;
 		var kitchen = Kitchen<meSouthernKitchenController>("SouthernKitchen", 5, out root);
+		meStationBase idli = CoveredStation<meIdli>("Idli", root, DataConst.enSouhernAppliance.Idli);
+		meStationBase dosa = CoveredStation<meDosa>("Dosa", root, DataConst.enSouhernAppliance.Dosa);
+		meStationBase appam = CoveredStation<meAppam>("Appam", root, DataConst.enSouhernAppliance.Appam);
+
+		var tawa = Part("Tawa", root).AddComponent<meTawaStation>();
+		tawa.processID = 4;
+		tawa.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3, burningTime = 2 } };
+		var tawaSpace = Station<meTawa>("TawaSpace", tawa.gameObject);
+		Part("Effects", tawaSpace.gameObject);
+
+		var fryer = Part("Fryer", root).AddComponent<meFryingStation>();
+		fryer.processID = 5;
+		fryer.upgrades = tawa.upgrades;
+		var fryerSpace = Station<meFryer>("FryerSpace", fryer.gameObject);
+		kitchen.fryStationSpace = new[] { fryerSpace.gameObject };
+
+		var chatni = Part("Chatni", root, typeof(BoxCollider), typeof(AudioSource)).AddComponent<meChatniStation>();
+		chatni.processID = 9;
+		chatni.supplementPrefab = Prefab("RedChatni", typeof(SpriteRenderer));
+		chatni.comboSupplementPrefab = Prefab("GreenChatni", typeof(SpriteRenderer));
+		Sound(chatni);
+
 		meDrinkStation drinks = Drinks(root, kitchen, "Filter Coffee");
-		kitchen.processingStations = new meStationBase[0];
-		kitchen.ApplianceMapping = new[] { Appliance(drinks.gameObject, 0) };
+		kitchen.processingStations = new[] { idli, dosa, appam, tawaSpace, fryerSpace };
+		kitchen.ApplianceMapping = new[] { Appliance(idli.gameObject, 1), Appliance(dosa.gameObject, 2), Appliance(appam.gameObject, 3),
+			Appliance(tawa.gameObject, 4), Appliance(fryer.gameObject, 5), Appliance(drinks.gameObject, 0) };
 		return root;
+	}
+
+	/// A covered station of the Southern kitchen (idli, dosa, appam) with its upgrade table.
+	static T CoveredStation<T>(string name, GameObject root, DataConst.enSouhernAppliance type) where T : meStationPlusControl
+	{
+		var station = Station<T>(name, root);
+		station.type = type;
+		station.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3 } };
+		return station;
 	}
 
 	/// The Coastal kitchen.
