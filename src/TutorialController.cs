@@ -253,7 +253,10 @@ public class TutorialController : MonoBehaviour
 		foreach (int pid in item.processIds)
 		{
 			meStationBase station = getStation(pid);
-			objs.Add(station.gameObject);
+			// The chatni (process 9) tops the dish in the hand and is no station base; a dish kept on
+			// one station for two steps (spread, then cooked with its batter) is one step there.
+			GameObject step = station != null ? station.gameObject : FindObjectOfType<meChatniStation>().gameObject;
+			if (objs[objs.Count - 1] != step) objs.Add(step);
 			if (station is meChopper)
 			{
 				objs.Add(getFreePot(((meNorthernKitchenController)kitchen).choppingStoragePot));
