@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -17,19 +16,18 @@ public class SouthernKitchenTests : GameTest
 		return k.plates.First(p => p.GetComponentInChildren<meFoodItem>().foodItem.rawItemId == rawItemId);
 	}
 
-	/// The Southern card chosen by a player who has won `won` of its levels and has seen dosa and appam,
-	/// then level 2 chosen with `dish` ordered by every customer (until the later levels' files exist).
-	Kitchen Open(int won, int dish)
+	/// The Southern card chosen by a player who has won the levels before this one and has seen dosa and
+	/// appam, then this level chosen.
+	Kitchen Open(int level)
 	{
 		StartGame(5f);
 		Kitchen k = Kitchen.Load(2);
 		PlayerData.CuisineData south = meGameController.CuisineInfo;
-		for (int i = 1; i <= won; i++) south.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
-		south.totalLevelPlayed = won;
+		for (int i = 1; i < level; i++) south.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
+		south.totalLevelPlayed = level - 1;
 		south.rawItemIds.AddRange(new[] { 1, 2 });
 		south.listPIdsIntroduced.AddRange(new[] { 2, 3 });
-		k.SelectLevel(2);
-		LevelConfigure.getInstance.SetConfiguredItem(new List<LevelConfigure.LevelData> { new LevelConfigure.LevelData { itemID = dish, itemQuantity = 6 } });
+		k.SelectLevel(level);
 		return k;
 	}
 
@@ -78,9 +76,7 @@ public class SouthernKitchenTests : GameTest
 	[Fact]
 	public void PlainDosaIsCookedFromItsBatterPairAsItsTutorialLeads()
 	{
-		Kitchen k = Open(1, 1);
-		LevelConfigure.getInstance.currentLevel.foodItemUnlocksID = 1;
-		meGameController.CuisineInfo.currentLevel = 4;
+		Kitchen k = Open(4);
 		Root.preLevelSelect.OnPlayButton();
 		Engine.RunSeconds(10f);
 		Assert.Equal("Plain Dosa", Root.popups.foodProcess.headerText.text);
@@ -106,9 +102,7 @@ public class SouthernKitchenTests : GameTest
 	[Fact]
 	public void ChutneyTopsTheIdliWithChatniAndTheAppamCooksFromItsPair()
 	{
-		Kitchen k = Open(1, 5);
-		LevelConfigure.getInstance.currentLevel.foodItemUnlocksID = 5;
-		meGameController.CuisineInfo.currentLevel = 10;
+		Kitchen k = Open(10);
 		Root.preLevelSelect.OnPlayButton();
 		Engine.RunSeconds(10f);
 		Root.popups.foodProcess.OnCloseButton();
