@@ -244,7 +244,7 @@ public class TutorialController : MonoBehaviour
 
 	/// <summary>
 	/// A station is one step: the item is placed, cooked and picked up there. Chopping and masala
-	/// hand their items to a pot, which is a step of its own.
+	/// hand their items to a pot, and the auto cooker fills one, which is a step of its own.
 	/// </summary>
 	private void AddItemObjects(meItem item, List<GameObject> objs)
 	{
@@ -253,7 +253,10 @@ public class TutorialController : MonoBehaviour
 		foreach (int pid in item.processIds)
 		{
 			meStationBase station = getStation(pid);
-			objs.Add(station.gameObject);
+			// The chatni (process 9) tops the dish in the hand and is no station base; a dish kept on
+			// one station for two steps (spread, then cooked with its batter) is one step there.
+			GameObject step = station != null ? station.gameObject : FindObjectOfType<meChatniStation>().gameObject;
+			if (objs[objs.Count - 1] != step) objs.Add(step);
 			if (station is meChopper)
 			{
 				objs.Add(getFreePot(((meNorthernKitchenController)kitchen).choppingStoragePot));
@@ -261,6 +264,10 @@ public class TutorialController : MonoBehaviour
 			else if (station is meMasalaMix)
 			{
 				objs.Add(getFreePot(kitchen.spicesStoragePot));
+			}
+			else if (station is meAuto)
+			{
+				objs.Add(getFreePot(station.GetComponent<meAutoStation>().storagePots));
 			}
 		}
 	}
