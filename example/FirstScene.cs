@@ -130,6 +130,8 @@ public static class FirstScene
 				steps.processImages = Widgets<Image>(7);
 				steps.processIcons = Widgets<Image>(6);
 			}
+		// The topping marks a recipe row shows on a dish: salad, rice and the event's item.
+		foreach (UIOrderElements row in new[] { recipe.OrderLayerOne, recipe.OrderLayerTwo }) row.coastalAddonObject = new[] { new GameObject("Salad"), new GameObject("Rice"), new GameObject("EventItem") };
 		// The level's start and end banners: their animations and Spine titles.
 		UIGameInfo banners = root.popups.gameInfo;
 		banners.startObject.AddComponent<Animator>();

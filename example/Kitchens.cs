@@ -118,7 +118,7 @@ public static class Kitchens
 		kitchen.dippingStoragePot = Enumerable.Range(0, 2).Select(i => Part("DippingPot" + i, kitchen.gameObject, typeof(BoxCollider)).AddComponent<meDippingContainer>().gameObject).ToArray();
 		meDipping red = Dipping("RedSauceStation", root, 6), black = Dipping("BlackSauceStation", root, 7);
 
-		meSoup crab = Soup("CrabSoupStation", root, 1, 5), prawn = Soup("PrawnSoupStation", root, 0, 4);
+		meSoup crab = Soup("CrabSoupStation", root, 1, 4), prawn = Soup("PrawnSoupStation", root, 0, 5);
 		kitchen.soupObjectReference = new[] { crab.gameObject, prawn.gameObject };
 		kitchen.drinks = new[] { new UIDrinkData { Name = "Prawn Soup", id = 0 }, new UIDrinkData { Name = "Crab Soup", id = 1 } };
 

@@ -145,6 +145,11 @@ public class TutorialController : MonoBehaviour
 			{
 				AddItemObjects(iObj.item, objs);
 			}
+			// A Coastal dish ordered with a topping (1 salad, 2 rice) takes it at its station.
+			if (iObj.coastal_AddOn > 0)
+			{
+				objs.Add(((meCoastalKitchenController)meSectionGeomatry.geomatry.kitchenController).specialRawItemSpace[iObj.coastal_AddOn - 1]);
+			}
 			AddServeObjects(objs, isFoodServeReported());
 		}
 		UIRoot.root.tutorial.StartTutorial(objs);
@@ -311,7 +316,8 @@ public class TutorialController : MonoBehaviour
 	{
 		foreach (meStationBase station in meSectionGeomatry.geomatry.kitchenController.processingStations)
 		{
-			if (station.processID == processID && station.enabledStation)
+			// A soup pot makes only its own soup: the one the tutorial customer wants.
+			if (station.processID == processID && station.enabledStation && !(station is meSoup && ((meSoup)station).drinkID != tutorialLocation.tableRefPoint.GetComponent<meSeat>().getCustomer().GetDrinkID()))
 			{
 				return station;
 			}

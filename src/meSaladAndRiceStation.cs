@@ -96,8 +96,6 @@ void TransformItem(meFoodItem thisItem){
 				if(meGameController.controller.isInGameTutorial() || UIRoot.root.tutorial.isTrashTutorial){
 					meTutorialHandler.onProcessComplete();
 				 }
-				// After the topping, the item has no next process.
-				thisItem.nextPID = -1;
 				if(sudioInGame != null){
 					meAudioController.Instance.PlayLocationAudio(source,sudioInGame.processingClip,false);
 				}
