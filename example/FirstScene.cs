@@ -29,11 +29,14 @@ public static class FirstScene
 		foreach (System.Type manager in new[] {
 			typeof(meAnalyticsManager), typeof(mePluginManager), typeof(meVideoAdcontroller),
 			typeof(meGpsController), typeof(LoadingController), typeof(DataLoaderController), typeof(meFireCompleteTask),
-			typeof(meRemoteDataController), typeof(meNotifications), typeof(meIAPData), typeof(meInAppController),
+			typeof(meRemoteDataController), typeof(meIAPData), typeof(meInAppController),
 			typeof(LevelConfigure), typeof(meLevelController), typeof(mePowerUpController), typeof(meVFXController),
 			typeof(dcOperationManager), typeof(meDailyChallengeController), typeof(AssignTask),
 			typeof(TutorialController), typeof(meMainStory), typeof(UserAuthenticationManager), typeof(meFireLoadXmlOnLevelStart) })
 			game.AddComponent(manager);
+
+		// The notifications keep their own object: their Start keeps it when a scene loads, apart from the controller.
+		new GameObject("Notifications").AddComponent<meNotifications>();
 
 		var level = game.GetComponent<LevelConfigure>();
 		level.northernData = LoadCuisine("Northern");
@@ -135,6 +138,7 @@ public static class FirstScene
 		banners.startObject.AddComponent<Animator>();
 		banners.endObject.AddComponent<Animator>();
 		banners.startAnimationName = "Start"; banners.idleAnimationName = "Idle"; banners.levelWinANimationName = "Win"; banners.levelLoseANimationName = "Lose";
+		Hidden(banners.startObject, banners.endObject);
 		foreach (UIResultScreen result in new[] { root.resultScreen, root.holiUIResultScreen })
 		{
 			result.stars = Widgets<Image>(3).Select(i => i.gameObject).ToArray();
@@ -143,6 +147,10 @@ public static class FirstScene
 			result.starEffects = Widgets<Image>(3).Select(i => i.gameObject).ToArray();
 			result.starLineFills = Widgets<Image>(3).Select(i => i.GetComponent<RectTransform>()).ToArray();
 			result.starLineFillsLose = Widgets<Image>(3).Select(i => i.GetComponent<RectTransform>()).ToArray();
+			// The stars light as the bar reaches them, which grows 10 units a frame (the whole bar in under 2 s).
+			foreach (GameObject star in result.stars.Concat(result.vfxStars)) star.SetActive(false);
+			foreach (GameObject touch in result.starsTouch) touch.GetComponent<Image>().enabled = false;
+			result.increamentVal = 10f;
 			result.rewardBox.AddComponent<Image>();
 			foreach (GameObject button in new[] { result.homeButton, result.replayButtonObject, result.nextButtonObject }) button.AddComponent<Button>();
 			result.nextButtonObject.AddComponent<Animator>();
@@ -159,8 +167,10 @@ public static class FirstScene
 		powerUps.PowerData = kinds.Select((kind, i) => new PowerUpsData { id = i, typePower = kind, typeCusine = meals[i], name = kind.ToString(), iPercentageIncrease = 20 }).ToArray();
 		powerUps.availablePowerUps = new PowerUpsData[3];
 		root.splash.disableTime = 2f;
-		root.splash.LoadiingScreen.SetActive(false);
-		root.splash.LoadiingScreen.AddComponent<UIProgressbar>();
+		// The splash hands over to the loading screen, hidden until then, whose bar ends the loading.
+		root.splash.LoadiingScreen = root.loadingScreen.root;
+		root.loadingScreen.root.SetActive(false);
+		root.loadingScreen.root.AddComponent<UIProgressbar>();
 		root.homeScreen.continueCurrentcuisine = Blanks<Sprite>(4);
 		Object.FindObjectOfType<UIBGScale>().spriteImage.sprite = Resources.Load<Sprite>("MainBG");
 		root.levelSelect.dayObjs = Enumerable.Range(0, 8).Select(LevelDay).ToArray();
@@ -206,7 +216,7 @@ public static class FirstScene
 		slots.chestText = Widgets<Text>(3); slots.taskCompleteStatus = Widgets<Text>(3); slots.coinCount = Widgets<Text>(3);
 		slots.claimPress = Objects(3); slots.taskBar = Objects(3); slots.slot = Objects(3); slots.slotRoot = Objects(3); slots.coinParticle = Objects(3); slots.completedText = Objects(3);
 		// The four cuisine cards: stars, button art, lock and the unlock animation; their star and gem texts.
-		root.cuisineScreen.card = Enumerable.Range(0, 4).Select(i => new Cards { txStars = Widgets<Text>(1)[0], btn = new GameObject("Card" + (i + 1), typeof(Image)).AddComponent<Button>(),
+		root.cuisineScreen.card = Enumerable.Range(0, 4).Select(i => new Cards { txStars = Widgets<Text>(1)[0], btn = new GameObject(CardNames[i], typeof(Image)).AddComponent<Button>(),
 			anim = Widgets<Animator>(1)[0], btnImage = Widgets<Image>(1)[0], unlockGraphics = Widgets<SkeletonGraphic>(1)[0], StarsRoot = new GameObject("StarsRoot"), lockObject = new GameObject("Lock"), unlockGemsCostTxt = Widgets<Text>(1)[0] }).ToArray();
 		root.cuisineScreen.cardDetails = Enumerable.Range(0, 4).Select(i => new CardDetails { mxStars = Widgets<Text>(1)[0], unlockStars = Widgets<Text>(1)[0], unlockGems = Widgets<Text>(1)[0] }).ToArray();
 		root.cuisineScreen.introducedSprite = Blanks<Sprite>(4);
@@ -218,6 +228,67 @@ public static class FirstScene
 		root.market.DecorCards = Enumerable.Range(1, 4).Select(i => Part<UIUpgradeCard>("DecorCard" + i, root.market.decorMarket)).ToArray();
 		root.market.RecommendedCards = Enumerable.Range(1, 3).Select(i => Part<UIUpgradeCard>("RecommendedCard" + i, root.market.recommendedMarket)).ToArray();
 		root.market.namesMarket = new[] { "UPGRADES", "APPLIANCE", "FOOD", "INTERIOR" };
+		// Each cuisine's appliances by station id, three levels each (the drinks open with the dispenser at level 5, the
+		// others as a level first uses them).
+		root.market.ApplianceNorthern = Appliances<DataConst.enNorthenAppliance>(0, 1, 2, 3);
+		root.market.ApplianceSouthern = Appliances<DataConst.enSouhernAppliance>(0, 1, 2, 3, 5, 9);
+		root.market.ApplianceCoastal = Appliances<DataConst.enSouhernAppliance>(0, 4, 5, 6, 7, 8, 10);
+		root.market.ApplianceIndoChina = Appliances<DataConst.enIndoChinaAppliance>(0, 2, 3, 4, 5, 7, 8);
+		// The buttons as the inspector wires them: the home screen's cuisine button, the cuisine cards, the market's tabs,
+		// close button and card buttons (named for the tutorials).
+		var selectCuisine = Part<Button>("SelectCuisine", root.homeScreen.root);
+		selectCuisine.onClick.AddListener(root.homeScreen.SelectCuisineButton);
+		for (int i = 0; i < 4; i++)
+		{
+			int cuisine = i + 1;
+			root.cuisineScreen.card[i].btn.onClick.AddListener(() => root.cuisineScreen.OnCardSelectPlay(cuisine));
+		}
+		UIMarket market = root.market;
+		market.applianceBtn.onClick.AddListener(market.OnApplianceMarketButn);
+		market.foodbutn.onClick.AddListener(market.OnFoodMarketButn);
+		market.decorbutn.onClick.AddListener(market.OnDecorMarketButn);
+		market.closeBtn.onClick.AddListener(market.OnClose);
+		foreach (UIUpgradeCard card in market.AppliancesCards.Concat(market.FoodCards).Concat(market.DecorCards).Concat(market.RecommendedCards))
+		{
+			card.btButton = Part<Button>("UpgradeButton", card.gameObject);
+			card.btButton.onClick.AddListener(card.OnUpgradeButton);
+		}
+		// The UI tutorials, each step pointing at its button; a market tutorial finds its card's button on the open tab.
+		Button[] cards = root.cuisineScreen.card.Select(c => c.btn).ToArray();
+		game.GetComponent<TutorialController>().tutorials = new[] {
+			Steps(16, (selectCuisine, "Tap here to choose a cuisine!")),
+			Steps(11, (cards[0], "Tap Northern Delight to start cooking!")),
+			Steps(12, (cards[1], "Southern Delight is open: tap to cook there!")),
+			Steps(14, (cards[2], "Coastal Delight is open: tap to cook there!")),
+			Steps(15, (cards[3], "IndoChinese Delight is open: tap to cook there!")),
+			Steps(2, (market.applianceBtn, "Open the appliances."), (null, "Upgrade the tandoor."), (market.closeBtn, "Close the market and play on!")),
+			Steps(3, (market.foodbutn, "Open the food upgrades."), (null, "Upgrade the paneer to earn more for it.")),
+			Steps(10, (market.decorbutn, "Open the interior."), (null, "Upgrade the table to please the customers.")) };
+		// Tap and hold on a customer fills the tutorial's slider.
+		root.tutorial.tapAndHoldSlider.AddComponent<TapAndHoldProgressBar>().TSlider = root.tutorial.tapAndHoldSlider.AddComponent<Slider>();
+		// The opening story and the pages as each later cuisine starts and after each cuisine's first day (level 12).
+		game.GetComponent<meMainStory>().story.mainStoryText = new[] { "A small kitchen opens its doors.", "The first customers are at the door.", "Cook well and the whole town will come!" }
+			.Select(line => new UIStory.Story { _story = line, storyTime = 2f }).ToArray();
+		string[] kitchens = { "Northern", "Southern", "Coastal", "IndoChinese" };
+		root.progressiveStory.stories = kitchens.Select((name, i) => new UIProgressiveStoryController.PStory { type = PStoryType.LevlComplete, cusine = (EnumCusine)(i + 1), level = 12,
+			story = "A full day in the " + name + " kitchen: word of your cooking is spreading." }).Concat(kitchens.Skip(1).Select((name, i) => new UIProgressiveStoryController.PStory {
+			type = PStoryType.CusineStart, cusine = (EnumCusine)(i + 2), story = "A new kitchen opens: " + name + " Delight! New dishes wait to be learnt." })).ToArray();
+		// The shop's cards: each product of the catalog in its panel (coins, gems, supplies, value packs), its button buying it.
+		meIAPData shop = game.GetComponent<meIAPData>();
+		string[] shelves = { "coins_", "gems_", "supplies_", "value_" };
+		GameObject[] panels = { shop.coinPanel, shop.gemsPanel, shop.supplyPanel, shop.packPanel };
+		for (int id = 0; id < shop.allProduct.products.Count; id++)
+		{
+			int shelf = System.Array.FindIndex(shelves, shop.allProduct.products[id].productId.StartsWith), product = id;
+			if (shelf < 0) continue;
+			UIIapCard card = Part<UIIapCard>("IapCard" + (id + 1), panels[shelf]);
+			card.cardId = id;
+			card.gameObject.AddComponent<Button>().onClick.AddListener(() => shop.OnPurchaseButtonClicked(product));
+			card.isPack = shelf == 3;
+			if (card.isPack) card.packCardSpecific = new[] { new PackCardSpecific { setOf_2_IconsImages = Widgets<Image>(2), setOf_3_IconsImages = Widgets<Image>(3),
+				setOf_2_CurrencyText = Widgets<Text>(2), setOf_3_CurrencyText = Widgets<Text>(3), saleTag = new GameObject("SaleTag"),
+				setOf1 = PackSet(1, card.gameObject), setOf2 = PackSet(2, card.gameObject), setOf3 = PackSet(3, card.gameObject) } };
+		}
 		// The settings' four switches, each its own; the event gift box's three opening animations.
 		UISettingsPanel settings = root.popups.settings;
 		settings.toggleMusic = Part<UIToggle>("MusicToggle", settings.root);
@@ -246,6 +317,31 @@ public static class FirstScene
 			(DailyTaskName.earn3Stars, "Win 2 levels with 3 stars", 2), (DailyTaskName.useHeadStart, "Use a head start", 1) };
 		return tasks.Select((t, i) => new meTask { id = i + 1, name = t.Item1.ToString(), taskName = t.Item1, description = t.Item2, taskQuantity = t.Item3,
 			taskType = (TaskType)(i / 3 + 1), rewardCoinCount = new[] { 50, 100, 200 }[i / 3], cusineNumber = 1, levelNumber = 1 }).ToList();
+	}
+
+	static readonly string[] CardNames = { "NorthernDelight", "SouthernDelight", "CoastalDelight", "IndoChinese" };
+
+	/// The market cards of a cuisine's appliances, named as the station ids, at 0, 200 and 500 coins a level.
+	static MarketCard[] Appliances<T>(params int[] ids)
+	{
+		return ids.Select(id => new MarketCard { id = id, stName = System.Enum.GetName(typeof(T), id), iActiveLvl = id == 0 ? 5 : 0,
+			upgrades = new[] { 0, 200, 500 }.Select(cost => new MarketUpgrade { icost = cost }).ToArray() }).ToArray();
+	}
+
+	static TutorialController.TutorialData Steps(int id, params (Component button, string dialog)[] steps)
+	{
+		return new TutorialController.TutorialData { id = id,
+			DataUnit = steps.Select(step => new TutorialController.DataUnit { obj = step.button == null ? null : step.button.gameObject, dialog = step.dialog }).ToArray() };
+	}
+
+	/// A pack card's row of one, two or three rewards, hidden until the card shows it.
+	static GameObject PackSet(int count, GameObject card)
+	{
+		packSetInfo set = Part<packSetInfo>("SetOf" + count, card);
+		set.icons = Widgets<Image>(count).ToList();
+		set.countIcons = Widgets<Image>(count).ToList();
+		set.gameObject.SetActive(false);
+		return set.gameObject;
 	}
 
 	/// Plain objects of a widget row, each with its animator.

@@ -140,6 +140,8 @@ public class DailyRewardManager : MonoBehaviour
         PlayerPrefs.SetString(claimTimeKey, DateTime.Now.ToBinary().ToString());
         meGameController.playerDaya.isDailyRewardReady = false;
         meGameController.playerDaya.isDailyRewardCollected = true;
+        // The push for the next reward may go out again.
+        PlayerPrefs.SetInt("DailyRewardOnesignalNoti", 0);
         rewardState = RewardState.Claimed;
         isPickOneMore = false;
         Debug.Log("Daily reward claimed : " + reward.type + " x " + reward.count);

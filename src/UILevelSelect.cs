@@ -264,6 +264,7 @@ public class UILevelSelect : UIBaseProperty
 
 		DeactivateRest(day);
 		ShowHoliEventButton();
+		ShowPowerUpSelectionTut();
 	}
     public override void ShowRoot()
     {

@@ -752,16 +752,19 @@ public class UItutorial : MonoBehaviour
 		return 0f;
 	}
 
+	private UnityEngine.Events.UnityAction tutorialListener;
+
 	private void SetUIpositionAndListener(GameObject objUI)
 	{
 		if (objUI != null && (bool)objUI.GetComponent<Button>())
 		{
 			// A listener is added each time this object becomes the target; the click removes it
-			// again (ProceedTutorialProcess).
-			objUI.GetComponent<Button>().onClick.AddListener(delegate
+			// again (ProceedTutorialProcess), leaving the button's own listeners.
+			tutorialListener = delegate
 			{
 				ProceedTutorialProcess(objUI);
-			});
+			};
+			objUI.GetComponent<Button>().onClick.AddListener(tutorialListener);
 		}
 		tempObjectListener = objUI;
 		SetTransformOnUI(objUI);
@@ -773,7 +776,7 @@ public class UItutorial : MonoBehaviour
 
 	private void ProceedTutorialProcess(GameObject tObj)
 	{
-		tObj.GetComponent<Button>().onClick.RemoveAllListeners();
+		tObj.GetComponent<Button>().onClick.RemoveListener(tutorialListener);
 		if (tObj.name == "UpgradeButton" || tObj.name == "buttonDeliver")
 		{
 			meGameController.CuisineInfo.listUiTutorialID.Add(CurrentUITutorialData.id);

@@ -1316,6 +1316,8 @@ public class meGameController : MonoBehaviour
             playerDaya.supplytimeLeft = new TimeSpan(Math.Abs(calculateTime.Ticks));
             playerDaya.supplysavingTime = DateTime.Now;
         }
+        // The reminder set at the last pause or quit gives way to this one.
+        pluginManager.notification.CancelNotifications();
         pluginManager.notification.setSuppluFullTimeNotification();
     }
 	public void SendDailyChallengeNotification()
