@@ -8,9 +8,10 @@ using Xunit;
 public class MenuTests : GameTest
 {
 	/// A returning player's save: the Northern levels won with these stars, the level after them
-	/// played once, paneer and chicken on the plates, the market tutorials seen. The start loads it
-	/// and the home screen comes up.
-	void StartAsPlayer(params int[] northernStars)
+	/// played once, paneer and chicken on the plates, the tandoor in use, the menu, power-up and market
+	/// tutorials seen, today's reward claimed. The start loads it and the home screen comes up with
+	/// nothing over it.
+	internal static void ReturningPlayer(params int[] northernStars)
 	{
 		var save = new PlayerData();
 		save.Init();
@@ -19,11 +20,19 @@ public class MenuTests : GameTest
 			northern.levels.Add(new PlayerData.Level { levelNumber = i + 1, levelStars = northernStars[i] });
 		northern.totalLevelPlayed = northernStars.Length + 1;
 		northern.rawItemIds.AddRange(new[] { 2, 3 });
+		northern.listPIdsIntroduced.Add(1);
 		northern.listUiTutorialID.AddRange(new[] { 2, 3, 10 });
+		northern.isMainMenuTutorialFinished = northern.isPowerupSelectionTutorialFinished = true;
+		PlayerPrefs.SetString("DailyRewardClaimTime", System.DateTime.Now.ToBinary().ToString());
 		save.iCurrentStars[0] = northernStars.Sum();
 		meGameController.playerDaya = save;
 		// The cuisine played last is static and outlives the engine's reset.
 		meGameController.CurrentCusine = EnumCusine.Northen;
+	}
+
+	void StartAsPlayer(params int[] northernStars)
+	{
+		ReturningPlayer(northernStars);
 		StartGame(6f);
 	}
 
@@ -148,6 +157,9 @@ public class MenuTests : GameTest
 		Assert.Equal(coins + 80, Player._coins);
 		Assert.Equal(2, Player.CuisinData[0].levels.Single(l => l.levelNumber == 3).levelStars);
 		Assert.Equal(3, Player.cuisine1MaxCompletedLevel);
+		// The bar lights the two stars earned as it passes them.
+		Engine.RunSeconds(3f);
+		Assert.Equal(2, result.stars.Count(star => star.activeSelf));
 
 		result.OnNextButton();
 		Engine.RunSeconds(0.5f);
@@ -229,11 +241,28 @@ public class MenuTests : GameTest
 		Assert.Equal(1, meGameController.controller.GetItemUpgrade(2).upgradeLevel);
 	}
 
+	[Fact]
+	public void ApplianceTabShowsTheAppliancesInUseAndSellsTheirLevels()
+	{
+		AtNorthernMarket();
+		Player._coins = 1000;
+		Root.market.applianceBtn.onClick.Invoke();
+		Assert.Equal(new[] { "Drinks", "Tandoor" }, Root.market.AppliancesCards.Where(c => c.gameObject.activeSelf).Select(c => c.txName.text));
+		UIUpgradeCard tandoor = Root.market.AppliancesCards[1];
+		Assert.Equal("200", tandoor.txCoinCost.text);
+
+		tandoor.btButton.onClick.Invoke();
+		Assert.Equal(800, Player._coins);
+		Assert.Equal(1, meGameController.controller.GetApplianceUpgrade(1).upgradeLevel);
+		Engine.RunSeconds(1f);
+		Assert.Equal("500", tandoor.txCoinCost.text);
+	}
+
 	// Job 19
 	[Fact]
 	public void SettingsMuteTheMusicShowCreditsAndOpenLinks()
 	{
-		StartGame(6f);
+		StartAsPlayer();
 		Application.lastOpenedURL = null;
 		Root.homeScreen.OnSettingsButton();
 		UISettingsPanel settings = Root.popups.settings;
@@ -294,9 +323,28 @@ public class MenuTests : GameTest
 		Assert.Equal(200, Player._coins);
 		Assert.Empty(Player.CuisinData[0].levels);
 		Assert.True(Player.isUnlimitedLifePurchased);
+		Assert.Single(Object.FindObjectsOfType<meGameController>());
 	}
 
 	// Job 20
+	[Fact]
+	public void BackKeyAndTheAppGoingToTheBackgroundPauseALevel()
+	{
+		AtNorthernLevelSelect();
+		Play(2, 0, 0);
+		Engine.RunSeconds(4f);
+		Escape();
+		Assert.True(Root.popups.pausemenu.menu.root.activeSelf);
+		Assert.Equal(meGameController.GameState.Pause, meGameController.controller.gameState);
+		Escape();
+		Engine.RunSeconds(1f);
+		Assert.Equal(meGameController.GameState.InGame, meGameController.controller.gameState);
+
+		Engine.Pause(true);
+		Assert.True(Root.popups.pausemenu.menu.root.activeSelf);
+		Assert.Equal(meGameController.GameState.Pause, meGameController.controller.gameState);
+	}
+
 	[Fact]
 	public void QuittingFromPauseEndsTheLevelAsLost()
 	{
@@ -342,7 +390,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void BackKeyOnTheHomeScreenAsksBeforeQuitting()
 	{
-		StartGame(6f);
+		StartAsPlayer();
 		int quits = Application.quitRequests;
 		Escape();
 		Assert.True(Root.gameQuitPanel.root.activeSelf);

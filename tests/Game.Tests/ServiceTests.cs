@@ -44,6 +44,7 @@ public class ServiceTests : GameTest, IDisposable
 	[Fact]
 	public void CoinOfferShowsPricesAndCreditsOnlyAPaidPurchase()
 	{
+		MenuTests.ReturningPlayer();
 		StartGame();
 		int coins = Player._coins;
 		Root.coinOffer.CoinOffer().ShowCoinOffer(0);
@@ -71,6 +72,7 @@ public class ServiceTests : GameTest, IDisposable
 	[Fact]
 	public void HudCoinButtonOpensTheShopWithTheScenesCatalogWhenRemoteSentNone()
 	{
+		MenuTests.ReturningPlayer();
 		StartGame();
 		Root.hud.OnCoinButton();
 		Assert.True(Root.iapData.root.activeSelf);
@@ -78,6 +80,18 @@ public class ServiceTests : GameTest, IDisposable
 		Assert.False(Root.iapData.gemsPanel.activeSelf);
 		Assert.Equal(24, Root.iapData.allProduct.products.Count);
 		Assert.Equal("$4.99", Root.iapData.GetProductPrice(2));
+		// Its cards, each a product with its price; a buy goes to the store, which answers unpaid.
+		UIIapCard[] cards = Root.iapData.coinPanel.GetComponentsInChildren<UIIapCard>();
+		Assert.Equal(6, cards.Length);
+		Assert.Equal("$4.99", cards[2].iapPriceValue.text);
+		Assert.Equal("6500", cards[2].coinCount2.text);
+		int coins = Player._coins;
+		cards[2].GetComponent<Button>().onClick.Invoke();
+		Assert.Equal(coins, Player._coins);
+		Root.homeScreen.PackButton();
+		UIIapCard pack = Root.iapData.packPanel.GetComponentsInChildren<UIIapCard>()[1];
+		Assert.Equal("$9.99", pack.iapPriceValue.text);
+		Assert.Equal("250", pack.packCardSpecific[0].setOf_3_CurrencyText[1].text);
 	}
 
 	[Fact]
@@ -104,6 +118,7 @@ public class ServiceTests : GameTest, IDisposable
 	[Fact]
 	public void UnlimitedSuppliesBoughtInTheSupplyShopEndTheSupplyCount()
 	{
+		MenuTests.ReturningPlayer();
 		StartGame();
 		Root.hud.OnSupplyClick();
 		Assert.True(Root.iapData.supplyPanel.activeSelf);
@@ -228,6 +243,7 @@ public class ServiceTests : GameTest, IDisposable
 	[Fact]
 	public void GemVideoButtonGivesAGemOnlyOnline()
 	{
+		MenuTests.ReturningPlayer();
 		StartGame();
 		int gems = Player._gems;
 		Root.hud.OnGemNetworkButton();
@@ -328,6 +344,25 @@ public class ServiceTests : GameTest, IDisposable
 		Assert.Single(EtceteraAndroid.ScheduledNotifications);
 	}
 
+	[Fact]
+	public void OneSupplyReminderStandsAtATimeAndAClaimedRewardLetsItsPushGoAgain()
+	{
+		StartGame(16f);
+		Assert.Equal(1, PlayerPrefs.GetInt("DailyRewardOnesignalNoti"));
+		Player._supplies = 10;
+		for (int i = 0; i < 3; i++)
+		{
+			Engine.Pause(true);
+			Engine.Pause(false);
+		}
+		Assert.Single(EtceteraAndroid.ScheduledNotifications);
+
+		Root.homeScreen.OnDailyRewardShow();
+		Engine.RunSeconds(0.5f);
+		Root.dailyRewardManager.OnPickReward(0);
+		Assert.Equal(0, PlayerPrefs.GetInt("DailyRewardOnesignalNoti"));
+	}
+
 	static DateTime Next(int hour)
 	{
 		DateTime at = DateTime.Today.AddHours(hour);
@@ -384,6 +419,7 @@ public class ServiceTests : GameTest, IDisposable
 			{ "suppliesData", "{\"suppliesCostPerLevel\":5,\"suppliesRechargeRate\":120,\"suppliesUpperLimit\":80}" },
 			{ "remoteVideoAdGemData", "{\"enableVideoButton\":true,\"dailyGemFeatureReward\":5}" },
 			{ "remoteIapData", JsonUtility.ToJson(catalog) } });
+		MenuTests.ReturningPlayer();
 		StartGame();
 
 		Assert.Equal(new[] { 0, 12, 24, 36 }, meLevelController.instance.iCusineUnlockLevels);
@@ -460,5 +496,6 @@ public class ServiceTests : GameTest, IDisposable
 		Assert.Equal(3, Player.cuisine1MaxCompletedLevel);
 		Assert.Equal(999, Player._coins);
 		Assert.True(Root.homeScreen.root.activeSelf);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<meGameController>());
 	}
 }

@@ -197,6 +197,7 @@ public class SlipTests : GameTest
 	[Fact]
 	public void BackKeyClosesOnlyTheTopPopup()
 	{
+		MenuTests.ReturningPlayer();
 		StartGame(8f);
 		Root.popups.holiRewardPopup.Show();
 		Back();

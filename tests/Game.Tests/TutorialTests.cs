@@ -8,31 +8,58 @@ using Xunit;
 /// Jobs 17 (tutorials) and 25 (story).
 public class TutorialTests : GameTest
 {
-	static Button Widget(string name)
+	/// Taps the button the tutorial points at.
+	static void TapPointed(int step = 0)
 	{
-		return new GameObject(name).AddComponent<Button>();
+		Root.tutorial.arryObjects[step].GetComponent<Button>().onClick.Invoke();
+		Engine.RunSeconds(1f);
 	}
 
 	[Fact]
-	public void FirstHomeScreenRunsTheMenuTutorialStepByStep()
+	public void FirstHomeScreenPointsAtTheCuisinesThenAtTheNorthernCardWhichStartsLevelOne()
 	{
-		// The tutorial's steps are in place before the home screen first opens.
-		FirstScene.Load();
-		Button cuisines = Widget("SelectCuisine"), upgrade = Widget("UpgradeButton");
-		TutorialController.Instance.tutorials = new[] { new TutorialController.TutorialData { id = 16, DataUnit = new[] {
-			new TutorialController.DataUnit { obj = cuisines.gameObject, dialog = "Choose a cuisine" },
-			new TutorialController.DataUnit { obj = upgrade.gameObject, dialog = "Upgrade it" } } } };
-		Engine.RunSeconds(3f);
-
+		StartGame();
 		UItutorial tutorial = Root.tutorial;
 		Assert.True(tutorial.root.activeSelf);
 		Assert.True(tutorial.isInUITutorial());
-		Assert.Equal("Choose a cuisine", tutorial.txDialog.text);
-		cuisines.onClick.Invoke();
-		Assert.Equal("Upgrade it", tutorial.txDialog.text);
-		upgrade.onClick.Invoke();
+		Assert.Equal("Tap here to choose a cuisine!", tutorial.txDialog.text);
+		TapPointed();
+		Assert.True(Root.cuisineScreen.root.activeSelf);
+		Assert.Equal("Tap Northern Delight to start cooking!", tutorial.txDialog.text);
+		TapPointed();
+		Engine.RunSeconds(2f);
 		Assert.False(tutorial.root.activeSelf);
-		Assert.Contains(16, meGameController.CuisineInfo.listUiTutorialID);
+		Assert.Equal(meGameController.GameState.TutorialIngame, meGameController.controller.gameState);
+		Assert.Equal(1, LevelConfigure.getInstance.currentLevel.levelNumber);
+	}
+
+	/// The market's first visit after level 2 won: the appliance tab, the tandoor's upgrade, the close
+	/// button; the upgrade button keeps its own work after the tutorial.
+	[Fact]
+	public void MarketTutorialUpgradesTheTandoorAndItsButtonStillWorksAfter()
+	{
+		MenuTests.ReturningPlayer(3, 3);
+		Player.CuisinData[0].listUiTutorialID.Clear();
+		StartGame(6f);
+		global::Kitchen.Load();
+		Player._coins = 1000;
+		Root.levelSelect.OnMarket();
+		Engine.RunSeconds(1f);
+		Assert.Equal("Open the appliances.", Root.tutorial.txDialog.text);
+		TapPointed();
+		Assert.Equal("Upgrade the tandoor.", Root.tutorial.txDialog.text);
+		UIUpgradeCard tandoor = Root.market.AppliancesCards.Single(c => c.gameObject.activeSelf && c.txName.text == "Tandoor");
+		Assert.Same(tandoor.btButton.gameObject, Root.tutorial.arryObjects[1]);
+		TapPointed(1);
+		Assert.Equal(800, Player._coins);
+		Assert.Contains(2, meGameController.CuisineInfo.listUiTutorialID);
+		TapPointed(2);
+		Assert.False(Root.tutorial.root.activeSelf);
+		Assert.False(Root.market.root.activeSelf);
+
+		tandoor.btButton.onClick.Invoke();
+		Assert.Equal(300, Player._coins);
+		Assert.Equal(2, meGameController.controller.GetApplianceUpgrade(1).upgradeLevel);
 	}
 
 	/// The part of the Northern kitchen a first order passes through: six raw plates (one holding the
@@ -121,32 +148,35 @@ public class TutorialTests : GameTest
 	}
 
 	[Fact]
-	public void TapAndHoldTutorialPointsAtTheOrderUntilItIsHeld()
+	public void TapAndHoldTutorialOnLevelThreeEndsWhenTheCustomerIsHeld()
 	{
-		StartGame();
-		TutorialLevel(3);
-		Kitchen(LevelConfigure.getItemByID(6));
-		Events.onCustomerAppear();
-
-		TutorialController.Instance.StartTapAndHoldTutorial();
+		MenuTests.ReturningPlayer(3, 3);
+		Player.CuisinData[0].totalLevelPlayed = 2;
+		StartGame(6f);
+		global::Kitchen.Load().Play(3);
+		Engine.RunSeconds(6f);
 		UItutorial tutorial = Root.tutorial;
 		Assert.True(tutorial.root.activeSelf);
 		Assert.True(tutorial.tapAndHoldSlider.activeSelf);
 		Assert.Equal("Tap and hold on the order to remember it's recipe.", tutorial.txDialog.text);
-		TutorialController.Instance.hideTapAndHoldTutorial();
+
+		Object.FindObjectOfType<meCustomer>().PointerDown();
+		Engine.RunSeconds(1.5f);
 		Assert.False(tutorial.root.activeSelf);
 		Assert.False(tutorial.tapAndHoldSlider.activeSelf);
 		Assert.True(Player.isTapAndHoldTuorialfinished);
-		Assert.Equal(meGameController.GameState.InGame, meGameController.controller.gameState);
+		Assert.True(Root.popups.foodProcess.root.activeSelf);
 	}
 
 	[Fact]
 	public void PowerUpTutorialOpensOnLevelSelectUntilItsGemsAreClaimed()
 	{
-		StartGame();
+		MenuTests.ReturningPlayer(3, 3);
+		Player.CuisinData[0].isPowerupSelectionTutorialFinished = false;
+		StartGame(6f);
+		global::Kitchen.Load();
+		Engine.RunSeconds(1f);
 		int gems = Player._gems;
-		Root.levelSelect.ShowPowerUpSelectionTut();
-		Engine.RunSeconds(1.2f);
 		Assert.True(Root.uiCustomTutorial.root.activeSelf);
 
 		Root.uiCustomTutorial.SendMessage("OnClaimGemReward");
@@ -175,26 +205,18 @@ public class TutorialTests : GameTest
 		Assert.False(Root.hand.root.activeSelf);
 	}
 
-	void SetStory()
-	{
-		meMainStory.Instance.story.mainStoryText = new[] {
-			new UIStory.Story { _story = "Priya opens her kitchen.", storyTime = 1f },
-			new UIStory.Story { _story = "Customers are coming!", storyTime = 1f } };
-	}
-
 	[Fact]
 	public void StoryPlaysOnceThenTheHomeScreenOpens()
 	{
 		StartGame(6f);
-		SetStory();
 		Player.isStoryPlayed = false;
 
 		Root.OnStartMenuPlayButton();
-		Engine.RunSeconds(1.5f);
+		Engine.RunSeconds(2.5f);
 		Assert.True(Root.storyTextPanel.activeSelf);
 		Assert.False(Root.backGround.activeSelf);
-		Assert.Equal("Priya opens her kitchen.", meMainStory.Instance.story.txStory.text);
-		Engine.RunSeconds(4f);
+		Assert.Equal("A small kitchen opens its doors.", meMainStory.Instance.story.txStory.text);
+		Engine.RunSeconds(7f);
 		Assert.False(Root.storyTextPanel.activeSelf);
 		Assert.True(Root.backGround.activeSelf);
 		Assert.True(Root.homeScreen.root.activeSelf);
@@ -209,7 +231,6 @@ public class TutorialTests : GameTest
 	public void SkipButtonEndsTheStoryAtOnce()
 	{
 		StartGame(6f);
-		SetStory();
 		Player.isStoryPlayed = false;
 		int completions = 0;
 		Events.onStoryComplete += () => completions++;
@@ -218,7 +239,7 @@ public class TutorialTests : GameTest
 		meMainStory.Instance.story.skipButton.onClick.Invoke();
 		Assert.False(Root.storyTextPanel.activeSelf);
 		Assert.True(Player.isStoryPlayed);
-		Engine.RunSeconds(6f);
+		Engine.RunSeconds(10f);
 		Assert.Equal(1, completions);
 	}
 
@@ -227,12 +248,11 @@ public class TutorialTests : GameTest
 	{
 		StartGame();
 		UIProgressiveStoryController pStory = Root.progressiveStory;
-		pStory.stories = new[] { new UIProgressiveStoryController.PStory { type = PStoryType.CusineStart, cusine = EnumCusine.Southern, story = "The south awaits." } };
 
 		Root.cuisineScreen.OnCardSelectPlay(2);
 		Engine.RunSeconds(1f);
 		Assert.True(pStory.root.activeSelf);
-		Assert.Equal("The south awaits.", pStory.txStory.text);
+		Assert.Equal("A new kitchen opens: Southern Delight! New dishes wait to be learnt.", pStory.txStory.text);
 		pStory.OnClose();
 		Assert.False(pStory.root.activeSelf);
 
@@ -245,14 +265,12 @@ public class TutorialTests : GameTest
 	{
 		StartGame();
 		UIProgressiveStoryController pStory = Root.progressiveStory;
-		pStory.stories = new[] { new UIProgressiveStoryController.PStory { type = PStoryType.LevlComplete, cusine = EnumCusine.Northen, level = 5, story = "Word is spreading." } };
-
-		LevelConfigure.getInstance.currentLevel.levelNumber = 4;
+		LevelConfigure.getInstance.currentLevel.levelNumber = 11;
 		pStory.CheckForPStory(PStoryType.LevlComplete);
 		Assert.False(pStory.root.activeSelf);
-		LevelConfigure.getInstance.currentLevel.levelNumber = 5;
+		LevelConfigure.getInstance.currentLevel.levelNumber = 12;
 		pStory.CheckForPStory(PStoryType.LevlComplete);
 		Assert.True(pStory.root.activeSelf);
-		Assert.Equal("Word is spreading.", pStory.txStory.text);
+		Assert.Equal("A full day in the Northern kitchen: word of your cooking is spreading.", pStory.txStory.text);
 	}
 }
