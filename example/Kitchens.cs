@@ -210,7 +210,7 @@ public static class Kitchens
 		bin.transform.position = new Vector3(10f, 0f, 0f);
 		Sound(bin);
 		root.AddComponent<meCustomerGC>();
-		kitchen.decorUpgrades = Enumerable.Range(0, 4).Select(i => new UIDecorUpgrades { type = (DataConst.enDecor)i, upgrades = new[] { new DecorUpgrade() } }).ToArray();
+		kitchen.decorUpgrades = Enumerable.Range(0, 4).Select(i => new UIDecorUpgrades { DecorName = ((DataConst.enDecor)i).ToString(), type = (DataConst.enDecor)i, upgrades = new[] { new DecorUpgrade() } }).ToArray();
 		kitchen.spritePlants = new SpriteRenderer[0];
 		kitchen.fryStationSpace = kitchen.warmingStationSpace = kitchen.spicesStoragePot = new GameObject[0];
 		return kitchen;
