@@ -134,6 +134,8 @@ public static class FirstScene
 		UIGameInfo banners = root.popups.gameInfo;
 		banners.startObject.AddComponent<Animator>();
 		banners.endObject.AddComponent<Animator>();
+		// The end banners (the event's too) wait hidden until a level ends.
+		Hidden(banners.endObject, root.popups.holiGameInfo.endObject);
 		banners.startAnimationName = "Start"; banners.idleAnimationName = "Idle"; banners.levelWinANimationName = "Win"; banners.levelLoseANimationName = "Lose";
 		foreach (UIResultScreen result in new[] { root.resultScreen, root.holiUIResultScreen })
 		{
@@ -181,9 +183,11 @@ public static class FirstScene
 		root.comboCard.productID = products.combo_1;
 		// The restore toast waits hidden until a restored purchase shows it.
 		Hidden(root.popups.restoreToast.root);
-		// The tutorial overlays and the story wait hidden; the focus frame carries its pointer, the arrow its hand animation.
+		// The tutorial overlays and the story wait hidden; the focus frame carries its pointer, the arrow its hand animation,
+		// the tap-and-hold slider its filling bar.
 		Hidden(root.tutorial.root, root.tutorial.tapAndHoldSlider, root.uiCustomTutorial.root, root.hand.root, root.progressiveStory.root, root.storyTextPanel);
 		new GameObject("Pointer_Spine").transform.SetParent(root.tutorial.rectangularFocus);
+		root.tutorial.tapAndHoldSlider.AddComponent<TapAndHoldProgressBar>();
 		root.tutorial.arrowObj.AddComponent<Spine.Unity.SkeletonGraphic>();
 		foreach (GameObject tab in new[] { root.market.applianceMarket, root.market.decorMarket, root.market.foodMarket }) tab.AddComponent<ScrollRect>();
 		root.cuisineScreen.cardButtonAnim = Widgets<Animator>(4);

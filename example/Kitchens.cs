@@ -20,6 +20,7 @@ public static class Kitchens
 		Register(EnumCusine.Southern, Southern());
 		Register(EnumCusine.Coastal, Coastal());
 		Register(EnumCusine.IndoChiense, IndoChina());
+		Register(EnumCusine.SpecialEventCuisine, Holi());
 	}
 
 	static void Register(EnumCusine cuisine, GameObject kitchen)
@@ -27,29 +28,106 @@ public static class Kitchens
 		Resources.Register(DataConst.getPrefabpath(cuisine), Engine.MakePrefab(kitchen));
 	}
 
-	/// The Northern kitchen: the tandoor, the chopping board with its pot, the drink dispenser and the bin.
+	/// The Northern kitchen.
 	static GameObject Northern()
 	{
+		return Northern<meNorthernKitchenController>("NorthernKitchen");
+	}
+
+	/// The event kitchen: the Northern stations under the event's controller.
+	static GameObject Holi()
+	{
+		return Northern<meHoliKitchenController>("HoliKitchen");
+	}
+
+	/// A kitchen of the Northern stations: the tandoor, the chopping board with its pot, the masala mixer with
+	/// its spice pots, the tawa, the fryer, the warming line, the power-up table and the drink dispenser.
+	static GameObject Northern<T>(string name) where T : meKitchenControllerBase
+	{
 		GameObject root;
-		var kitchen = Kitchen<meNorthernKitchenController>("NorthernKitchen", 6, out root);
+		T kitchen = Kitchen<T>(name, 6, out root);
+		Tables(kitchen, root);
+		// Both controllers declare the tandoor spaces and the chopped-food pots.
+		dynamic slots = kitchen;
 
 		var tandoor = Part("Tandoor", root).AddComponent<meTandoorStation>();
 		tandoor.processID = 1;
 		tandoor.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3, burningTime = 2 } };
-		kitchen.tandoorStationSpcae = new[] { Station<meTandoor>("TandoorSpace", tandoor.gameObject).gameObject };
+		var oven = Station<meTandoor>("TandoorSpace", tandoor.gameObject);
+		slots.tandoorStationSpcae = new[] { oven.gameObject };
 
 		var chopper = Station<meChopper>("ChoppingBoard", root);
 		chopper.processID = 2;
 		var chopping = chopper.gameObject.AddComponent<meChoppingStation>();
 		chopping.processID = 2;
 		chopping.upgrades = new[] { new Upgrades { capacity = 1, processTime = 2 } };
-		kitchen.choppingStoragePot = new[] { Part("ChoppedPot", root, typeof(BoxCollider)).AddComponent<meChoppedContainer>().gameObject };
+		slots.choppingStoragePot = new[] { Part("ChoppedPot", root, typeof(BoxCollider)).AddComponent<meChoppedContainer>().gameObject };
+
+		var masala = Station<meMasalaMix>("MasalaMixer", root);
+		masala.processID = 3;
+		var mixer = masala.gameObject.AddComponent<meMasalaStation>();
+		mixer.processID = 3;
+		mixer.upgrades = new[] { new Upgrades { capacity = 2, processTime = 2 } };
+		kitchen.spicesStoragePot = Enumerable.Range(0, 2).Select(i => Part("SpicePot" + i, root, typeof(BoxCollider)).AddComponent<meMasalaContainer>().gameObject).ToArray();
+
+		var tawa = Part("Tawa", root).AddComponent<meTawaStation>();
+		tawa.processID = 4;
+		tawa.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3, burningTime = 2 } };
+		var pan = Station<meTawa>("TawaSpace", tawa.gameObject);
+		Part("Effects", pan.gameObject);
+
+		var fryer = Part("Fryer", root).AddComponent<meFryingStation>();
+		fryer.processID = 5;
+		fryer.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3, burningTime = 2 } };
+		var wok = Station<meFryer>("FryerSpace", fryer.gameObject);
+		wok.panObj = Part("Pan", wok.gameObject);
+		Part("Effects", wok.gameObject);
+		kitchen.fryStationSpace = new[] { wok.gameObject };
+
+		// The warming line is open from the start; its tutorial runs in level 8, with the Mutton Tikka it warms.
+		var warming = Part("WarmingLine", root, typeof(AudioSource)).AddComponent<meWarmingStation>();
+		warming.processID = 7;
+		warming.isActivated = true;
+		warming.iActiveLvl = 8;
+		warming.upgrades = new[] { new Upgrades { capacity = 1 } };
+		Sound(warming);
+		var warm = Station<meWarming>("WarmingSpace", warming.gameObject);
+		warm.plate = Part("Plate", warm.gameObject);
+		kitchen.warmingStationSpace = new[] { warm.gameObject };
+
+		var table = Part("PowerUpTable", root, typeof(BoxCollider)).AddComponent<mePowerUpTableStation>();
+		table.Drink = Part("Meal", table.gameObject, typeof(SpriteRenderer), typeof(meDrink));
+		table.Drink.GetComponent<meDrink>().iconSpace = table.Drink.GetComponent<SpriteRenderer>();
+		table.powerupImage = Part("MealImage", table.gameObject, typeof(SpriteRenderer), typeof(Animator)).GetComponent<SpriteRenderer>();
 
 		meDrinkStation drinks = Drinks(root, kitchen, "Lassi");
+		// The pre-cooked meal the power-up table serves (the power-up's id), which brings more customers.
+		kitchen.drinks = kitchen.drinks.Append(new UIDrinkData { Name = "Pre-cooked Meal", id = 4, isSpecialDrink = true, coins = 20, PercentOfCustomerIncrease = 20, MininimAdditon = 2 }).ToArray();
 
-		kitchen.processingStations = new meStationBase[] { kitchen.tandoorStationSpcae[0].GetComponent<meTandoor>(), chopper };
-		kitchen.ApplianceMapping = new[] { Appliance(tandoor.gameObject, 1), Appliance(chopping.gameObject, 2), Appliance(drinks.gameObject, 0) };
+		kitchen.processingStations = new meStationBase[] { oven, chopper, masala, pan, wok };
+		kitchen.ApplianceMapping = new[] { Appliance(drinks.gameObject, 0), Appliance(tandoor.gameObject, 1), Appliance(chopping.gameObject, 2),
+			Appliance(mixer.gameObject, 3), Appliance(tawa.gameObject, 4), Appliance(fryer.gameObject, 5), Appliance(warming.gameObject, 7) };
+		kitchen.stationObject = kitchen.ApplianceMapping.Select(duo => duo.Appliance).ToArray();
+		// The colliders a tutorial turns off, the bin's at 6 (the trash tutorial turns it back on).
+		GameObject[] colliders = { drinks.gameObject, oven.gameObject, chopper.gameObject, masala.gameObject, pan.gameObject, wok.gameObject,
+			root.GetComponentInChildren<meDustbin>().gameObject, warm.gameObject, table.gameObject };
+		kitchen.stationsColliders = colliders.Select(obj => new meKitchenControllerBase.StationsColliders { obj = obj }).ToArray();
 		return root;
+	}
+
+	/// Two more tables with their seats beside the first: the kitchen seats three customers.
+	static void Tables(meKitchenControllerBase kitchen, GameObject root)
+	{
+		for (int i = 1; i < 3; i++)
+		{
+			var table = Object.Instantiate(kitchen.customerLocations[0], root.transform).GetComponent<meCustomerLocation>();
+			table.name = "Table" + i;
+			var seat = Part("Seat" + i, root).AddComponent<meSeat>();
+			seat.location = table;
+			table.tableRefPoint = seat.gameObject;
+			kitchen.customerSeatsSpace = kitchen.customerSeatsSpace.Append(seat.gameObject).ToArray();
+			kitchen.customerLocations = kitchen.customerLocations.Append(table.gameObject).ToArray();
+		}
 	}
 
 	/// The Southern kitchen.
@@ -118,7 +196,7 @@ public static class Kitchens
 		GameObject top = root;
 		kitchen.platesForRowItem = Enumerable.Range(0, plates).Select(i => Part("RawPlate" + i, top, typeof(BoxCollider)).AddComponent<meRawItemPlate>().gameObject).ToArray();
 
-		var bin = Part("Dustbin", root).AddComponent<meDustbin>();
+		var bin = Part("Dustbin", root, typeof(BoxCollider)).AddComponent<meDustbin>();
 		bin.transform.position = new Vector3(10f, 0f, 0f);
 		Sound(bin);
 		root.AddComponent<meCustomerGC>();
