@@ -300,11 +300,14 @@ public class TutorialController : MonoBehaviour
 		return null;
 	}
 
+	/// <summary>
+	/// The masala mixer switches its component on instead of enabledStation (meMasalaMix.SetInitValues).
+	/// </summary>
 	private meStationBase getStation(int processID)
 	{
 		foreach (meStationBase station in meSectionGeomatry.geomatry.kitchenController.processingStations)
 		{
-			if (station.processID == processID && station.enabledStation)
+			if (station.processID == processID && (station.enabledStation || station is meMasalaMix && station.enabled))
 			{
 				return station;
 			}
