@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -224,5 +225,76 @@ public class KitchenTests : GameTest
 		k.Player.OnRelease(customer);
 		Engine.RunSeconds(1.5f);
 		Assert.True(k.table.isCoinAvailable());
+	}
+
+	/// Jobs 6 and 7: a Chicken Tikka Masala cooked on the tandoor, spiced on the masala mixer and taken
+	/// from its spice pot is served and paid at the chicken's price.
+	[Fact]
+	public void MasalaDishFromTheSpicePotIsServedAndPaid()
+	{
+		Kitchen k = Open(17);
+		meGameController.CuisineInfo.listPIdsIntroduced.Add((int)DataConst.enNorthenAppliance.Masala);
+		meGameController.CuisineInfo.rawItemIds.Add(3);
+		k.SelectLevel(1);
+		LevelConfigure.getInstance.SetConfiguredItem(new List<LevelConfigure.LevelData> { new LevelConfigure.LevelData { itemID = 9, itemQuantity = 6 } });
+		Root.preLevelSelect.OnPlayButton();
+		Engine.RunSeconds(5f);
+		Assert.Equal("Chicken Tikka Masala", k.Seat.getCustomer().getItem().itemName);
+
+		k.Tap(k.plates[0]);
+		k.Tap(k.tandoor);
+		Engine.RunSeconds(3f);
+		k.Tap(k.tandoor);
+		k.Tap(Object.FindObjectOfType<meMasalaMix>());
+		Assert.Empty(Held(k));
+		Engine.RunSeconds(2.5f);
+		Transform pot = meSectionGeomatry.geomatry.kitchenController.spicesStoragePot[0].transform;
+		k.Tap(pot);
+		Assert.Equal(meFoodItem.processState.MASALA, Held(k).Single().pTextureState);
+		k.Tap(k.table);
+		Assert.Equal(15, k.table.coins);
+	}
+
+	/// Job 6: the potato's forms cook where their process is: Aloo Paratha on the tawa, Samosa in the
+	/// fryer; chopped onion is fried into Onion Pakora.
+	[Fact]
+	public void TawaAndFryerCookTheirDishes()
+	{
+		Kitchen k = Open(15);
+		meGameController.CuisineInfo.listPIdsIntroduced.AddRange(new[] { 2, 4, 5 });
+		meGameController.CuisineInfo.rawItemIds.AddRange(new[] { 1, 4 });
+		k.Play(1);
+		meTawa tawa = Object.FindObjectOfType<meTawa>();
+		meFryer fryer = Object.FindObjectOfType<meFryer>();
+		k.Tap(k.plates[0]);
+		k.Tap(tawa);
+		k.Tap(k.plates[0]);
+		k.Tap(fryer);
+		Engine.RunSeconds(3f);
+		Assert.Equal(meFoodItem.iStates.COOKED, tawa.multipleItems.Single().currentFoodState);
+		Assert.Equal("Samosa", fryer.item.foodItem.itemName);
+		Assert.Equal(meFoodItem.iStates.COOKED, fryer.item.currentFoodState);
+	}
+
+	/// Job 17: the first food burnt in the Northern kitchen leads to the bin; until it is thrown away
+	/// the other stations take no taps.
+	[Fact]
+	public void FirstBurntFoodLeadsToTheBin()
+	{
+		Kitchen k = Open();
+		meGameController.CuisineInfo.isBurnTutorialFinish = false;
+		k.Play(1);
+		k.Tap(k.plates[0]);
+		k.Tap(k.tandoor);
+		Engine.RunSeconds(5f);
+		BoxCollider warming = Object.FindObjectOfType<meWarming>().GetComponent<BoxCollider>();
+		Assert.Equal(new[] { k.tandoor.gameObject, k.bin.gameObject }, Root.tutorial.arryObjects);
+		Assert.False(warming.enabled);
+
+		k.Tap(k.tandoor);
+		k.Tap(k.bin);
+		Assert.True(meGameController.CuisineInfo.isBurnTutorialFinish);
+		Assert.False(Root.tutorial.root.activeSelf);
+		Assert.True(warming.enabled);
 	}
 }

@@ -383,28 +383,12 @@ public class MenuTests : GameTest
 		Assert.False(gift.root.activeSelf);
 	}
 
-	/// The event kitchen at the top of its prefab: geometry, kitchen controller, six raw plates, the
-	/// decor, the customer generator and recycler; no stations.
-	static void EventKitchen()
-	{
-		Engine.BeginScene();
-		var kitchen = new GameObject("HoliKitchen");
-		var controller = kitchen.AddComponent<meHoliKitchenController>();
-		kitchen.AddComponent<meSectionGeomatry>().kitchenController = controller;
-		kitchen.AddComponent<meCustomerGenerator>().customerPrefabs = Enumerable.Range(0, 3).Select(i => new GameObject("Customer" + i)).ToArray();
-		kitchen.AddComponent<meCustomerGC>();
-		controller.platesForRowItem = Enumerable.Range(0, 6).Select(i => new GameObject("RawPlate" + i, typeof(BoxCollider), typeof(meRawItemPlate))).ToArray();
-		controller.choppingStoragePot = controller.tandoorStationSpcae = controller.fryStationSpace = controller.warmingStationSpace = controller.spicesStoragePot = controller.customerSeatsSpace = new GameObject[0];
-		controller.decorUpgrades = Enumerable.Range(0, 4).Select(i => new UIDecorUpgrades { type = (DataConst.enDecor)i, upgrades = new[] { new DecorUpgrade() } }).ToArray();
-		controller.spritePlants = new SpriteRenderer[0];
-		Engine.EndScene();
-	}
-
 	[Fact]
 	public void LostEventLevelStartsTheEventAgain()
 	{
 		AtEventMap(0);
-		EventKitchen();
+		// The event's kitchen, loaded as for the cuisine cards (DataConst.getPrefabpath).
+		meGameController.controller.LoadCusineGeomatry();
 		Engine.RunSeconds(1f);
 		Root.holiLevelSelect.OnPlayLevel();
 		Engine.RunSeconds(0.5f);

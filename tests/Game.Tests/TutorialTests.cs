@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -35,67 +34,38 @@ public class TutorialTests : GameTest
 		Assert.Contains(16, meGameController.CuisineInfo.listUiTutorialID);
 	}
 
-	/// The part of the Northern kitchen a first order passes through: six raw plates (one holding the
-	/// dish's raw item), the tandoor, and a table with its seat and customer.
-	static GameObject[] Kitchen(meItem dish)
+	/// Northern level n chosen from its card by a player who has won the levels before it: the level's
+	/// tutorial starts; a new dish's intro is closed.
+	Kitchen TutorialLevel(int n)
 	{
-		var kitchenObj = new GameObject("NorthernKitchen");
-		kitchenObj.AddComponent<meSectionGeomatry>().kitchenController = kitchenObj.AddComponent<meNorthernKitchenController>();
-		meKitchenControllerBase kitchen = meSectionGeomatry.geomatry.kitchenController;
-		// Its decor and customer waves at the level start are the level's job, not built here.
-		kitchen.enabled = false;
-		kitchen.platesForRowItem = Enumerable.Range(0, 6).Select(i => new GameObject("Plate" + i, typeof(BoxCollider), typeof(meRawItemPlate))).ToArray();
-		var raw = new GameObject(dish.rawItemName).AddComponent<meFoodItem>();
-		raw.foodItem = dish;
-		raw.transform.SetParent(kitchen.platesForRowItem[2].transform);
-		var tandoor = new GameObject("Tandoor").AddComponent<meTandoor>();
-		tandoor.processID = dish.processIds[0];
-		tandoor.enabledStation = true;
-		kitchen.processingStations = new meStationBase[] { tandoor };
-		var table = new GameObject("Table1").AddComponent<meCustomerLocation>();
-		table.customerCoins = new GameObject("Coins");
-		table.customerCoins.SetActive(false);
-		table.tableObject = new TableObject { root = new GameObject("Order") };
-		table.tableRefPoint = new GameObject("Seat1");
-		meSeat seat = table.tableRefPoint.AddComponent<meSeat>();
-		seat.location = table;
-		seat.SetCustomer(new GameObject("Customer").AddComponent<meCustomer>());
-		kitchen.customerLocations = new[] { table.gameObject };
-		return new[] { kitchen.platesForRowItem[2], tandoor.gameObject, table.gameObject };
-	}
-
-	/// Level n of the Northern cuisine loaded as a tutorial level, after the item lists the kitchen's Start builds.
-	static void TutorialLevel(int n)
-	{
-		meGameController.CuisineInfo.currentLevel = n;
-		LevelConfigure level = LevelConfigure.getInstance;
-		level.AddItemsToList();
-		level.InitDictionary();
-		level.LoadLevel(n);
-		meGameController.ChangeState(meGameController.GameState.TutorialIngame);
+		StartGame(5f);
+		for (int i = 1; i < n; i++) meGameController.CuisineInfo.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
+		meGameController.CuisineInfo.totalLevelPlayed = n - 1;
+		Kitchen k = Kitchen.Load();
+		Engine.RunSeconds(1.5f);
+		k.Play(n);
+		Engine.RunSeconds(7f);
+		if (Root.popups.foodProcess.root.activeSelf) Root.popups.foodProcess.OnCloseButton();
+		return k;
 	}
 
 	[Fact]
 	public void FirstLevelTutorialLeadsFromPlateToTandoorToTableThenStartsTheLevel()
 	{
-		StartGame();
-		TutorialLevel(1);
-		meItem dish = LevelConfigure.getInstance.getItemUnlockingInLevel();
-		GameObject[] steps = Kitchen(dish);
-		Events.onCustomerAppear();
-
-		// As closing the dish's intro does (meGameController.OnProcessClose).
-		meTutorialHandler.onTutorialStart();
-		TutorialController.Instance.CalculateObjects(new iObjects { item = dish });
+		Kitchen k = TutorialLevel(1);
 		UItutorial tutorial = Root.tutorial;
-		Assert.Equal(steps, tutorial.arryObjects);
+		Assert.Equal(new[] { k.plates[0].gameObject, k.tandoor.gameObject, k.table.gameObject }, tutorial.arryObjects);
 		Assert.True(tutorial.root.activeSelf);
 		Assert.Equal("Tap to pick Paneer...", tutorial.txDialog.text);
-		meTutorialHandler.onProcessComplete();
+		k.Tap(k.plates[0]);
 		Assert.Equal("Tap to place on Tandoor...", tutorial.txDialog.text);
-		meTutorialHandler.onProcessComplete();
+		k.Tap(k.tandoor);
+		Engine.RunSeconds(1.5f);
+		k.Tap(k.tandoor);
 		Assert.Equal("Tap the customer's order to serve.", tutorial.txDialog.text);
-		meTutorialHandler.onProcessComplete();
+		k.Tap(k.table);
+		Engine.RunSeconds(1.5f);
+		k.Tap(k.table);
 		Assert.False(tutorial.root.activeSelf);
 		Assert.Equal(meGameController.GameState.InGame, meGameController.controller.gameState);
 	}
@@ -103,41 +73,61 @@ public class TutorialTests : GameTest
 	[Fact]
 	public void PastTheFirstLevelTheTableIsAStepForTheServeAndOneForTheCoins()
 	{
-		StartGame();
-		TutorialLevel(2);
-		meItem dish = LevelConfigure.getItemByID(6);
-		GameObject[] steps = Kitchen(dish);
-		Events.onCustomerAppear();
-
-		TutorialController.Instance.CalculateObjects(new iObjects { item = dish });
+		Kitchen k = TutorialLevel(2);
 		UItutorial tutorial = Root.tutorial;
-		Assert.Equal(steps.Append(steps[2]), tutorial.arryObjects);
-		for (int i = 0; i < 3; i++) meTutorialHandler.onProcessComplete();
+		Assert.Equal("Tandoori Chicken", k.Seat.getCustomer().getItem().itemName);
+		GameObject plate = tutorial.arryObjects[0];
+		Assert.Equal(new[] { plate, k.tandoor.gameObject, k.table.gameObject, k.table.gameObject }, tutorial.arryObjects);
+		k.Tap(plate.transform);
+		k.Tap(k.tandoor);
+		Engine.RunSeconds(1.5f);
+		k.Tap(k.tandoor);
+		k.Tap(k.table);
+		Engine.RunSeconds(1.5f);
 		Assert.True(tutorial.root.activeSelf);
-		steps[2].GetComponent<meCustomerLocation>().EnableCoins(false, 0f);
 		Assert.Equal("Served! Now collect the coins and vacate the seat for the next customer!", tutorial.txDialog.text);
-		meTutorialHandler.onProcessComplete();
+		k.Tap(k.table);
 		Assert.False(tutorial.root.activeSelf);
 	}
 
 	[Fact]
 	public void TapAndHoldTutorialPointsAtTheOrderUntilItIsHeld()
 	{
-		StartGame();
-		TutorialLevel(3);
-		Kitchen(LevelConfigure.getItemByID(6));
-		Events.onCustomerAppear();
-
-		TutorialController.Instance.StartTapAndHoldTutorial();
+		Kitchen k = TutorialLevel(3);
 		UItutorial tutorial = Root.tutorial;
 		Assert.True(tutorial.root.activeSelf);
 		Assert.True(tutorial.tapAndHoldSlider.activeSelf);
 		Assert.Equal("Tap and hold on the order to remember it's recipe.", tutorial.txDialog.text);
-		TutorialController.Instance.hideTapAndHoldTutorial();
+		k.Player.OnPress(k.Seat.getCustomer().gameObject);
+		Engine.RunSeconds(3f);
 		Assert.False(tutorial.root.activeSelf);
 		Assert.False(tutorial.tapAndHoldSlider.activeSelf);
 		Assert.True(Player.isTapAndHoldTuorialfinished);
-		Assert.Equal(meGameController.GameState.InGame, meGameController.controller.gameState);
+		Assert.True(Root.popups.foodProcess.root.activeSelf);
+	}
+
+	/// The masala dish's tutorial leads through the mixer and its spice pot (the mixer marks itself on by
+	/// its component, not by enabledStation).
+	[Fact]
+	public void MasalaDishTutorialLeadsThroughTheMixerAndItsSpicePot()
+	{
+		StartGame(5f);
+		for (int i = 1; i <= 13; i++) meGameController.CuisineInfo.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
+		meGameController.CuisineInfo.totalLevelPlayed = 2;
+		Player.isTapAndHoldTuorialfinished = true;
+		meGameController.CuisineInfo.listPIdsIntroduced.Add((int)DataConst.enNorthenAppliance.Masala);
+		meGameController.CuisineInfo.rawItemIds.Add(1);
+		Kitchen k = Kitchen.Load();
+		Engine.RunSeconds(1.5f);
+		k.SelectLevel(3);
+		LevelConfigure.getInstance.currentLevel.foodItemUnlocksID = 5;
+		Root.preLevelSelect.OnPlayButton();
+		Engine.RunSeconds(7f);
+		Root.popups.foodProcess.OnCloseButton();
+
+		meKitchenControllerBase kitchen = meSectionGeomatry.geomatry.kitchenController;
+		Assert.Equal(new[] { k.plates[0].gameObject, k.tandoor.gameObject, Object.FindObjectOfType<meMasalaMix>().gameObject, kitchen.spicesStoragePot[0],
+			k.table.gameObject, k.table.gameObject }, Root.tutorial.arryObjects);
 	}
 
 	[Fact]
