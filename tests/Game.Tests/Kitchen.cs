@@ -39,7 +39,7 @@ public class Kitchen
 
 	public void SelectLevel(int level)
 	{
-		UIRoot.root.levelSelect.OnLevelSelect(UIRoot.root.levelSelect.dayObjs[0].transform.GetChild(level - 1).GetComponent<UILevelCard>());
+		UIRoot.root.levelSelect.OnLevelSelect(UIRoot.root.levelSelect.dayObjs[(level - 1) / 12].transform.GetChild((level - 1) % 12).GetComponent<UILevelCard>());
 		Engine.RunSeconds(0.5f);
 	}
 
