@@ -312,12 +312,16 @@ public class TutorialController : MonoBehaviour
 		return null;
 	}
 
+	/// <summary>
+	/// The masala mixer switches its component on instead of enabledStation (meMasalaMix.SetInitValues).
+	/// </summary>
 	private meStationBase getStation(int processID)
 	{
 		foreach (meStationBase station in meSectionGeomatry.geomatry.kitchenController.processingStations)
 		{
 			// A soup pot makes only its own soup: the one the tutorial customer wants.
-			if (station.processID == processID && station.enabledStation && !(station is meSoup && ((meSoup)station).drinkID != tutorialLocation.tableRefPoint.GetComponent<meSeat>().getCustomer().GetDrinkID()))
+			if (station.processID == processID && (station.enabledStation || station is meMasalaMix && station.enabled)
+				&& !(station is meSoup && ((meSoup)station).drinkID != tutorialLocation.tableRefPoint.GetComponent<meSeat>().getCustomer().GetDrinkID()))
 			{
 				return station;
 			}
