@@ -180,6 +180,7 @@ public static class Kitchens
 	{
 		GameObject root;
 		var kitchen = Kitchen<meCoastalKitchenController>("CoastalKitchen", 6, out root);
+		Tables(kitchen, root);
 
 		var tawa = Part("Tawa", root).AddComponent<meTawaStation>();
 		tawa.processID = 4;
@@ -209,9 +210,10 @@ public static class Kitchens
 		root.AddComponent<meCoastalAdons>().data = Enumerable.Range(0, 8).Select(id => new meCoastalAdons.Data { foodItemId = id,
 			saladTexture = Resources.Load<Texture2D>("Coastal/Salad" + id), riceTexture = Resources.Load<Texture2D>("Coastal/Rice" + id) }).ToList();
 
-		// The warming line opens with the tawa; its spaces look their sound up by its name.
+		// The warming line is open from the start; its spaces look their sound up by its name.
 		var warming = Part("WarmingStation", root, typeof(AudioSource)).AddComponent<meWarmingStation>();
 		warming.processID = 10;
+		warming.isActivated = true;
 		warming.upgrades = new[] { new Upgrades { capacity = 2 } };
 		Sound(warming);
 		kitchen.warmingStationSpace = Enumerable.Range(0, 2).Select(i => Station<meWarming>("WarmingSpace" + i, warming.gameObject).gameObject).ToArray();
@@ -224,7 +226,8 @@ public static class Kitchens
 		kitchen.stationsColliders = new[] { tawa.gameObject, fryer.gameObject, red.gameObject, crab.gameObject, prawn.gameObject, black.gameObject, warming.gameObject }
 			.Select(obj => new meKitchenControllerBase.StationsColliders { obj = obj }).ToArray();
 		kitchen.ApplianceMapping = new[] { Appliance(tawa.gameObject, 4), Appliance(fryer.gameObject, 5), Appliance(red.gameObject, 6), Appliance(black.gameObject, 7),
-			Appliance(crab.gameObject, 8), Appliance(prawn.gameObject, 8), Appliance(warming.gameObject, 4) };
+			Appliance(crab.gameObject, 8), Appliance(prawn.gameObject, 8), Appliance(warming.gameObject, 10) };
+		kitchen.stationObject = kitchen.ApplianceMapping.Select(duo => duo.Appliance).ToArray();
 		return root;
 	}
 
