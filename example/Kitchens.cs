@@ -52,7 +52,7 @@ public static class Kitchens
 
 		var tandoor = Part("Tandoor", root).AddComponent<meTandoorStation>();
 		tandoor.processID = 1;
-		tandoor.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3, burningTime = 2 } };
+		tandoor.upgrades = Levels(1, 3, 2);
 		var oven = Station<meTandoor>("TandoorSpace", tandoor.gameObject);
 		slots.tandoorStationSpcae = new[] { oven.gameObject };
 
@@ -60,25 +60,25 @@ public static class Kitchens
 		chopper.processID = 2;
 		var chopping = chopper.gameObject.AddComponent<meChoppingStation>();
 		chopping.processID = 2;
-		chopping.upgrades = new[] { new Upgrades { capacity = 1, processTime = 2 } };
+		chopping.upgrades = Levels(1, 2);
 		slots.choppingStoragePot = new[] { Part("ChoppedPot", root, typeof(BoxCollider)).AddComponent<meChoppedContainer>().gameObject };
 
 		var masala = Station<meMasalaMix>("MasalaMixer", root);
 		masala.processID = 3;
 		var mixer = masala.gameObject.AddComponent<meMasalaStation>();
 		mixer.processID = 3;
-		mixer.upgrades = new[] { new Upgrades { capacity = 2, processTime = 2 } };
+		mixer.upgrades = Levels(2, 2);
 		kitchen.spicesStoragePot = Enumerable.Range(0, 2).Select(i => Part("SpicePot" + i, root, typeof(BoxCollider)).AddComponent<meMasalaContainer>().gameObject).ToArray();
 
 		var tawa = Part("Tawa", root).AddComponent<meTawaStation>();
 		tawa.processID = 4;
-		tawa.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3, burningTime = 2 } };
+		tawa.upgrades = Levels(1, 3, 2);
 		var pan = Station<meTawa>("TawaSpace", tawa.gameObject);
 		Part("Effects", pan.gameObject);
 
 		var fryer = Part("Fryer", root).AddComponent<meFryingStation>();
 		fryer.processID = 5;
-		fryer.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3, burningTime = 2 } };
+		fryer.upgrades = Levels(1, 3, 2);
 		var wok = Station<meFryer>("FryerSpace", fryer.gameObject);
 		wok.panObj = Part("Pan", wok.gameObject);
 		Part("Effects", wok.gameObject);
@@ -89,7 +89,7 @@ public static class Kitchens
 		warming.processID = 7;
 		warming.isActivated = true;
 		warming.iActiveLvl = 8;
-		warming.upgrades = new[] { new Upgrades { capacity = 1 } };
+		warming.upgrades = Levels(1, 20);
 		Sound(warming);
 		var warm = Station<meWarming>("WarmingSpace", warming.gameObject);
 		warm.plate = Part("Plate", warm.gameObject);
@@ -142,7 +142,7 @@ public static class Kitchens
 
 		var tawa = Part("Tawa", root).AddComponent<meTawaStation>();
 		tawa.processID = 4;
-		tawa.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3, burningTime = 2 } };
+		tawa.upgrades = Levels(1, 3, 2);
 		var tawaSpace = Station<meTawa>("TawaSpace", tawa.gameObject);
 		Part("Effects", tawaSpace.gameObject);
 
@@ -170,7 +170,7 @@ public static class Kitchens
 	{
 		var station = Station<T>(name, root);
 		station.type = type;
-		station.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3 } };
+		station.upgrades = Levels(1, 3);
 		return station;
 	}
 
@@ -195,20 +195,20 @@ public static class Kitchens
 
 		var wok = Part("Wok", root).AddComponent<meFryingStation>();
 		wok.processID = 2;
-		wok.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3, burningTime = 3 } };
+		wok.upgrades = Levels(1, 3, 3);
 		kitchen.fryStationSpace = kitchen.tawaStationSpcae = new[] { Station<meKadhai>("WokSpace", wok.gameObject).gameObject };
 
 		var momo = Station<meMomo>("MomoSteamer", root);
 		var steamer = momo.gameObject.AddComponent<meMomoStation>();
 		steamer.processID = 7;
-		steamer.upgrades = new[] { new Upgrades { capacity = 4, processTime = 3 } };
+		steamer.upgrades = Levels(4, 3);
 		kitchen.momoObjectReference = new[] { Part("momoRef", momo.gameObject) };
 
 		var sauce = Station<meSauce>("SauceStation", root);
 		sauce.processID = 8;
 		var sauceStation = sauce.gameObject.AddComponent<meSauceStation>();
 		sauceStation.processID = 8;
-		sauceStation.upgrades = new[] { new Upgrades { capacity = 4 } };
+		sauceStation.upgrades = Levels(4, 20);
 
 		GameObject mixers = Part("MixingStation", root);
 		Sound(mixers);
@@ -242,12 +242,18 @@ public static class Kitchens
 		cooker.processID = process;
 		var station = cooker.gameObject.AddComponent<meAutoStation>();
 		station.processID = process;
-		station.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3 } };
+		station.upgrades = Levels(1, 3);
 		var pot = Part(name + "Pot", parent, typeof(BoxCollider)).AddComponent<meAutoContainer>();
 		pot.processID = process;
 		Part("item", pot.gameObject);
 		station.storagePots = new[] { pot.gameObject };
 		return cooker;
+	}
+
+	/// A station's three upgrade levels, as many as its market card sells: each cooks a second faster.
+	static Upgrades[] Levels(int capacity, int processTime, int burningTime = 5, int coinGeneration = 2)
+	{
+		return Enumerable.Range(0, 3).Select(i => new Upgrades { capacity = capacity, processTime = Mathf.Max(1, processTime - i), burningTime = burningTime, coinGeneration = coinGeneration }).ToArray();
 	}
 
 	/// A kitchen's shared parts: its controller and geometry, the customer generator, tables with their seats,
@@ -297,7 +303,7 @@ public static class Kitchens
 	static meDrinkStation Drinks(GameObject root, meKitchenControllerBase kitchen, params string[] names)
 	{
 		var drinks = Station<meDrinkStation>("DrinkDispenser", root);
-		drinks.upgrades = new[] { new Upgrades { capacity = 2, processTime = 1, coinGeneration = 5 } };
+		drinks.upgrades = Levels(2, 1, 5, 5);
 		drinks.iActiveLvl = 5;
 		Part("Initial", drinks.gameObject);
 		drinks.Drink = Prefab("Glass", typeof(SpriteRenderer), typeof(meDrink));

@@ -256,6 +256,11 @@ public class MenuTests : GameTest
 		Assert.Equal(1, meGameController.controller.GetApplianceUpgrade(1).upgradeLevel);
 		Engine.RunSeconds(1f);
 		Assert.Equal("500", tandoor.txCoinCost.text);
+		// The next level's tandoor cooks at the level bought, a second faster.
+		Root.market.OnClose();
+		Engine.RunSeconds(1f);
+		Play(3, 0, 0);
+		Assert.Equal(2, Object.FindObjectOfType<meTandoorStation>().defaultValue.processTime);
 	}
 
 	// Job 19

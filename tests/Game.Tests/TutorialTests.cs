@@ -141,7 +141,8 @@ public class TutorialTests : GameTest
 	{
 		Kitchen k = TutorialLevel(13);
 		meKitchenControllerBase kitchen = meSectionGeomatry.geomatry.kitchenController;
-		Assert.Equal(new[] { k.plates[0].gameObject, k.tandoor.gameObject, Object.FindObjectOfType<meMasalaMix>().gameObject, kitchen.spicesStoragePot[0],
+		GameObject potato = k.plates.First(p => p.GetComponentInChildren<meFoodItem>().foodItem.rawItemId == 1).gameObject;
+		Assert.Equal(new[] { potato, k.tandoor.gameObject, Object.FindObjectOfType<meMasalaMix>().gameObject, kitchen.spicesStoragePot[0],
 			k.table.gameObject, k.table.gameObject }, Root.tutorial.arryObjects);
 	}
 
