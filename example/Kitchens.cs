@@ -184,7 +184,7 @@ public static class Kitchens
 
 		var tawa = Part("Tawa", root).AddComponent<meTawaStation>();
 		tawa.processID = 4;
-		tawa.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3, burningTime = 2 } };
+		tawa.upgrades = Levels(1, 3, 2);
 		kitchen.tawaStationSpcae = new[] { Station<meTawa>("TawaSpace", tawa.gameObject).gameObject };
 		Part("Effects", kitchen.tawaStationSpcae[0]);
 
@@ -214,7 +214,7 @@ public static class Kitchens
 		var warming = Part("WarmingStation", root, typeof(AudioSource)).AddComponent<meWarmingStation>();
 		warming.processID = 10;
 		warming.isActivated = true;
-		warming.upgrades = new[] { new Upgrades { capacity = 2 } };
+		warming.upgrades = Levels(2, 20);
 		Sound(warming);
 		kitchen.warmingStationSpace = Enumerable.Range(0, 2).Select(i => Station<meWarming>("WarmingSpace" + i, warming.gameObject).gameObject).ToArray();
 
@@ -238,7 +238,7 @@ public static class Kitchens
 		dipping.processID = processID;
 		var station = dipping.gameObject.AddComponent<meDippingStation>();
 		station.processID = processID;
-		station.upgrades = new[] { new Upgrades { capacity = 2, processTime = 2 } };
+		station.upgrades = Levels(2, 2);
 		return dipping;
 	}
 
@@ -250,7 +250,7 @@ public static class Kitchens
 		var station = soup.gameObject.AddComponent<meSoupStation>();
 		station.processID = 8;
 		station.iActiveLvl = iActiveLvl;
-		station.upgrades = new[] { new Upgrades { capacity = 1, processTime = 3 } };
+		station.upgrades = Levels(1, 3);
 		return soup;
 	}
 
