@@ -175,7 +175,8 @@ public static class Kitchens
 	}
 
 	/// The Coastal kitchen: fish on the tawa, prawns in the fryer, the red and black sauce dips with their
-	/// pots, the crab and prawn soup pots, the salad and rice toppings, the warming line and the aquarium.
+	/// pots, the crab and prawn soup pots, the salad and rice toppings, the warming line and the aquarium. Its
+	/// customers' drinks are the soups (drink 0 prawn, 1 crab), served from the hands; it has no drink dispenser.
 	static GameObject Coastal()
 	{
 		GameObject root;
