@@ -326,6 +326,12 @@ public static class Kitchens
 		return Enumerable.Range(0, 3).Select(i => new Upgrades { capacity = capacity, processTime = Mathf.Max(1, processTime - i), burningTime = burningTime, coinGeneration = coinGeneration }).ToArray();
 	}
 
+	/// A decor slot's three levels: each costs more and keeps customers 5% longer.
+	static DecorUpgrade[] Decor()
+	{
+		return new[] { 0, 300, 600 }.Select(cost => new DecorUpgrade { coinCost = cost, patienceLevelPercentIncrease = 5 }).ToArray();
+	}
+
 	/// A kitchen's shared parts: its controller and geometry, the customer generator, tables with their seats,
 	/// the raw item plates, the bin (10 units from the player's spot) and the customer collector.
 	static T Kitchen<T>(string name, int plates, out GameObject root) where T : meKitchenControllerBase
@@ -363,7 +369,7 @@ public static class Kitchens
 		bin.transform.position = new Vector3(10f, 0f, 0f);
 		Sound(bin);
 		root.AddComponent<meCustomerGC>();
-		kitchen.decorUpgrades = Enumerable.Range(0, 4).Select(i => new UIDecorUpgrades { DecorName = ((DataConst.enDecor)i).ToString(), type = (DataConst.enDecor)i, upgrades = new[] { new DecorUpgrade() } }).ToArray();
+		kitchen.decorUpgrades = Enumerable.Range(0, 4).Select(i => new UIDecorUpgrades { DecorName = ((DataConst.enDecor)i).ToString(), type = (DataConst.enDecor)i, upgrades = Decor() }).ToArray();
 		kitchen.spritePlants = new SpriteRenderer[0];
 		kitchen.fryStationSpace = kitchen.warmingStationSpace = kitchen.spicesStoragePot = new GameObject[0];
 		return kitchen;

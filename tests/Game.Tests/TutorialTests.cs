@@ -62,6 +62,30 @@ public class TutorialTests : GameTest
 		Assert.Equal(2, meGameController.controller.GetApplianceUpgrade(1).upgradeLevel);
 	}
 
+	/// From level 10 the market's interior tutorial leads to the table's upgrade, whose patience the next
+	/// level's customers get.
+	[Fact]
+	public void DecorTutorialUpgradesTheTableForTheNextLevel()
+	{
+		MenuTests.ReturningPlayer(3, 3, 3, 3, 3, 3, 3, 3, 3, 3);
+		Player.CuisinData[0].listUiTutorialID.Remove(10);
+		StartGame(6f);
+		Kitchen k = global::Kitchen.Load();
+		Player._coins = 1000;
+		Root.levelSelect.OnMarket();
+		Engine.RunSeconds(1f);
+		Assert.Equal("Open the interior.", Root.tutorial.txDialog.text);
+		TapPointed();
+		Assert.Equal("300", Root.market.DecorCards.Single(c => c.txName.text == "Table").txCoinCost.text);
+		TapPointed(1);
+		Assert.Equal(700, Player._coins);
+		Root.market.OnClose();
+		Engine.RunSeconds(1f);
+		k.Play(11);
+		Engine.RunSeconds(1f);
+		Assert.Equal(5, meCustomerGenerator.CGenerator.decorUpgradePercent);
+	}
+
 	/// Northern level n chosen from its card by a player who has won the levels before it: the level's
 	/// tutorial starts; a new dish's intro is closed.
 	Kitchen TutorialLevel(int n)
