@@ -55,6 +55,35 @@ public class KitchenTests : GameTest
 		Assert.True(Root.resultScreen.root.activeSelf);
 	}
 
+	/// Jobs 4 and 5: in one session each cuisine's card in turn loads its own kitchen, whose level's first
+	/// customer sits and orders one of the cuisine's dishes; the level ends and home is one tap away.
+	[Fact]
+	public void EachCuisineInTurnLoadsItsKitchenWhereACustomerOrders()
+	{
+		StartGame(5f);
+		foreach (PlayerData.CuisineData cuisine in Player.CuisinData.Take(4))
+		{
+			cuisine.isCuisineIntroduced = true;
+			for (int i = 1; i <= 3; i++) cuisine.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
+			cuisine.totalLevelPlayed = 3;
+		}
+		for (int card = 1; card <= 4; card++)
+		{
+			Root.homeScreen.SelectCuisineButton();
+			Engine.RunSeconds(1f);
+			Kitchen k = Kitchen.Load(card);
+			Assert.Equal(DataConst.getPrefabpath((EnumCusine)card), "Kitchens/" + meSectionGeomatry.geomatry.name);
+			k.Play(2);
+			Engine.RunSeconds(8f);
+			Assert.Contains(Object.FindObjectsOfType<meSeat>(), seat => seat.getCustomer() != null && seat.getCustomer().getItem() != null);
+			meGameController.controller.ReportTimeOver();
+			Engine.RunSeconds(2f);
+			Root.resultScreen.onHomeButtonPressed();
+			Engine.RunSeconds(1f);
+			Assert.True(Root.homeScreen.root.activeSelf);
+		}
+	}
+
 	/// Job 6: a raw item from its plate cooks on the tandoor, burns when left there, and is taken back.
 	[Fact]
 	public void FoodLeftOnTheTandoorCooksThenBurns()
