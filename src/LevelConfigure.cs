@@ -450,9 +450,9 @@ public class LevelConfigure : MonoBehaviour
 				}
 			}
 		}
-		// The Coastal soups ordered name their raw items too: the prawn soup's 2, the crab soup's 3.
-		if (currentLevel.onlyPrawnSoop + currentLevel.prawnSoopWithFood > 0) SetRawUnlocksData(2);
-		if (currentLevel.onlyCrabSoop + currentLevel.crabSoopWithFood > 0) SetRawUnlocksData(3);
+		// The Coastal soups ordered name their raw items too: the prawn soup's 3, the crab soup's 2.
+		if (currentLevel.onlyPrawnSoop + currentLevel.prawnSoopWithFood > 0) SetRawUnlocksData(3);
+		if (currentLevel.onlyCrabSoop + currentLevel.crabSoopWithFood > 0) SetRawUnlocksData(2);
 		
 	}
     private void SetRawUnlocksData(int rId)

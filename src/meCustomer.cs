@@ -1147,12 +1147,12 @@ private IEnumerator ShowOrder()
             {
                 if(drinkID==0)
                 {
-                    itemToDisplay.item= LevelConfigure.getItemByID(2);
+                    itemToDisplay.item= LevelConfigure.getItemByID(3);
                     UIRoot.root.popups.foodProcess.ShowFood(itemToDisplay);
                 }
                 else if(drinkID==1)
                 {
-                    itemToDisplay.item= LevelConfigure.getItemByID(3);
+                    itemToDisplay.item= LevelConfigure.getItemByID(2);
                     UIRoot.root.popups.foodProcess.ShowFood(itemToDisplay);
                 }
             }

@@ -184,15 +184,15 @@ public class meKitchenControllerBase : MonoBehaviour
     }
 
     /// <summary>
-    /// Process 0 (the prawn soup) prices from raw item 2's upgrades and every other process (the
-    /// crab soup) from raw item 3's. The player's current upgrade level for that item picks the entry.
+    /// Process 0 prices from raw item 3's upgrades and every other process prices from raw item
+    /// 2's. The player's current upgrade level for that item picks the entry.
     /// </summary>
     public int getSoupCoinsForID(int processID)
     {
         if (processID == 0)
-            return meLevelController.instance.getLevelUpgrade(2)[meContainer.Contain.GetItemUpgradeLevelByID(2)].coinsPerPotion;
-        else
             return meLevelController.instance.getLevelUpgrade(3)[meContainer.Contain.GetItemUpgradeLevelByID(3)].coinsPerPotion;
+        else
+            return meLevelController.instance.getLevelUpgrade(2)[meContainer.Contain.GetItemUpgradeLevelByID(2)].coinsPerPotion;
     }
 
     public int getMoMoCoinsForID(int rawItemId)
