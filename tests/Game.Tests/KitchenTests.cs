@@ -179,9 +179,9 @@ public class KitchenTests : GameTest
 	[Fact]
 	public void ServedDrinkIsPaid()
 	{
-		Kitchen k = Open();
-		k.drinks.iActiveLvl = 1;
-		k.SelectLevel(1);
+		Kitchen k = Open(5);
+		meGameController.CuisineInfo.isDrinkTutorialFinish = true;
+		k.SelectLevel(6);
 		LevelConfigure.Level level = LevelConfigure.getInstance.currentLevel;
 		level.customerWithOnlyDrink = level.totalNumberOfCustomersToServe;
 		Root.preLevelSelect.OnPlayButton();
