@@ -136,6 +136,7 @@ public static class Kitchens
 	{
 		GameObject root;
 		var kitchen = Kitchen<meSouthernKitchenController>("SouthernKitchen", 5, out root);
+		Tables(kitchen, root);
 		meStationBase idli = CoveredStation<meIdli>("Idli", root, DataConst.enSouhernAppliance.Idli);
 		meStationBase dosa = CoveredStation<meDosa>("Dosa", root, DataConst.enSouhernAppliance.Dosa);
 		meStationBase appam = CoveredStation<meAppam>("Appam", root, DataConst.enSouhernAppliance.Appam);
@@ -262,6 +263,7 @@ public static class Kitchens
 	{
 		GameObject root;
 		var kitchen = Kitchen<meIndoChinakitchenController>("IndoChinaKitchen", 10, out root);
+		Tables(kitchen, root);
 
 		var wok = Part("Wok", root).AddComponent<meFryingStation>();
 		wok.processID = 2;
