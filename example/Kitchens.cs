@@ -50,10 +50,7 @@ public static class Kitchens
 		// Both controllers declare the tandoor spaces and the chopped-food pots.
 		dynamic slots = kitchen;
 
-		var tandoor = Part("Tandoor", root).AddComponent<meTandoorStation>();
-		tandoor.processID = 1;
-		tandoor.upgrades = Levels(1, 3, 2);
-		var oven = Station<meTandoor>("TandoorSpace", tandoor.gameObject);
+		var oven = ApplianceSpace<meTandoorStation, meTandoor>("Tandoor", root, 1, Levels(1, 3, 2));
 		slots.tandoorStationSpcae = new[] { oven.gameObject };
 
 		var chopper = Station<meChopper>("ChoppingBoard", root);
@@ -70,16 +67,8 @@ public static class Kitchens
 		mixer.upgrades = Levels(2, 2);
 		kitchen.spicesStoragePot = Enumerable.Range(0, 2).Select(i => Part("SpicePot" + i, root, typeof(BoxCollider)).AddComponent<meMasalaContainer>().gameObject).ToArray();
 
-		var tawa = Part("Tawa", root).AddComponent<meTawaStation>();
-		tawa.processID = 4;
-		tawa.upgrades = Levels(1, 3, 2);
-		var pan = Station<meTawa>("TawaSpace", tawa.gameObject);
-		Part("Effects", pan.gameObject);
-
-		var fryer = Part("Fryer", root).AddComponent<meFryingStation>();
-		fryer.processID = 5;
-		fryer.upgrades = Levels(1, 3, 2);
-		var wok = Station<meFryer>("FryerSpace", fryer.gameObject);
+		var pan = Tawa(root);
+		var wok = ApplianceSpace<meFryingStation, meFryer>("Fryer", root, 5, Levels(1, 3, 2));
 		wok.panObj = Part("Pan", wok.gameObject);
 		Part("Effects", wok.gameObject);
 		kitchen.fryStationSpace = new[] { wok.gameObject };
@@ -105,8 +94,8 @@ public static class Kitchens
 		kitchen.drinks = kitchen.drinks.Append(new UIDrinkData { Name = "Pre-cooked Meal", id = 4, isSpecialDrink = true, coins = 20, PercentOfCustomerIncrease = 20, MininimAdditon = 2 }).ToArray();
 
 		kitchen.processingStations = new meStationBase[] { oven, chopper, masala, pan, wok };
-		kitchen.ApplianceMapping = new[] { Appliance(drinks.gameObject, 0), Appliance(tandoor.gameObject, 1), Appliance(chopping.gameObject, 2),
-			Appliance(mixer.gameObject, 3), Appliance(tawa.gameObject, 4), Appliance(fryer.gameObject, 5), Appliance(warming.gameObject, 7) };
+		kitchen.ApplianceMapping = new[] { Appliance(drinks.gameObject, 0), Appliance(Holder(oven), 1), Appliance(chopping.gameObject, 2),
+			Appliance(mixer.gameObject, 3), Appliance(Holder(pan), 4), Appliance(Holder(wok), 5), Appliance(warming.gameObject, 7) };
 		kitchen.stationObject = kitchen.ApplianceMapping.Select(duo => duo.Appliance).ToArray();
 		// The colliders a tutorial turns off, the bin's at 6 (the trash tutorial turns it back on).
 		GameObject[] colliders = { drinks.gameObject, oven.gameObject, chopper.gameObject, masala.gameObject, pan.gameObject, wok.gameObject,
@@ -141,16 +130,8 @@ public static class Kitchens
 		meStationBase dosa = CoveredStation<meDosa>("Dosa", root, DataConst.enSouhernAppliance.Dosa);
 		meStationBase appam = CoveredStation<meAppam>("Appam", root, DataConst.enSouhernAppliance.Appam);
 
-		var tawa = Part("Tawa", root).AddComponent<meTawaStation>();
-		tawa.processID = 4;
-		tawa.upgrades = Levels(1, 3, 2);
-		var tawaSpace = Station<meTawa>("TawaSpace", tawa.gameObject);
-		Part("Effects", tawaSpace.gameObject);
-
-		var fryer = Part("Fryer", root).AddComponent<meFryingStation>();
-		fryer.processID = 5;
-		fryer.upgrades = tawa.upgrades;
-		var fryerSpace = Station<meFryer>("FryerSpace", fryer.gameObject);
+		var tawaSpace = Tawa(root);
+		var fryerSpace = ApplianceSpace<meFryingStation, meFryer>("Fryer", root, 5, Levels(1, 3, 2));
 		kitchen.fryStationSpace = new[] { fryerSpace.gameObject };
 
 		var chatni = Part("Chatni", root, typeof(BoxCollider), typeof(AudioSource)).AddComponent<meChatniStation>();
@@ -162,7 +143,7 @@ public static class Kitchens
 		meDrinkStation drinks = Drinks(root, kitchen, "Filter Coffee");
 		kitchen.processingStations = new[] { idli, dosa, appam, tawaSpace, fryerSpace };
 		kitchen.ApplianceMapping = new[] { Appliance(idli.gameObject, 1), Appliance(dosa.gameObject, 2), Appliance(appam.gameObject, 3),
-			Appliance(tawa.gameObject, 4), Appliance(fryer.gameObject, 5), Appliance(drinks.gameObject, 0) };
+			Appliance(Holder(tawaSpace), 4), Appliance(Holder(fryerSpace), 5), Appliance(drinks.gameObject, 0) };
 		return root;
 	}
 
@@ -184,16 +165,11 @@ public static class Kitchens
 		var kitchen = Kitchen<meCoastalKitchenController>("CoastalKitchen", 6, out root);
 		Tables(kitchen, root);
 
-		var tawa = Part("Tawa", root).AddComponent<meTawaStation>();
-		tawa.processID = 4;
-		tawa.upgrades = Levels(1, 3, 2);
-		kitchen.tawaStationSpcae = new[] { Station<meTawa>("TawaSpace", tawa.gameObject).gameObject };
-		Part("Effects", kitchen.tawaStationSpcae[0]);
-
-		var fryer = Part("Fryer", root).AddComponent<meFryingStation>();
-		fryer.processID = 5;
-		fryer.upgrades = tawa.upgrades;
-		kitchen.fryStationSpace = new[] { Station<meFryer>("FryerSpace", fryer.gameObject).gameObject };
+		meTawa pan = Tawa(root);
+		kitchen.tawaStationSpcae = new[] { pan.gameObject };
+		meFryer wok = ApplianceSpace<meFryingStation, meFryer>("Fryer", root, 5, Levels(1, 3, 2));
+		kitchen.fryStationSpace = new[] { wok.gameObject };
+		GameObject tawa = Holder(pan), fryer = Holder(wok);
 
 		kitchen.dippingStoragePot = Enumerable.Range(0, 2).Select(i => Part("DippingPot" + i, kitchen.gameObject, typeof(BoxCollider)).AddComponent<meDippingContainer>().gameObject).ToArray();
 		meDipping red = Dipping("RedSauceStation", root, 6), black = Dipping("BlackSauceStation", root, 7);
@@ -223,11 +199,11 @@ public static class Kitchens
 		kitchen.aquariumAnimObj = Enumerable.Range(0, 2).Select(i => Part("Aquarium" + i, root).AddComponent<SkeletonAnimation>()).ToArray();
 		kitchen.aquariumAnim = new[] { ScriptableObject.CreateInstance<SkeletonDataAsset>() };
 
-		kitchen.processingStations = new meStationBase[] { kitchen.tawaStationSpcae[0].GetComponent<meTawa>(), kitchen.fryStationSpace[0].GetComponent<meFryer>(), red, black, crab, prawn };
+		kitchen.processingStations = new meStationBase[] { pan, wok, red, black, crab, prawn };
 		// The soup tutorials read the crab soup pot at [3] and the prawn soup pot at [4].
-		kitchen.stationsColliders = new[] { tawa.gameObject, fryer.gameObject, red.gameObject, crab.gameObject, prawn.gameObject, black.gameObject, warming.gameObject }
+		kitchen.stationsColliders = new[] { tawa, fryer, red.gameObject, crab.gameObject, prawn.gameObject, black.gameObject, warming.gameObject }
 			.Select(obj => new meKitchenControllerBase.StationsColliders { obj = obj }).ToArray();
-		kitchen.ApplianceMapping = new[] { Appliance(tawa.gameObject, 4), Appliance(fryer.gameObject, 5), Appliance(red.gameObject, 6), Appliance(black.gameObject, 7),
+		kitchen.ApplianceMapping = new[] { Appliance(tawa, 4), Appliance(fryer, 5), Appliance(red.gameObject, 6), Appliance(black.gameObject, 7),
 			Appliance(crab.gameObject, 8), Appliance(prawn.gameObject, 8), Appliance(warming.gameObject, 10) };
 		kitchen.stationObject = kitchen.ApplianceMapping.Select(duo => duo.Appliance).ToArray();
 		return root;
@@ -265,10 +241,8 @@ public static class Kitchens
 		var kitchen = Kitchen<meIndoChinakitchenController>("IndoChinaKitchen", 10, out root);
 		Tables(kitchen, root);
 
-		var wok = Part("Wok", root).AddComponent<meFryingStation>();
-		wok.processID = 2;
-		wok.upgrades = Levels(1, 3, 3);
-		kitchen.fryStationSpace = kitchen.tawaStationSpcae = new[] { Station<meKadhai>("WokSpace", wok.gameObject).gameObject };
+		meKadhai wok = ApplianceSpace<meFryingStation, meKadhai>("Wok", root, 2, Levels(1, 3, 3));
+		kitchen.fryStationSpace = kitchen.tawaStationSpcae = new[] { wok.gameObject };
 
 		var momo = Station<meMomo>("MomoSteamer", root);
 		var steamer = momo.gameObject.AddComponent<meMomoStation>();
@@ -289,8 +263,8 @@ public static class Kitchens
 
 		string[] momos = { "Chicken Chilly Momo", "Chicken Soya Momo", "Veg Chilly Momo", "Veg Soya Momo" };
 		kitchen.drinks = momos.Select((name, i) => new UIDrinkData { Name = name, id = i }).ToArray();
-		kitchen.processingStations = new meStationBase[] { kitchen.fryStationSpace[0].GetComponent<meKadhai>(), momo, sauce, manchurian, schezwan, rice, noodles };
-		kitchen.ApplianceMapping = new[] { Appliance(wok.gameObject, 2), Appliance(rice.gameObject, 3), Appliance(noodles.gameObject, 4),
+		kitchen.processingStations = new meStationBase[] { wok, momo, sauce, manchurian, schezwan, rice, noodles };
+		kitchen.ApplianceMapping = new[] { Appliance(Holder(wok), 2), Appliance(rice.gameObject, 3), Appliance(noodles.gameObject, 4),
 			Appliance(manchurian.gameObject, 5), Appliance(schezwan.gameObject, 6), Appliance(momo.gameObject, 7), Appliance(sauce.gameObject, 8) };
 		return root;
 	}
@@ -320,6 +294,30 @@ public static class Kitchens
 		Part("item", pot.gameObject);
 		station.storagePots = new[] { pot.gameObject };
 		return cooker;
+	}
+
+	/// An appliance that holds its station space as a child (tandoor, tawa, fryer, wok), with its process id and
+	/// upgrades; the space is returned.
+	static T ApplianceSpace<TAppliance, T>(string name, GameObject root, int processID, Upgrades[] upgrades) where TAppliance : meKitchenItems where T : Component
+	{
+		var appliance = Part(name, root).AddComponent<TAppliance>();
+		appliance.processID = processID;
+		appliance.upgrades = upgrades;
+		return Station<T>(name + "Space", appliance.gameObject);
+	}
+
+	/// The appliance that holds a station space.
+	static GameObject Holder(Component space)
+	{
+		return space.transform.parent.gameObject;
+	}
+
+	/// The tawa (process 4) with its space, whose effects show while it cooks.
+	static meTawa Tawa(GameObject root)
+	{
+		var pan = ApplianceSpace<meTawaStation, meTawa>("Tawa", root, 4, Levels(1, 3, 2));
+		Part("Effects", pan.gameObject);
+		return pan;
 	}
 
 	/// A station's three upgrade levels, as many as its market card sells: each cooks a second faster.
