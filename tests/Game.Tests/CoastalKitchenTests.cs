@@ -25,11 +25,6 @@ public class CoastalKitchenTests : GameTest
 		return Object.FindObjectsOfType<T>().First(part => name == null || part.name == name);
 	}
 
-	static meFoodItem[] Held(Kitchen k)
-	{
-		return k.Hands.GetComponentsInChildren<meFoodItem>();
-	}
-
 	/// Jobs 6 and 7: from the start the Coastal card loads its kitchen; a fish from its plate is fried on
 	/// the tawa, kept on the warming line, taken back and served to the customer who ordered it, who pays.
 	[Fact]
@@ -43,12 +38,12 @@ public class CoastalKitchenTests : GameTest
 		Engine.RunSeconds(4f);
 		k.Tap(Find<meTawa>());
 		k.Tap(Find<meWarming>());
-		Assert.Empty(Held(k));
+		Assert.Empty(k.Held);
 		k.Tap(Find<meWarming>());
 		Assert.Equal("Fish Fry", k.Seat.getCustomer().getItem().itemName);
 		k.Tap(k.table);
 		Assert.Equal(12, k.table.coins);
-		Assert.Empty(Held(k));
+		Assert.Empty(k.Held);
 	}
 
 	/// Level 5 brings the prawn soup, with the crab soup's pot open since level 4: the tutorial leads from
@@ -111,7 +106,7 @@ public class CoastalKitchenTests : GameTest
 		k.Tap(Find<meSaladAndRiceStation>("SaladStation"));
 		k.Tap(k.table);
 		Assert.Equal(0, k.table.coins);
-		Assert.Equal(new[] { 1, 6 }, new[] { Held(k)[0].coastal_AddOn, Held(k)[0].nextPID });
+		Assert.Equal(new[] { 1, 6 }, new[] { k.Held[0].coastal_AddOn, k.Held[0].nextPID });
 
 		k.Tap(Find<meDipping>("RedSauceStation"));
 		Engine.RunSeconds(2.5f);

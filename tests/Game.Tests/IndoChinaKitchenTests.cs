@@ -9,8 +9,6 @@ public class IndoChinaKitchenTests : GameTest
 {
 	Kitchen k;
 
-	meFoodItem[] Held { get { return k.Hands.GetComponentsInChildren<meFoodItem>(); } }
-
 	/// The IndoChina card chosen by a player who has the cuisine unlocked and has won its first levels.
 	void Open(int levelsWon = 0)
 	{
@@ -47,11 +45,11 @@ public class IndoChinaKitchenTests : GameTest
 		Engine.RunSeconds(1.5f);
 		Assert.False(pot.isEmpty);
 		k.Tap(pot);
-		Assert.Equal(meFoodItem.processState.WITHRICE, Held.Single().pTextureState);
+		Assert.Equal(meFoodItem.processState.WITHRICE, k.Held.Single().pTextureState);
 		k.Tap(wok);
 		Engine.RunSeconds(1.5f);
 		k.Tap(wok);
-		Assert.Equal(meFoodItem.iStates.COOKED, Held.Single().currentFoodState);
+		Assert.Equal(meFoodItem.iStates.COOKED, k.Held.Single().currentFoodState);
 		Assert.Equal("Tap the customer's order to serve.", Root.tutorial.txDialog.text);
 
 		k.Tap(k.table);
@@ -80,10 +78,10 @@ public class IndoChinaKitchenTests : GameTest
 		k.Tap(Station<meMomo>(7));
 		Engine.RunSeconds(3.2f);
 		k.Tap(Station<meMomo>(7));
-		Assert.Equal(8, Held.Single().nextPID);
+		Assert.Equal(8, k.Held.Single().nextPID);
 		k.Tap(Station<meSauce>(8));
-		Assert.Equal(0, Held.Single()._indoChinaDrinkId);
-		Assert.Equal(-1, Held.Single().nextPID);
+		Assert.Equal(0, k.Held.Single()._indoChinaDrinkId);
+		Assert.Equal(-1, k.Held.Single().nextPID);
 
 		k.Tap(k.table);
 		Assert.Equal(12, k.table.coins);
@@ -106,11 +104,11 @@ public class IndoChinaKitchenTests : GameTest
 
 		k.Tap(k.plates[0]);
 		k.Tap(Station<meMixing>(5));
-		Assert.Equal(meFoodItem.processState.MANCHURIANMIXED, Held.Single().pTextureState);
+		Assert.Equal(meFoodItem.processState.MANCHURIANMIXED, k.Held.Single().pTextureState);
 		k.Tap(wok);
 		Engine.RunSeconds(3.2f);
 		k.Tap(wok);
-		Assert.Equal(meFoodItem.iStates.COOKED, Held.Single().currentFoodState);
+		Assert.Equal(meFoodItem.iStates.COOKED, k.Held.Single().currentFoodState);
 		k.Tap(k.table);
 		Assert.Equal(17, k.table.coins);
 
@@ -118,6 +116,6 @@ public class IndoChinaKitchenTests : GameTest
 		k.Tap(wok);
 		Engine.RunSeconds(3.2f);
 		k.Tap(wok);
-		Assert.Equal("Chilli Chicken", Held.Single(dish => dish.isCooked()).foodItem.itemName);
+		Assert.Equal("Chilli Chicken", k.Held.Single(dish => dish.isCooked()).foodItem.itemName);
 	}
 }

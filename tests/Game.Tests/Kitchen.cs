@@ -17,6 +17,7 @@ public class Kitchen
 	public meSeat Seat { get { return table.tableRefPoint.GetComponent<meSeat>(); } }
 	public PlayerController Player { get { return PlayerController.Player; } }
 	public meContainer Hands { get { return meContainer.Contain; } }
+	public meFoodItem[] Held { get { return Hands.GetComponentsInChildren<meFoodItem>(); } }
 
 	public static Kitchen Load(int card = 1)
 	{

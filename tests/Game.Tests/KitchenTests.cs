@@ -22,11 +22,6 @@ public class KitchenTests : GameTest
 		return kitchen;
 	}
 
-	static meFoodItem[] Held(Kitchen k)
-	{
-		return k.Hands.GetComponentsInChildren<meFoodItem>();
-	}
-
 	/// Job 5: customers come one after another to the table and order; unserved, they lose patience and
 	/// leave angry, and once nobody is left the level ends on the result screen.
 	[Fact]
@@ -92,7 +87,7 @@ public class KitchenTests : GameTest
 		k.Play(1);
 		k.Tap(k.plates[0]);
 		k.Tap(k.tandoor);
-		Assert.Empty(Held(k));
+		Assert.Empty(k.Held);
 
 		Engine.RunSeconds(3f);
 		Assert.Equal(meFoodItem.iStates.COOKED, k.tandoor.item.currentFoodState);
@@ -102,7 +97,7 @@ public class KitchenTests : GameTest
 		Assert.Equal(1, meAnalyticsManager.Instance.ItemBurenCount);
 
 		k.Tap(k.tandoor);
-		Assert.Equal(meFoodItem.iStates.BURENED, Held(k).Single().currentFoodState);
+		Assert.Equal(meFoodItem.iStates.BURENED, k.Held.Single().currentFoodState);
 		Assert.Null(k.tandoor.item);
 	}
 
@@ -115,14 +110,14 @@ public class KitchenTests : GameTest
 		meGameController.CuisineInfo.rawItemIds.Add(4);
 		k.Play(1);
 		k.Tap(k.plates[0]);
-		Assert.Equal("Onion Pakora", Held(k).Single().foodItem.itemName);
+		Assert.Equal("Onion Pakora", k.Held.Single().foodItem.itemName);
 
 		k.Tap(k.chopper);
 		Engine.RunSeconds(2.1f);
 		Assert.Equal(meFoodItem.processState.CHOPPED, k.pot.getItem().pTextureState);
 
 		k.Tap(k.pot);
-		meFoodItem onion = Held(k).Single();
+		meFoodItem onion = k.Held.Single();
 		Assert.Equal(meFoodItem.processState.CHOPPED, onion.pTextureState);
 		Assert.Equal(5, onion.nextPID);
 		Assert.Null(k.pot.getItem());
@@ -141,7 +136,7 @@ public class KitchenTests : GameTest
 		k.Tap(k.plates[0]);
 
 		k.Tap(k.bin);
-		Assert.Equal(meFoodItem.iStates.NONE, Held(k).Single().currentFoodState);
+		Assert.Equal(meFoodItem.iStates.NONE, k.Held.Single().currentFoodState);
 		Engine.RunSeconds(0.2f);
 		Assert.Equal("-2", UIFeedback.Instance.textWithCoin.text);
 		Assert.Equal(1, Root.resultScreen.foodTrashCount);
@@ -159,7 +154,7 @@ public class KitchenTests : GameTest
 		k.CookAndServe();
 		meCustomer customer = k.Seat.getCustomer();
 		Assert.Equal(12, k.table.coins);
-		Assert.Empty(Held(k));
+		Assert.Empty(k.Held);
 		Engine.RunSeconds(1.5f);
 		Assert.True(k.table.isCoinAvailable());
 		Assert.Equal("2", k.table.tipText.text);
@@ -275,11 +270,11 @@ public class KitchenTests : GameTest
 		Engine.RunSeconds(3f);
 		k.Tap(k.tandoor);
 		k.Tap(Object.FindObjectOfType<meMasalaMix>());
-		Assert.Empty(Held(k));
+		Assert.Empty(k.Held);
 		Engine.RunSeconds(2.5f);
 		Transform pot = meSectionGeomatry.geomatry.kitchenController.spicesStoragePot[0].transform;
 		k.Tap(pot);
-		Assert.Equal(meFoodItem.processState.MASALA, Held(k).Single().pTextureState);
+		Assert.Equal(meFoodItem.processState.MASALA, k.Held.Single().pTextureState);
 		k.Tap(k.table);
 		Assert.Equal(15, k.table.coins);
 	}

@@ -6,11 +6,6 @@ using Xunit;
 /// appam cooked from their batter pairs, and the chutney topping the dish that asks for it.
 public class SouthernKitchenTests : GameTest
 {
-	static meFoodItem[] Held(Kitchen k)
-	{
-		return k.Hands.GetComponentsInChildren<meFoodItem>();
-	}
-
 	static meRawItemPlate Plate(Kitchen k, int rawItemId)
 	{
 		return k.plates.First(p => p.GetComponentInChildren<meFoodItem>().foodItem.rawItemId == rawItemId);
@@ -85,9 +80,9 @@ public class SouthernKitchenTests : GameTest
 		Assert.Equal(new[] { Plate(k, 1).gameObject, dosa.gameObject, k.table.gameObject, k.table.gameObject }, Root.tutorial.arryObjects);
 
 		k.Tap(Plate(k, 1));
-		Assert.Equal(new[] { "Plain Dosa", "Dosa Batter" }, Held(k).Select(f => f.foodItem.itemName));
+		Assert.Equal(new[] { "Plain Dosa", "Dosa Batter" }, k.Held.Select(f => f.foodItem.itemName));
 		k.Tap(dosa);
-		Assert.Empty(Held(k));
+		Assert.Empty(k.Held);
 		Engine.RunSeconds(2f);
 		Assert.Equal(meFoodItem.iStates.COOKED, dosa.getObjFromStation(true).Single().currentFoodState);
 		k.Tap(dosa);
@@ -114,7 +109,7 @@ public class SouthernKitchenTests : GameTest
 		k.Tap(idli);
 		Engine.RunSeconds(2f);
 		k.Tap(idli);
-		meFoodItem dish = Held(k).Single();
+		meFoodItem dish = k.Held.Single();
 		Assert.Equal(9, dish.nextPID);
 		k.Tap(chatni);
 		Assert.True(dish.hasAddOn);
