@@ -19,6 +19,12 @@ public class Kitchen
 	public meContainer Hands { get { return meContainer.Contain; } }
 	public meFoodItem[] Held { get { return Hands.GetComponentsInChildren<meFoodItem>(); } }
 
+	/// The plate that holds this raw item.
+	public meRawItemPlate Plate(int rawItemId)
+	{
+		return plates.First(plate => plate.GetComponentInChildren<meFoodItem>().foodItem.rawItemId == rawItemId);
+	}
+
 	public static Kitchen Load(int card = 1)
 	{
 		UIRoot.root.cuisineScreen.OnCardSelectPlay(card);

@@ -6,11 +6,6 @@ using Xunit;
 /// appam cooked from their batter pairs, and the chutney topping the dish that asks for it.
 public class SouthernKitchenTests : GameTest
 {
-	static meRawItemPlate Plate(Kitchen k, int rawItemId)
-	{
-		return k.plates.First(p => p.GetComponentInChildren<meFoodItem>().foodItem.rawItemId == rawItemId);
-	}
-
 	/// The Southern card chosen by a player who has won the levels before this one and has seen dosa and
 	/// appam, then this level chosen.
 	Kitchen Open(int level)
@@ -52,7 +47,7 @@ public class SouthernKitchenTests : GameTest
 		Engine.RunSeconds(7f);
 		Assert.Equal("Idli", Root.popups.foodProcess.headerText.text);
 		Root.popups.foodProcess.OnCloseButton();
-		k.Tap(Plate(k, 0));
+		k.Tap(k.Plate(0));
 		meIdli idli = Object.FindObjectOfType<meIdli>();
 		k.Tap(idli);
 		Engine.RunSeconds(2f);
@@ -77,9 +72,9 @@ public class SouthernKitchenTests : GameTest
 		Assert.Equal("Plain Dosa", Root.popups.foodProcess.headerText.text);
 		Root.popups.foodProcess.OnCloseButton();
 		meDosa dosa = Object.FindObjectOfType<meDosa>();
-		Assert.Equal(new[] { Plate(k, 1).gameObject, dosa.gameObject, k.table.gameObject, k.table.gameObject }, Root.tutorial.arryObjects);
+		Assert.Equal(new[] { k.Plate(1).gameObject, dosa.gameObject, k.table.gameObject, k.table.gameObject }, Root.tutorial.arryObjects);
 
-		k.Tap(Plate(k, 1));
+		k.Tap(k.Plate(1));
 		Assert.Equal(new[] { "Plain Dosa", "Dosa Batter" }, k.Held.Select(f => f.foodItem.itemName));
 		k.Tap(dosa);
 		Assert.Empty(k.Held);
@@ -103,9 +98,9 @@ public class SouthernKitchenTests : GameTest
 		Root.popups.foodProcess.OnCloseButton();
 		meIdli idli = Object.FindObjectOfType<meIdli>();
 		meChatniStation chatni = Object.FindObjectOfType<meChatniStation>();
-		Assert.Equal(new[] { Plate(k, 0).gameObject, idli.gameObject, chatni.gameObject, k.table.gameObject, k.table.gameObject }, Root.tutorial.arryObjects);
+		Assert.Equal(new[] { k.Plate(0).gameObject, idli.gameObject, chatni.gameObject, k.table.gameObject, k.table.gameObject }, Root.tutorial.arryObjects);
 
-		k.Tap(Plate(k, 0));
+		k.Tap(k.Plate(0));
 		k.Tap(idli);
 		Engine.RunSeconds(2f);
 		k.Tap(idli);
@@ -121,7 +116,7 @@ public class SouthernKitchenTests : GameTest
 		Assert.Equal(meGameController.GameState.InGame, meGameController.controller.gameState);
 
 		meAppam appam = Object.FindObjectOfType<meAppam>();
-		k.Tap(Plate(k, 2));
+		k.Tap(k.Plate(2));
 		k.Tap(appam);
 		Engine.RunSeconds(3.5f);
 		meFoodItem cooked = appam.getObjFromStation(true).Single();

@@ -165,7 +165,7 @@ public class TutorialTests : GameTest
 	{
 		Kitchen k = TutorialLevel(13);
 		meKitchenControllerBase kitchen = meSectionGeomatry.geomatry.kitchenController;
-		GameObject potato = k.plates.First(p => p.GetComponentInChildren<meFoodItem>().foodItem.rawItemId == 1).gameObject;
+		GameObject potato = k.Plate(1).gameObject;
 		Assert.Equal(new[] { potato, k.tandoor.gameObject, Object.FindObjectOfType<meMasalaMix>().gameObject, kitchen.spicesStoragePot[0],
 			k.table.gameObject, k.table.gameObject }, Root.tutorial.arryObjects);
 	}
