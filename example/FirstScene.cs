@@ -121,6 +121,7 @@ public static class FirstScene
 		inGame.progressLine = Widgets<Image>(3).Select(i => i.GetComponent<RectTransform>()).ToArray();
 		inGame.customerReferencePoint = Enumerable.Range(0, 6).Select(i => new GameObject("Customer" + i)).ToArray();
 		inGame.timerRoot.AddComponent<Animator>();
+		inGame.headStartGreenEffect.AddComponent<Animator>();
 		inGame.pauseButton.AddComponent<Button>();
 		// The supply refill time sits in its own box, which the supply timer shows and hides.
 		var supplyBox = new GameObject("SupplyTimer");
@@ -200,9 +201,14 @@ public static class FirstScene
 		// the tap-and-hold slider its filling bar.
 		Hidden(root.tutorial.root, root.tutorial.tapAndHoldSlider, root.uiCustomTutorial.root, root.hand.root, root.progressiveStory.root, root.storyTextPanel);
 		new GameObject("Pointer_Spine").transform.SetParent(root.tutorial.rectangularFocus);
-		root.tutorial.tapAndHoldSlider.AddComponent<TapAndHoldProgressBar>();
 		root.tutorial.arrowObj.AddComponent<Spine.Unity.SkeletonGraphic>();
-		foreach (GameObject tab in new[] { root.market.applianceMarket, root.market.decorMarket, root.market.foodMarket }) tab.AddComponent<ScrollRect>();
+		// Each market tab holds its grid of cards, which its sizer fits to the cards shown; the tab chosen shows alone.
+		UIMarket market = root.market;
+		GameObject[] tabs = { market.applianceMarket, market.foodMarket, market.decorMarket, market.recommendedMarket };
+		UIScaleDelta[] grids = tabs.Select(tab => Part<GridLayoutGroup>("Grid", tab).gameObject.AddComponent<UIScaleDelta>()).ToArray();
+		market.applicanceDelta = grids[0]; market.foodDelta = grids[1]; market.decoreDelta = grids[2]; market.recommendedDelta = grids[3];
+		for (int i = 0; i < 3; i++) tabs[i].AddComponent<ScrollRect>().content = grids[i].GetComponent<RectTransform>();
+		foreach (GameObject tab in tabs) tab.SetActive(false);
 		root.cuisineScreen.cardButtonAnim = Widgets<Animator>(4);
 		// The quit dialog and the daily reward wait hidden, the reward's two panels inside it.
 		Hidden(root.gameQuitPanel.root, root.dailyRewardManager.root);
@@ -229,27 +235,37 @@ public static class FirstScene
 		// The market's tab buttons show their state by sprite.
 		foreach (GameObject tab in new[] { root.market.appliancebutton, root.market.recommdendbasebtn.gameObject, root.market.decorbasebtn.gameObject, root.market.foodbasebtn.gameObject }) tab.AddComponent<Image>();
 		// The market's card slots, as many as the largest cuisine fills: appliances, raw items, decor, and the recommended ones.
-		root.market.AppliancesCards = Enumerable.Range(1, 11).Select(i => Part<UIUpgradeCard>("ApplianceCard" + i, root.market.applianceMarket)).ToArray();
-		root.market.FoodCards = Enumerable.Range(1, 10).Select(i => Part<UIUpgradeCard>("FoodCard" + i, root.market.foodMarket)).ToArray();
-		root.market.DecorCards = Enumerable.Range(1, 4).Select(i => Part<UIUpgradeCard>("DecorCard" + i, root.market.decorMarket)).ToArray();
-		root.market.RecommendedCards = Enumerable.Range(1, 3).Select(i => Part<UIUpgradeCard>("RecommendedCard" + i, root.market.recommendedMarket)).ToArray();
+		root.market.AppliancesCards = Enumerable.Range(1, 11).Select(i => Part<UIUpgradeCard>("ApplianceCard" + i, grids[0].gameObject)).ToArray();
+		root.market.FoodCards = Enumerable.Range(1, 10).Select(i => Part<UIUpgradeCard>("FoodCard" + i, grids[1].gameObject)).ToArray();
+		root.market.DecorCards = Enumerable.Range(1, 4).Select(i => Part<UIUpgradeCard>("DecorCard" + i, grids[2].gameObject)).ToArray();
+		root.market.RecommendedCards = Enumerable.Range(1, 3).Select(i => Part<UIUpgradeCard>("RecommendedCard" + i, grids[3].gameObject)).ToArray();
 		root.market.namesMarket = new[] { "UPGRADES", "APPLIANCE", "FOOD", "INTERIOR" };
-		// Each cuisine's appliances by station id, three levels each (the drinks open with the dispenser at level 5, the
-		// others as a level first uses them).
-		root.market.ApplianceNorthern = Appliances<DataConst.enNorthenAppliance>(0, 1, 2, 3);
-		root.market.ApplianceSouthern = Appliances<DataConst.enSouhernAppliance>(0, 1, 2, 3, 5, 9);
-		root.market.ApplianceCoastal = Appliances<DataConst.enSouhernAppliance>(0, 4, 5, 6, 7, 8, 10);
-		root.market.ApplianceIndoChina = Appliances<DataConst.enIndoChinaAppliance>(0, 2, 3, 4, 5, 7, 8);
+		// Each cuisine's appliances by station id, as its kitchen holds them, three levels each, dearer in each later
+		// cuisine (the drinks open with the dispenser at level 5, the others as a level first uses them).
+		root.market.ApplianceNorthern = Appliances<DataConst.enNorthenAppliance>(200, 0, 1, 2, 3, 4, 5, 7);
+		root.market.ApplianceSouthern = Appliances<DataConst.enSouhernAppliance>(1000, 0, 1, 2, 3, 4, 5);
+		root.market.ApplianceCoastal = Appliances<DataConst.enSouhernAppliance>(4000, 4, 5, 6, 7, 8, 10);
+		root.market.ApplianceIndoChina = Appliances<DataConst.enIndoChinaAppliance>(8000, 2, 3, 4, 5, 6, 7, 8);
+		// The upgrades the market's first tab recommends from a level on, and the card icons (food, appliance, decor).
+		market.recommendedNorthernData = Recommended((2, UpgradeCardType.ApplianceUpgrade, 1), (3, UpgradeCardType.FoodUpgrade, 2), (10, UpgradeCardType.DecorUpgrade, 0));
+		market.recommendedSouthernData = Recommended((2, UpgradeCardType.ApplianceUpgrade, 1), (3, UpgradeCardType.FoodUpgrade, 0), (5, UpgradeCardType.ApplianceUpgrade, 2));
+		market.recommendedCoastalData = Recommended((2, UpgradeCardType.ApplianceUpgrade, 4), (3, UpgradeCardType.ApplianceUpgrade, 5), (5, UpgradeCardType.ApplianceUpgrade, 6));
+		market.recommendedIndoChinessData = Recommended((2, UpgradeCardType.ApplianceUpgrade, 2), (3, UpgradeCardType.FoodUpgrade, 2), (5, UpgradeCardType.ApplianceUpgrade, 3));
+		market.cardIcon = Blanks<Sprite>(3);
 		// The buttons as the inspector wires them: the home screen's cuisine button, the cuisine cards, the market's tabs,
 		// close button and card buttons (named for the tutorials).
 		var selectCuisine = Part<Button>("SelectCuisine", root.homeScreen.root);
 		selectCuisine.onClick.AddListener(root.homeScreen.SelectCuisineButton);
+		// The cuisine cards scroll in the screen's content; a locked card's lock, with its gem cost, offers the cuisine for gems.
+		root.cuisineScreen.scrolRect.content = new GameObject("Cards").GetComponent<RectTransform>();
+		root.cuisineScreen.scrolRect.content.SetParent(root.cuisineScreen.scrolRect.transform);
 		for (int i = 0; i < 4; i++)
 		{
 			int cuisine = i + 1;
 			root.cuisineScreen.card[i].btn.onClick.AddListener(() => root.cuisineScreen.OnCardSelectPlay(cuisine));
+			root.cuisineScreen.card[i].lockObject.AddComponent<Button>().onClick.AddListener(() => root.cuisineScreen.OnSelectedCuisine(cuisine));
+			root.cuisineScreen.card[i].unlockGemsCostTxt.transform.SetParent(root.cuisineScreen.card[i].lockObject.transform);
 		}
-		UIMarket market = root.market;
 		market.applianceBtn.onClick.AddListener(market.OnApplianceMarketButn);
 		market.foodbutn.onClick.AddListener(market.OnFoodMarketButn);
 		market.decorbutn.onClick.AddListener(market.OnDecorMarketButn);
@@ -270,6 +286,9 @@ public static class FirstScene
 			Steps(2, (market.applianceBtn, "Open the appliances."), (null, "Upgrade the tandoor."), (market.closeBtn, "Close the market and play on!")),
 			Steps(3, (market.foodbutn, "Open the food upgrades."), (null, "Upgrade the paneer to earn more for it.")),
 			Steps(10, (market.decorbutn, "Open the interior."), (null, "Upgrade the table to please the customers.")) };
+		// The power-up selection overlay's claim button takes its gems and closes it.
+		UICustomTutorial overlay = root.uiCustomTutorial;
+		Part<Button>("ClaimButton", overlay.transform.Find("powerUpSelectionTut").gameObject).onClick.AddListener(() => overlay.SendMessage("OnClaimGemReward"));
 		// Tap and hold on a customer fills the tutorial's slider.
 		root.tutorial.tapAndHoldSlider.AddComponent<TapAndHoldProgressBar>().TSlider = root.tutorial.tapAndHoldSlider.AddComponent<Slider>();
 		// The opening story and the pages as each later cuisine starts and after each cuisine's first day (level 12).
@@ -327,11 +346,17 @@ public static class FirstScene
 
 	static readonly string[] CardNames = { "NorthernDelight", "SouthernDelight", "CoastalDelight", "IndoChinese" };
 
-	/// The market cards of a cuisine's appliances, named as the station ids, at 0, 200 and 500 coins a level.
-	static MarketCard[] Appliances<T>(params int[] ids)
+	/// The market cards of a cuisine's appliances, named as the station ids, at 0, price and 2.5 × price coins a level.
+	static MarketCard[] Appliances<T>(int price, params int[] ids)
 	{
 		return ids.Select(id => new MarketCard { id = id, stName = System.Enum.GetName(typeof(T), id), iActiveLvl = id == 0 ? 5 : 0,
-			upgrades = new[] { 0, 200, 500 }.Select(cost => new MarketUpgrade { icost = cost }).ToArray() }).ToArray();
+			upgrades = new[] { 0, price, price * 5 / 2 }.Select(cost => new MarketUpgrade { icost = cost }).ToArray() }).ToArray();
+	}
+
+	/// A cuisine's recommended upgrades: from the level given, the first level of that appliance, raw item or decor slot.
+	static RecommendedMap[] Recommended(params (int level, UpgradeCardType type, int id)[] entries)
+	{
+		return entries.Select(e => new RecommendedMap { iLevelNum = e.level, type = e.type, ID = e.id, iSujectUpgradeLvl = 1 }).ToArray();
 	}
 
 	static TutorialController.TutorialData Steps(int id, params (Component button, string dialog)[] steps)

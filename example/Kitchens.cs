@@ -111,6 +111,7 @@ public static class Kitchens
 		{
 			var table = Object.Instantiate(kitchen.customerLocations[0], root.transform).GetComponent<meCustomerLocation>();
 			table.name = "Table" + i;
+			table.locationIndex = i;
 			var seat = Part("Seat" + i, root).AddComponent<meSeat>();
 			seat.location = table;
 			table.tableRefPoint = seat.gameObject;
@@ -375,12 +376,12 @@ public static class Kitchens
 		return kitchen;
 	}
 
-	/// The drink dispenser, open from level 5, with its glass prefab and the kitchen's drinks.
+	/// The drink dispenser, open from level 5, where its tutorial runs, with its glass prefab and the kitchen's drinks.
 	static meDrinkStation Drinks(GameObject root, meKitchenControllerBase kitchen, params string[] names)
 	{
 		var drinks = Station<meDrinkStation>("DrinkDispenser", root);
 		drinks.upgrades = Levels(2, 1, 5, 5);
-		drinks.iActiveLvl = 5;
+		drinks.iActiveLvl = drinks.drinkTutorialLevel = 5;
 		Part("Initial", drinks.gameObject);
 		drinks.Drink = Prefab("Glass", typeof(SpriteRenderer), typeof(meDrink));
 		drinks.Drink.GetComponent<meDrink>().iconSpace = drinks.Drink.GetComponent<SpriteRenderer>();

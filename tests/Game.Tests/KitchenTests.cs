@@ -192,6 +192,66 @@ public class KitchenTests : GameTest
 		Assert.True(k.table.isCoinAvailable());
 	}
 
+	/// Jobs 6 and 17: the Northern dispenser opens at level 5 with its tutorial, whose glass fills, is picked
+	/// and is served to the customer, whose pay is collected; the tutorial ends.
+	[Fact]
+	public void DrinkTutorialFillsAGlassThatIsServedAndEnds()
+	{
+		Kitchen k = Open(4);
+		k.Play(5);
+		Engine.RunSeconds(8f);
+		Assert.True(Root.tutorial.root.activeSelf);
+		Assert.NotNull(k.drinks.GetComponentInChildren<meDrink>());
+
+		k.Tap(k.drinks);
+		Assert.NotNull(k.Hands.GetComponentInChildren<meDrink>());
+		k.Tap(k.table);
+		Engine.RunSeconds(1.5f);
+		k.Tap(k.table);
+		Engine.RunSeconds(1f);
+		Assert.False(Root.tutorial.root.activeSelf);
+		Assert.True(meGameController.CuisineInfo.isDrinkTutorialFinish);
+	}
+
+	/// Job 7: the pay collected at the second table is counted there, under that table's own label.
+	[Fact]
+	public void PayCollectedAtTheSecondTableIsShownThere()
+	{
+		Kitchen k = Open();
+		k.Play(1);
+		var second = meSectionGeomatry.geomatry.kitchenController.customerLocations[1].GetComponent<meCustomerLocation>();
+		do Engine.RunFrames(1); while (second.tableRefPoint.GetComponent<meSeat>().getCustomer() == null);
+		Engine.RunSeconds(1f);
+		k.Tap(k.plates[0]);
+		k.Tap(k.tandoor);
+		Engine.RunSeconds(4f);
+		k.Tap(k.tandoor);
+		k.Tap(second);
+		Engine.RunSeconds(1.5f);
+		k.Tap(second);
+		Assert.Equal("14", UIFeedback.Instance.feedbackObject[1].GetComponent<Text>().text);
+		Assert.Equal("", UIFeedback.Instance.feedbackObject[0].GetComponent<Text>().text);
+	}
+
+	/// Job 13: the head start bought before the level counts down on the HUD before the customers come.
+	[Fact]
+	public void HeadStartCountsDownOnTheHud()
+	{
+		Kitchen k = Open(17);
+		k.SelectLevel(18);
+		UIPowerupSlot slot = new[] { Root.preLevelSelect.powerBlock, Root.preLevelSelect.powerBlock2, Root.preLevelSelect.powerBlock3 }
+			.Single(s => s.powerUpData.typePower == EnumPowerUps.Head_Start);
+		Player._gems = 100;
+		slot.OnGemPurchase();
+		slot.OnReadyButton();
+		Root.preLevelSelect.OnPlayButton();
+		Engine.RunSeconds(6f);
+		Assert.True(Root.hud.ingameHud.headStartPanel.activeSelf);
+		Assert.StartsWith("00:1", Root.hud.ingameHud.headSrartTimerText.text);
+		Engine.RunSeconds(15f);
+		Assert.False(Root.hud.ingameHud.headStartPanel.activeSelf);
+	}
+
 	/// Job 13: a power-up bought with gems on the pre-level screen is switched on when the level starts:
 	/// the fast player walks 7.5 units a second instead of 5.
 	[Fact]

@@ -78,7 +78,8 @@ public class MenuTests : GameTest
 		// Southern needs 15 stars; 15 short gives 1 × 13 × 2 gems.
 		Assert.Equal("26", screen.cardDetails[1].unlockGems.text);
 
-		screen.OnSelectedCuisine(2);
+		// The locked card's lock, with its gem cost, is what the player taps.
+		screen.card[1].lockObject.GetComponent<Button>().onClick.Invoke();
 		Assert.Equal("SOUTHERN DELIGHT", Root.popups.unlockCuisinePopup.cuisineName.text);
 		Root.popups.unlockCuisinePopup.OnUnlockButton();
 		Assert.True(Root.popups.uiinsufficienGems.root.activeSelf);
@@ -87,7 +88,7 @@ public class MenuTests : GameTest
 
 		Root.popups.uiinsufficienGems.OnHide();
 		Player._gems = 30;
-		screen.OnSelectedCuisine(2);
+		screen.card[1].lockObject.GetComponent<Button>().onClick.Invoke();
 		Root.popups.unlockCuisinePopup.OnUnlockButton();
 		Engine.RunSeconds(0.5f);
 		Assert.Equal(4, Player._gems);
@@ -261,6 +262,101 @@ public class MenuTests : GameTest
 		Engine.RunSeconds(1f);
 		Play(3, 0, 0);
 		Assert.Equal(2, Object.FindObjectOfType<meTandoorStation>().defaultValue.processTime);
+	}
+
+	static bool[] TabsShown()
+	{
+		UIMarket market = Root.market;
+		return new[] { market.recommendedMarket, market.applianceMarket, market.foodMarket, market.decorMarket }.Select(tab => tab.activeSelf).ToArray();
+	}
+
+	[Fact]
+	public void MarketOpensOnItsRecommendationsAndShowsEachChosenTabAloneWhenOpenedAgain()
+	{
+		AtNorthernMarket();
+		UIMarket market = Root.market;
+		Assert.Equal(new[] { true, false, false, false }, TabsShown());
+		Assert.Equal(new[] { "Tandoor", "Paneer" }, market.RecommendedCards.Where(c => c.gameObject.activeSelf).Select(c => c.txName.text));
+		market.OnClose();
+		Engine.RunSeconds(0.5f);
+		Assert.False(market.root.activeSelf);
+
+		Root.levelSelect.OnMarket();
+		Engine.RunSeconds(0.5f);
+		market.applianceBtn.onClick.Invoke();
+		Assert.Equal(new[] { false, true, false, false }, TabsShown());
+		market.foodbutn.onClick.Invoke();
+		Assert.Equal(new[] { false, false, true, false }, TabsShown());
+		market.decorbutn.onClick.Invoke();
+		Assert.Equal(new[] { false, false, false, true }, TabsShown());
+	}
+
+	[Fact]
+	public void ClosingTheMarketFarShortOfItsRecommendationsOffersCoins()
+	{
+		StartAsPlayer();
+		PlayerData.CuisineData coastal = Player.CuisinData[2];
+		coastal.isCuisineIntroduced = true;
+		for (int i = 1; i <= 5; i++) coastal.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
+		Kitchen.Load(3);
+		Root.levelSelect.OnMarket();
+		Engine.RunSeconds(0.5f);
+		// Tawa, fryer and red dip at 4000 coins each: 11800 more than the player has.
+		Assert.Equal(3, Root.market.RecommendedCards.Count(c => c.gameObject.activeSelf));
+
+		Root.market.OnClose();
+		Engine.RunSeconds(0.5f);
+		Assert.True(Root.coinOffer.root.activeSelf);
+		Assert.True(Root.coinOffer.coinOfferCards[0].gameObject.activeSelf);
+		Assert.True(Root.market.root.activeSelf);
+	}
+
+	[Fact]
+	public void EachCuisinesApplianceTabSellsTheAppliancesOfItsKitchen()
+	{
+		StartAsPlayer();
+		for (int card = 1; card <= 4; card++)
+		{
+			Player.CuisinData[card - 1].isCuisineIntroduced = true;
+			Root.homeScreen.SelectCuisineButton();
+			Engine.RunSeconds(1f);
+			Kitchen.Load(card);
+			int[] stations = meSectionGeomatry.geomatry.kitchenController.ApplianceMapping.Select(duo => duo.StationID).Distinct().OrderBy(id => id).ToArray();
+			meGameController.CuisineInfo.listPIdsIntroduced.AddRange(stations);
+			meGameController.CuisineInfo.totalLevelPlayed = 5;
+			// The market's cards are set as a level ends.
+			Root.market.SetCuisineMarket();
+			Root.levelSelect.OnMarket();
+			Engine.RunSeconds(0.5f);
+			Assert.Equal(stations, Root.market.AppliancesCards.Where(c => c.gameObject.activeSelf).Select(c => c.GetID()).OrderBy(id => id));
+			Root.market.OnClose();
+			Engine.RunSeconds(0.5f);
+			Escape();
+			Escape();
+		}
+	}
+
+	// Jobs 8, 9 and 17: the market once opened and closed, Next after a won level 3 opens it again on the food tab alone, with its tutorial.
+	[Fact]
+	public void NextAfterLevelThreeOpensTheMarketAgainOnTheFoodTutorial()
+	{
+		ReturningPlayer(3, 2);
+		Player.CuisinData[0].listUiTutorialID.Remove(3);
+		StartGame(6f);
+		Kitchen.Load();
+		Root.levelSelect.OnMarket();
+		Engine.RunSeconds(0.5f);
+		Root.market.OnClose();
+		Engine.RunSeconds(0.5f);
+		Play(3, 80, 10);
+		meGameController.controller.ReportTimeOver();
+		Engine.RunSeconds(4f);
+
+		Root.resultScreen.OnNextButton();
+		Engine.RunSeconds(1f);
+		Assert.False(Root.resultScreen.root.activeSelf);
+		Assert.Equal(new[] { false, false, true, false }, TabsShown());
+		Assert.Equal("Open the food upgrades.", Root.tutorial.txDialog.text);
 	}
 
 	// Job 19

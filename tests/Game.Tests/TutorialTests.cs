@@ -181,13 +181,37 @@ public class TutorialTests : GameTest
 		int gems = Player._gems;
 		Assert.True(Root.uiCustomTutorial.root.activeSelf);
 
-		Root.uiCustomTutorial.SendMessage("OnClaimGemReward");
+		Root.uiCustomTutorial.GetComponentInChildren<Button>().onClick.Invoke();
 		Assert.False(Root.uiCustomTutorial.root.activeSelf);
 		Assert.Equal(gems + 20, Player._gems);
 		Assert.True(meGameController.CuisineInfo.isPowerupSelectionTutorialFinished);
 		Root.levelSelect.ShowPowerUpSelectionTut();
 		Engine.RunSeconds(1.2f);
 		Assert.False(Root.uiCustomTutorial.root.activeSelf);
+		// The back key works again: it closes the level select.
+		Input.PressKey(KeyCode.Escape);
+		Engine.RunSeconds(0.5f);
+		Assert.False(Root.levelSelect.root.activeSelf);
+	}
+
+	/// Jobs 3 and 25: at 45 stars the cuisine screen reveals the IndoChinese card and points at it; its tap starts
+	/// the cuisine with its story page.
+	[Fact]
+	public void FortyFiveStarsRevealTheIndoChineseCardWhichStartsWithItsStory()
+	{
+		MenuTests.ReturningPlayer(3, 3);
+		Player.CuisinData[1].isCuisineIntroduced = Player.CuisinData[2].isCuisineIntroduced = true;
+		Player.iCurrentStars[2] = 39;
+		StartGame(6f);
+		Root.homeScreen.SelectCuisineButton();
+		Engine.RunSeconds(3f);
+		Assert.Equal("IndoChinese Delight is open: tap to cook there!", Root.tutorial.txDialog.text);
+		Assert.True(Root.cuisineScreen.card[3].btn.interactable);
+		Assert.False(Root.cuisineScreen.card[3].lockObject.activeSelf);
+
+		TapPointed();
+		Assert.Equal("IndoChinaKitchen", meSectionGeomatry.geomatry.name);
+		Assert.Equal("A new kitchen opens: IndoChinese Delight! New dishes wait to be learnt.", Root.progressiveStory.txStory.text);
 	}
 
 	[Fact]
