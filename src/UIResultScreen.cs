@@ -1228,6 +1228,8 @@ public class UIResultScreen : UIBaseProperty
     void ResetOnForceNext()
     {
         StopAllCoroutines();
+        // The stopped reward count-up would have reset the level's coin counter at its end.
+        MeCoinCounter.resetCoins();
         // isGivingDoubleRewardDone is set only at the end of AddDoubleRewardScore. Together with
         // isGivingDoubleReward, this stops the reward from being credited twice.
         if (isGivingDoubleReward && !isGivingDoubleRewardDone)

@@ -307,6 +307,8 @@ public class ServiceTests : GameTest, IDisposable
 	{
 		SaveWithForcedAdDue();
 		StartGame();
+		// Next is tapped on the result of a level chosen from its card.
+		Kitchen.Load().SelectLevel(4);
 		Root.resultScreen.OnNextButton();
 		Assert.Single(log.FindAll(l => l == "Ads :: forced ad shown"));
 		Assert.Equal(8 + Player.rateOfForcedAds, Player.nextLevelToShowAds);

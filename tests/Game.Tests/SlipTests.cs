@@ -134,6 +134,21 @@ public class SlipTests : GameTest
 		}
 	}
 
+	// Jobs 8 and 24: a level started by Next as soon as it shows begins at 0 coins.
+	[Fact]
+	public void LevelStartedByNextAtOnceBeginsWithNoCoins()
+	{
+		Kitchen k = OpenKitchen();
+		k.Play(2);
+		MeCoinCounter.IncrementCoinScore(60);
+		meGameController.controller.ReportTimeOver();
+		// Next shows 3.1 s after the time is over, long before the result's count-up ends.
+		Engine.RunSeconds(3.2f);
+		Root.resultScreen.OnNextButton();
+		k.Play(3);
+		Assert.Equal(0, MeCoinCounter.getCurrentCoins());
+	}
+
 	// Jobs 12 and 21: going to the background sets the supplies-full reminder for when the last missing unit comes.
 	[Fact]
 	public void SuppliesFullReminderIsSetWhenTheGameGoesToTheBackground()
