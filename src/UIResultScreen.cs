@@ -356,9 +356,9 @@ public class UIResultScreen : UIBaseProperty
         // The progress bar begins filling 0.8 s later, through StartPB, which lets the screen
         // animate in first.
         Invoke("StartPB", 0.8f);
-        // The fill stops at the in-game HUD's factor minus 88, so the result bar ends where the
-        // in-game bar did.
-        maxVal = UIRoot.root.hud.ingameHud.factor - 88;
+        // The fill stops at the level's coins on the star markers' scale below, so the bar ends
+        // past exactly the stars earned.
+        maxVal = UIRoot.root.hud.ingameHud.progressValue / UIRoot.root.hud.pMaxValue * 1007f;
         SetStarsObtained(MeCoinCounter.GetStarsValue());
         for (int i = 0; i < starLineFills.Length; i++)
         {

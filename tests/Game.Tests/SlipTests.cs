@@ -134,6 +134,19 @@ public class SlipTests : GameTest
 		}
 	}
 
+	// Job 8: the result lights the star earned when the coins are just over its threshold.
+	[Fact]
+	public void ResultLightsTheStarEarnedJustOverItsThreshold()
+	{
+		Kitchen k = OpenKitchen();
+		k.Play(2);
+		// Level 2 gives one star at 25 coins.
+		MeCoinCounter.IncrementCoinScore(28);
+		meGameController.controller.ReportTimeOver();
+		Engine.RunSeconds(3f);
+		Assert.Equal(1, Root.resultScreen.stars.Count(star => star.activeSelf));
+	}
+
 	// Jobs 8 and 24: a level started by Next as soon as it shows begins at 0 coins.
 	[Fact]
 	public void LevelStartedByNextAtOnceBeginsWithNoCoins()
