@@ -533,9 +533,9 @@ public class meContainer : MonoBehaviour
         // such a food counts as the drink hand for that id.
         if (meGameController.CurrentCusine == EnumCusine.IndoChiense)
         {
-            if (leftHandPlate.activeSelf && leftHandPlate.GetComponentInChildren<meFoodItem>() && leftHandPlate.GetComponentInChildren<meFoodItem>()._indoChinaDrinkId == id)
+            if (leftHandPlate.activeSelf && Array.Exists(leftHandPlate.GetComponentsInChildren<meFoodItem>(), item => item._indoChinaDrinkId == id))
                 return leftHandPlate;
-            if (rightHandPlate.activeSelf && rightHandPlate.GetComponentInChildren<meFoodItem>() && rightHandPlate.GetComponentInChildren<meFoodItem>()._indoChinaDrinkId == id)
+            if (rightHandPlate.activeSelf && Array.Exists(rightHandPlate.GetComponentsInChildren<meFoodItem>(), item => item._indoChinaDrinkId == id))
                 return rightHandPlate;
         }
         return null;

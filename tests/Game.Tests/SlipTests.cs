@@ -162,6 +162,40 @@ public class SlipTests : GameTest
 		Assert.Equal(0, MeCoinCounter.getCurrentCoins());
 	}
 
+	// Job 7: one plate tap gives both chicken momos (the sauce tags each); the hand made before anyone orders
+	// serves a Chilly momo customer and a Soya momo customer alike.
+	[Fact]
+	public void ChillyAndSoyaMomoCustomersAreServedFromTheHandHoldingBoth()
+	{
+		StartGame(5f);
+		PlayerData.CuisineData indo = Player.CuisinData[3];
+		indo.isCuisineIntroduced = true;
+		for (int i = 1; i <= 12; i++) indo.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
+		indo.listPIdsIntroduced.AddRange(new[] { 7, 8 });
+		indo.rawItemIds.Add(8);
+		Kitchen k = Kitchen.Load(4);
+		meMomo steamer = Object.FindObjectsOfType<meMomo>().Single(station => station.processID == 7);
+		for (int soya = 0; soya < 2; soya++)
+		{
+			k.SelectLevel(2);
+			LevelConfigure.Level level = LevelConfigure.getInstance.currentLevel;
+			level.chikenChillyMomoWithoutFood = level.totalNumberOfCustomersToServe * (1 - soya);
+			level.chikenSoyaMomoWithoutFood = level.totalNumberOfCustomersToServe * soya;
+			Root.preLevelSelect.OnPlayButton();
+			k.Tap(k.Plate(8));
+			k.Tap(steamer);
+			Engine.RunSeconds(3.2f);
+			k.Tap(steamer);
+			k.Tap(Object.FindObjectsOfType<meSauce>().Single(station => station.processID == 8));
+			// The first customer sits down 4 s after the start.
+			Engine.RunSeconds(1.5f);
+			k.Tap(k.table);
+			Assert.False(k.Seat.getCustomer().isCustomerWantsaDrink());
+			meGameController.controller.ReportTimeOver();
+			Engine.RunSeconds(1f);
+		}
+	}
+
 	// Jobs 12 and 21: going to the background sets the supplies-full reminder for when the last missing unit comes.
 	[Fact]
 	public void SuppliesFullReminderIsSetWhenTheGameGoesToTheBackground()
