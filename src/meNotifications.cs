@@ -84,7 +84,7 @@ public class meNotifications : MonoBehaviour
 			Debug.Log("Local Noti player data null not null..");
 			// The daily reward notice is scheduled only while the reward is ready and not yet
 			// claimed.
-			if (meGameController.playerDaya.isDailyRewardReady && DailyRewardManager.instance.rewardState == DailyRewardManager.RewardState.DefaultState)
+			if (meGameController.playerDaya.isDailyRewardReady && DailyRewardManager.instance.rewardState != DailyRewardManager.RewardState.Claimed)
 			{
 				Debug.Log("Local Noti player data Daily reward not claimed..");
 

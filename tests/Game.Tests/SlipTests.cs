@@ -209,6 +209,18 @@ public class SlipTests : GameTest
 		Assert.Equal((units - 1) * Player.supplyunitGenerationTime + (int)Player.supplytimeLeft.TotalSeconds, reminder.secondsFromNow);
 	}
 
+	// Job 21: the daily-reward push is set while the reward popup, shown at launch, is still open and unclaimed.
+	[Fact]
+	public void RewardPushIsSetWhileTheRewardPopupIsOpen()
+	{
+		meGameController.playerDaya = new PlayerData();
+		Player.Init();
+		Player.CuisinData[0].isMainMenuTutorialFinished = true;
+		StartGame(16f);
+		Assert.True(Root.dailyRewardManager.rewardPanel.activeInHierarchy);
+		Assert.Equal(1, PlayerPrefs.GetInt("DailyRewardOnesignalNoti"));
+	}
+
 	// Job 14: after a save cut short (an empty task file) the daily challenge still offers three tasks.
 	[Fact]
 	public void DailyTasksAreOfferedAfterAnEmptySaveFile()
