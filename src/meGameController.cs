@@ -689,6 +689,8 @@ public class meGameController : MonoBehaviour
 
 			tempNorthernController.tandoorStationSpcae[0].GetComponent<meTandoor>().PlaceItemToStation(foodItem, false);
 			tempNorthernController.tandoorStationSpcae[0].GetComponent<meTandoor>().ChangeForTutorial(foodItem);
+			// Set once the dish is placed (the tandoor places nothing in the trash tutorial): it stays burnt.
+			UIRoot.root.tutorial.isTrashTutorial = true;
 			Invoke("TrashProcess", 1);
 		}
 		else if (IsTapandHoldTutorial())

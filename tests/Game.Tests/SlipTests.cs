@@ -260,6 +260,23 @@ public class SlipTests : GameTest
 		Assert.Equal(pointed[0], pointed[1]);
 	}
 
+	// Job 17: the level-6 burn tutorial shows a burnt dish on the tandoor; the bin takes it and the tutorial ends.
+	[Fact]
+	public void BurnTutorialOnLevelSixEndsWhenItsBurntDishIsBinned()
+	{
+		StartGame(5f);
+		for (int i = 1; i <= 5; i++) meGameController.CuisineInfo.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
+		Kitchen k = Kitchen.Load();
+		k.Play(6);
+		Engine.RunSeconds(6f);
+		Assert.Equal(meFoodItem.iStates.BURENED, k.tandoor.item.currentFoodState);
+		Assert.Equal("Tap on the tandoor station to pick up the burnt item...", Root.tutorial.txDialog.text);
+		k.Tap(k.tandoor);
+		k.Tap(k.bin);
+		Assert.True(meGameController.CuisineInfo.isBurnTutorialFinish);
+		Assert.False(Root.tutorial.root.activeSelf);
+	}
+
 	/// One press of the back key, then the second the key waits before it takes another.
 	static void Back()
 	{
