@@ -134,6 +134,68 @@ public class SlipTests : GameTest
 		}
 	}
 
+	// Job 8: the result lights the star earned when the coins are just over its threshold.
+	[Fact]
+	public void ResultLightsTheStarEarnedJustOverItsThreshold()
+	{
+		Kitchen k = OpenKitchen();
+		k.Play(2);
+		// Level 2 gives one star at 25 coins.
+		MeCoinCounter.IncrementCoinScore(28);
+		meGameController.controller.ReportTimeOver();
+		Engine.RunSeconds(3f);
+		Assert.Equal(1, Root.resultScreen.stars.Count(star => star.activeSelf));
+	}
+
+	// Jobs 8 and 24: a level started by Next as soon as it shows begins at 0 coins.
+	[Fact]
+	public void LevelStartedByNextAtOnceBeginsWithNoCoins()
+	{
+		Kitchen k = OpenKitchen();
+		k.Play(2);
+		MeCoinCounter.IncrementCoinScore(60);
+		meGameController.controller.ReportTimeOver();
+		// Next shows 3.1 s after the time is over, long before the result's count-up ends.
+		Engine.RunSeconds(3.2f);
+		Root.resultScreen.OnNextButton();
+		k.Play(3);
+		Assert.Equal(0, MeCoinCounter.getCurrentCoins());
+	}
+
+	// Job 7: one plate tap gives both chicken momos (the sauce tags each); the hand made before anyone orders
+	// serves a Chilly momo customer and a Soya momo customer alike.
+	[Fact]
+	public void ChillyAndSoyaMomoCustomersAreServedFromTheHandHoldingBoth()
+	{
+		StartGame(5f);
+		PlayerData.CuisineData indo = Player.CuisinData[3];
+		indo.isCuisineIntroduced = true;
+		for (int i = 1; i <= 12; i++) indo.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
+		indo.listPIdsIntroduced.AddRange(new[] { 7, 8 });
+		indo.rawItemIds.Add(8);
+		Kitchen k = Kitchen.Load(4);
+		meMomo steamer = Object.FindObjectsOfType<meMomo>().Single(station => station.processID == 7);
+		for (int soya = 0; soya < 2; soya++)
+		{
+			k.SelectLevel(2);
+			LevelConfigure.Level level = LevelConfigure.getInstance.currentLevel;
+			level.chikenChillyMomoWithoutFood = level.totalNumberOfCustomersToServe * (1 - soya);
+			level.chikenSoyaMomoWithoutFood = level.totalNumberOfCustomersToServe * soya;
+			Root.preLevelSelect.OnPlayButton();
+			k.Tap(k.Plate(8));
+			k.Tap(steamer);
+			Engine.RunSeconds(3.2f);
+			k.Tap(steamer);
+			k.Tap(Object.FindObjectsOfType<meSauce>().Single(station => station.processID == 8));
+			// The first customer sits down 4 s after the start.
+			Engine.RunSeconds(1.5f);
+			k.Tap(k.table);
+			Assert.False(k.Seat.getCustomer().isCustomerWantsaDrink());
+			meGameController.controller.ReportTimeOver();
+			Engine.RunSeconds(1f);
+		}
+	}
+
 	// Jobs 12 and 21: going to the background sets the supplies-full reminder for when the last missing unit comes.
 	[Fact]
 	public void SuppliesFullReminderIsSetWhenTheGameGoesToTheBackground()
@@ -145,6 +207,18 @@ public class SlipTests : GameTest
 		int units = (Player.supplyMaxAmount - Player._supplies + Player.supplyGenerationUnits - 1) / Player.supplyGenerationUnits;
 		EtceteraAndroid.ScheduledNotification reminder = EtceteraAndroid.ScheduledNotifications.Single(n => n.subtitle == Msg.msg_EnoughSuppliesNew.Value);
 		Assert.Equal((units - 1) * Player.supplyunitGenerationTime + (int)Player.supplytimeLeft.TotalSeconds, reminder.secondsFromNow);
+	}
+
+	// Job 21: the daily-reward push is set while the reward popup, shown at launch, is still open and unclaimed.
+	[Fact]
+	public void RewardPushIsSetWhileTheRewardPopupIsOpen()
+	{
+		meGameController.playerDaya = new PlayerData();
+		Player.Init();
+		Player.CuisinData[0].isMainMenuTutorialFinished = true;
+		StartGame(16f);
+		Assert.True(Root.dailyRewardManager.rewardPanel.activeInHierarchy);
+		Assert.Equal(1, PlayerPrefs.GetInt("DailyRewardOnesignalNoti"));
 	}
 
 	// Job 14: after a save cut short (an empty task file) the daily challenge still offers three tasks.
@@ -184,6 +258,23 @@ public class SlipTests : GameTest
 			Assert.False(tutorial.root.activeSelf);
 		}
 		Assert.Equal(pointed[0], pointed[1]);
+	}
+
+	// Job 17: the level-6 burn tutorial shows a burnt dish on the tandoor; the bin takes it and the tutorial ends.
+	[Fact]
+	public void BurnTutorialOnLevelSixEndsWhenItsBurntDishIsBinned()
+	{
+		StartGame(5f);
+		for (int i = 1; i <= 5; i++) meGameController.CuisineInfo.levels.Add(new PlayerData.Level { levelNumber = i, levelStars = 3 });
+		Kitchen k = Kitchen.Load();
+		k.Play(6);
+		Engine.RunSeconds(6f);
+		Assert.Equal(meFoodItem.iStates.BURENED, k.tandoor.item.currentFoodState);
+		Assert.Equal("Tap on the tandoor station to pick up the burnt item...", Root.tutorial.txDialog.text);
+		k.Tap(k.tandoor);
+		k.Tap(k.bin);
+		Assert.True(meGameController.CuisineInfo.isBurnTutorialFinish);
+		Assert.False(Root.tutorial.root.activeSelf);
 	}
 
 	/// One press of the back key, then the second the key waits before it takes another.
