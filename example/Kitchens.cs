@@ -46,7 +46,6 @@ public static class Kitchens
 	{
 		GameObject root;
 		T kitchen = Kitchen<T>(name, 6, out root);
-		Tables(kitchen, root);
 		// Both controllers declare the tandoor spaces and the chopped-food pots.
 		dynamic slots = kitchen;
 
@@ -126,7 +125,6 @@ public static class Kitchens
 	{
 		GameObject root;
 		var kitchen = Kitchen<meSouthernKitchenController>("SouthernKitchen", 5, out root);
-		Tables(kitchen, root);
 		meStationBase idli = CoveredStation<meIdli>("Idli", root, DataConst.enSouhernAppliance.Idli);
 		meStationBase dosa = CoveredStation<meDosa>("Dosa", root, DataConst.enSouhernAppliance.Dosa);
 		meStationBase appam = CoveredStation<meAppam>("Appam", root, DataConst.enSouhernAppliance.Appam);
@@ -164,7 +162,6 @@ public static class Kitchens
 	{
 		GameObject root;
 		var kitchen = Kitchen<meCoastalKitchenController>("CoastalKitchen", 6, out root);
-		Tables(kitchen, root);
 
 		meTawa pan = Tawa(root);
 		kitchen.tawaStationSpcae = new[] { pan.gameObject };
@@ -240,7 +237,6 @@ public static class Kitchens
 	{
 		GameObject root;
 		var kitchen = Kitchen<meIndoChinakitchenController>("IndoChinaKitchen", 10, out root);
-		Tables(kitchen, root);
 
 		meKadhai wok = ApplianceSpace<meFryingStation, meKadhai>("Wok", root, 2, Levels(1, 3, 3));
 		kitchen.fryStationSpace = kitchen.tawaStationSpcae = new[] { wok.gameObject };
@@ -333,7 +329,7 @@ public static class Kitchens
 		return new[] { 0, 300, 600 }.Select(cost => new DecorUpgrade { coinCost = cost, patienceLevelPercentIncrease = 5 }).ToArray();
 	}
 
-	/// A kitchen's shared parts: its controller and geometry, the customer generator, tables with their seats,
+	/// A kitchen's shared parts: its controller and geometry, the customer generator, three tables with their seats,
 	/// the raw item plates, the bin (10 units from the player's spot) and the customer collector.
 	static T Kitchen<T>(string name, int plates, out GameObject root) where T : meKitchenControllerBase
 	{
@@ -373,6 +369,7 @@ public static class Kitchens
 		kitchen.decorUpgrades = Enumerable.Range(0, 4).Select(i => new UIDecorUpgrades { DecorName = ((DataConst.enDecor)i).ToString(), type = (DataConst.enDecor)i, upgrades = Decor() }).ToArray();
 		kitchen.spritePlants = new SpriteRenderer[0];
 		kitchen.fryStationSpace = kitchen.warmingStationSpace = kitchen.spicesStoragePot = new GameObject[0];
+		Tables(kitchen, root);
 		return kitchen;
 	}
 

@@ -57,13 +57,13 @@ public class Kitchen
 		do Engine.RunFrames(1); while (Player.isMove);
 	}
 
-	/// Cooks a Paneer Tikka on the tandoor and takes it to the table.
-	public void CookAndServe()
+	/// Cooks a Paneer Tikka on the tandoor and takes it to the table (the first one unless another is given).
+	public void CookAndServe(meCustomerLocation at = null)
 	{
 		Tap(plates[0]);
 		Tap(tandoor);
 		Engine.RunSeconds(4f);
 		Tap(tandoor);
-		Tap(table);
+		Tap(at ?? table);
 	}
 }

@@ -222,11 +222,7 @@ public class KitchenTests : GameTest
 		var second = meSectionGeomatry.geomatry.kitchenController.customerLocations[1].GetComponent<meCustomerLocation>();
 		do Engine.RunFrames(1); while (second.tableRefPoint.GetComponent<meSeat>().getCustomer() == null);
 		Engine.RunSeconds(1f);
-		k.Tap(k.plates[0]);
-		k.Tap(k.tandoor);
-		Engine.RunSeconds(4f);
-		k.Tap(k.tandoor);
-		k.Tap(second);
+		k.CookAndServe(second);
 		Engine.RunSeconds(1.5f);
 		k.Tap(second);
 		Assert.Equal("14", UIFeedback.Instance.feedbackObject[1].GetComponent<Text>().text);
