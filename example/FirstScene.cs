@@ -197,9 +197,10 @@ public static class FirstScene
 		root.comboCard.productID = products.combo_1;
 		// The restore toast waits hidden until a restored purchase shows it.
 		Hidden(root.popups.restoreToast.root);
-		// The tutorial overlays and the story wait hidden; the focus frame carries its pointer, the arrow its hand animation,
-		// the tap-and-hold slider its filling bar.
+		// The tutorial overlays and the story wait hidden; the focus frame, inside the overlay, carries its pointer, the arrow its
+		// hand animation, the tap-and-hold slider its filling bar.
 		Hidden(root.tutorial.root, root.tutorial.tapAndHoldSlider, root.uiCustomTutorial.root, root.hand.root, root.progressiveStory.root, root.storyTextPanel);
+		root.tutorial.rectangularFocus.SetParent(root.tutorial.root.transform);
 		new GameObject("Pointer_Spine").transform.SetParent(root.tutorial.rectangularFocus);
 		root.tutorial.arrowObj.AddComponent<Spine.Unity.SkeletonGraphic>();
 		// Each market tab holds its grid of cards, which its sizer fits to the cards shown; the tab chosen shows alone.

@@ -336,19 +336,27 @@ public class MenuTests : GameTest
 		}
 	}
 
-	// Jobs 8, 9 and 17: the market once opened and closed, Next after a won level 3 opens it again on the food tab alone, with its tutorial.
+	// Jobs 8, 9, 17 and 20: the market once opened and closed, Next after a won level 3 opens it again on the food tab alone,
+	// with its tutorial; the framed paneer card buys its first level, the tutorial ends and the back key closes the market.
 	[Fact]
-	public void NextAfterLevelThreeOpensTheMarketAgainOnTheFoodTutorial()
+	public void NextAfterLevelThreeOpensTheMarketAgainOnTheFoodTutorialThatBuysThePaneer()
 	{
 		ReturningPlayer(3, 2);
 		Player.CuisinData[0].listUiTutorialID.Remove(3);
+		// Level 3 not played yet, as for a new player.
+		Player.CuisinData[0].totalLevelPlayed = 2;
 		StartGame(6f);
-		Kitchen.Load();
+		Kitchen k = Kitchen.Load();
 		Root.levelSelect.OnMarket();
 		Engine.RunSeconds(0.5f);
 		Root.market.OnClose();
 		Engine.RunSeconds(0.5f);
 		Play(3, 80, 10);
+		// The level's tap-and-hold tutorial: its customer held, the recipe closed.
+		Engine.RunSeconds(6f);
+		k.Player.OnPress(k.Seat.getCustomer().gameObject);
+		Engine.RunSeconds(3f);
+		Root.popups.foodProcess.OnCloseButton();
 		meGameController.controller.ReportTimeOver();
 		Engine.RunSeconds(4f);
 
@@ -357,6 +365,22 @@ public class MenuTests : GameTest
 		Assert.False(Root.resultScreen.root.activeSelf);
 		Assert.Equal(new[] { false, false, true, false }, TabsShown());
 		Assert.Equal("Open the food upgrades.", Root.tutorial.txDialog.text);
+
+		Root.market.foodbutn.OnPointerClick(null);
+		Engine.RunSeconds(1f);
+		Assert.Equal("Upgrade the paneer to earn more for it.", Root.tutorial.txDialog.text);
+		Button framed = Root.tutorial.arryObjects[1].GetComponent<Button>();
+		Assert.Same(FoodCard("Paneer").btButton, framed);
+		int coins = Player._coins;
+		framed.OnPointerClick(null);
+		Assert.Equal(coins - 250, Player._coins);
+		Assert.Equal(1, meGameController.controller.GetItemUpgrade(2).upgradeLevel);
+		Assert.Contains(3, meGameController.CuisineInfo.listUiTutorialID);
+		Engine.RunSeconds(1f);
+		Assert.False(Root.tutorial.root.activeSelf);
+		Escape();
+		Engine.RunSeconds(1f);
+		Assert.False(Root.market.root.activeSelf);
 	}
 
 	// Job 19
