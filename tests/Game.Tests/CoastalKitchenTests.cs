@@ -70,6 +70,7 @@ public class CoastalKitchenTests : GameTest
 		k.SelectLevel(5);
 		LevelConfigure.Level level = LevelConfigure.getInstance.currentLevel;
 		level.onlyCrabSoop = 0;
+		level.crabSoopWithFood = 0;
 		level.onlyPrawnSoop = level.totalNumberOfCustomersToServe;
 		Root.preLevelSelect.OnPlayButton();
 		Engine.RunSeconds(5f);
