@@ -53,7 +53,7 @@ public class FadingAudioSource : MonoBehaviour {
 		nextClipLoop = loop;
 		
 		if (audioSource.enabled) {
-			if (IsPlaying) {
+			if (doFade && IsPlaying) {
 				fadeState = FadeState.FadingOut;			
 			}
 			else {
@@ -100,11 +100,14 @@ public class FadingAudioSource : MonoBehaviour {
     {
         while (true)
         {
-            if (isFadeIn && audioSource.volume >= volume) {
+            if (isFadeIn && audioSource.volume < volume) {
+                audioSource.volume += Time.deltaTime;
+            }
+            else if (!isFadeIn && audioSource.volume > volume) {
                 audioSource.volume -= Time.deltaTime;
             }
-            else if (!isFadeIn && audioSource.volume <= volume) {
-                audioSource.volume += Time.deltaTime;
+            else {
+                yield break;
             }
             yield return null;
         }
