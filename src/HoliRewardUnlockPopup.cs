@@ -125,6 +125,7 @@ public class HoliRewardUnlockPopup : UIMonoProperty {
 
 	public void ClaimButton()
 	{
+		claimButton.SetActive(false);
 		rewardUnlockVfx.SetActive(false);
 
 		// The credit uses the amounts stored by ShowReward, so ClaimButton must only be reachable
