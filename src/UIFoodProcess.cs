@@ -30,9 +30,9 @@ public class UIFoodProcess : UIMonoProperty
 
         if (isComboShowing)
         {
-            // Waits until at least one layer has written its offset over the -1000 placeholder
+            // Waits until both layers have written their offsets over the -1000 placeholder
             // when showing a combo, or until layer one has when showing a single item.
-            while (Order1Diff == -1000f && Order2Diff == -1000f)
+            while (Order1Diff == -1000f || Order2Diff == -1000f)
                 yield return null;
         }
         else
