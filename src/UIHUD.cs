@@ -9,6 +9,7 @@ public class UIHUD : MonoBehaviour
     public WorldMapHud worldHud;
     public IngameHud ingameHud;
     public Coroutine progressCoroutine = null;
+    private Coroutine countDownCoroutine = null;
     public bool isRoutineStarted = false;
     public float itotalTimeforLvl;
     public bool isAdShowAndroid = false;
@@ -204,17 +205,20 @@ public class UIHUD : MonoBehaviour
         // new time on its next frame, so two loops never tick together.
         if (!isRoutineStarted)
         {
-            StartCoroutine(ingameHud.startCountDown());
+            countDownCoroutine = StartCoroutine(ingameHud.startCountDown());
             this.isRoutineStarted = true;
         }
     }
 
     public void ResumeTimer()
     {
-        // StopCoroutine on a fresh enumerator instance does not match the running one.
+        // The running countdown is stopped through its stored handle before a new one starts.
         // isRoutineStarted is set to true here whatever its earlier value.
-        StopCoroutine(ingameHud.startCountDown());
-        StartCoroutine(ingameHud.startCountDown());    
+        if (countDownCoroutine != null)
+        {
+            StopCoroutine(countDownCoroutine);
+        }
+        countDownCoroutine = StartCoroutine(ingameHud.startCountDown());    
         this.isRoutineStarted = true;
     }
     public void startTimer(float totalTimeInSeconds)
@@ -227,7 +231,7 @@ public class UIHUD : MonoBehaviour
         {
             ingameHud.firstTrackOver = false;
             this.itotalTimeforLvl = totalTimeInSeconds;
-            StartCoroutine(ingameHud.startCountDown());
+            countDownCoroutine = StartCoroutine(ingameHud.startCountDown());
             this.isRoutineStarted = true;
         }
     }
