@@ -16,6 +16,7 @@ public class UIPause : MonoBehaviour
     public UIToggle toggleMusic;
 
     public bool isShowingPause;
+    private bool keepTimerPaused;
     public void onResumeButtonClicked()
 	{
 	    // Disabling the other button stops a second choice during the close animation.
@@ -48,6 +49,7 @@ public class UIPause : MonoBehaviour
         // The level timer stays paused while the quit warning is open, even though OnClose has
         // hidden the menu.
         UIRoot.root.hud.ingameHud.bpauseTimer = true;
+        keepTimerPaused = true;
     }
 
     public void OnClose()
@@ -82,6 +84,11 @@ public class UIPause : MonoBehaviour
     private void HidePause()
     {
         menu.Hide();
+        if (keepTimerPaused)
+        {
+            keepTimerPaused = false;
+            UIRoot.root.hud.ingameHud.bpauseTimer = true;
+        }
     }
 
 	public void updateButtons()
