@@ -412,6 +412,8 @@ public class UIPopupInfo : UIMonoProperty
 
 	public UIPopupInfo ShowSpecialRewardPopUp(UIDailyBonusType type, int count,string header,string body)
 	{
+		yesObj = null;
+		yesMethodName = null;
 		noObj = null;
 		noMethodName = null;
 
@@ -430,7 +432,7 @@ public class UIPopupInfo : UIMonoProperty
 		UIbonus[0].root.SetActive(true);
 
 		// Because the label is "CLAIM" and not "OK", OnOkButton will fire the yes callback. This
-		// method does not set one, so the target is whatever an earlier call stored.
+		// method clears it, so no target stored by an earlier call is fired.
 		txokbtn.text = "CLAIM";
 
 
@@ -574,6 +576,12 @@ public class UIPopupInfo : UIMonoProperty
 				Debug.Log ("On Watch Ads " + yesMethodName);
 				yesObj.SendMessage (yesMethodName);
 			}
+		}
+
+		if(isBackPanelOn)
+		{
+			isBackPanelOn = false;
+			UIRoot.root.popups.backPanel.SetActive(false);
 		}
 
 		root.GetComponent<Animator>().SetTrigger("Out");
