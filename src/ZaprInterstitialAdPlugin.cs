@@ -21,6 +21,10 @@ public class ZaprInterstitialAdPlugin : MonoBehaviour
 
     public ZaprInterstitialAdPlugin()
     {
+    }
+
+    private void Awake()
+    {
         // Both Java objects are created once per component and reused by every call below.
         activityContext = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
         zaprInterstitialPlugin = new AndroidJavaObject("com.redbricklane.zapr.unity.banner.ZaprInterstitialPlugin");
