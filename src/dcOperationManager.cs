@@ -320,7 +320,7 @@ public class dcOperationManager : MonoBehaviour
                     return true;
 
                 }
-                else if (dR1.Hour >= nextChestOpen && dR2.Hour <= nextChestOpen)
+                else if (dR1.Hour >= nextChestOpen && (dR2.Hour < nextChestOpen || (dR2.Hour == nextChestOpen && (dR2.Minute < 59 || dR2.Second < 59))))
                 {
                     setDR2DateAndTime();
                     dR2 = DateTime.Now;
@@ -605,8 +605,9 @@ public class dcOperationManager : MonoBehaviour
     {
         TaskType type = GetRandomType();
         List<meTask> validTaskList;
-        // Tries Common, then Rare, then Epic in a cycle until one type yields an eligible task. At
-        // least one eligible task must exist, or this loop does not exit.
+        // Tries Common, then Rare, then Epic in a cycle until one type yields an eligible task. If
+        // none of the three types yields one, no task is returned.
+        int typesTried = 0;
         while (true)
         {
             validTaskList = meDailyChallengeController.dailyData.avaliableList.FindAll(x => x.taskType == type);
@@ -631,6 +632,7 @@ public class dcOperationManager : MonoBehaviour
 
             if (validTaskList.Count == 0)
             {
+                if (++typesTried >= 3) { return null; }
                 type = GetValidList(type);
             }
             else
