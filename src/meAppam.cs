@@ -33,7 +33,7 @@ public class meAppam : meStationPlusControl {
             isDone = true;
             // Clearing isBusy lets the multi-item placement accept the next ingredient.
             isBusy = false;
-            SetCover(true);
+            SetCover(false);
             SetCoverStatus(true);
         }
     }
@@ -159,9 +159,9 @@ public class meAppam : meStationPlusControl {
         }
         GameObject[] ar = new GameObject[2];
         ar[0] = getObjFromStation();
-        ar[0].transform.parent = null;
         // A burnt item can't be taken to the hand; null leaves the station untouched.
         if (tItem.currentFoodState != meFoodItem.iStates.BURENED) {
+            ar[0].transform.parent = null;
             ar[1] = handItem;
             TransformItem(base.gameObject, tItem, null);
             this.item = null;

@@ -43,7 +43,7 @@ public class meDosa : meStationPlusControl
             frefObj.GetComponent<SpriteRenderer>().enabled = true;
             isDone = true;
             isBusy = false;
-            SetCover(true);
+            SetCover(false);
             SetCoverStatus(true);
         }
     }
@@ -198,8 +198,7 @@ public class meDosa : meStationPlusControl
     }
 
     /// <summary>
-    /// Single-item swap: a burnt item returns null after fObj[0] has already been taken off the
-    /// station.
+    /// Single-item swap: a burnt item returns null and stays on the station.
     /// </summary>
     public override GameObject[] ReplaceItemsWithHandsMultiple(meFoodItem tItem)
     {
@@ -212,10 +211,10 @@ public class meDosa : meStationPlusControl
 
         GameObject[] fObj = new GameObject[2];
         fObj[0] = getObjFromStation();
-        fObj[0].transform.parent = null;
 
         if (tItem.currentFoodState != meFoodItem.iStates.BURENED)
         {
+            fObj[0].transform.parent = null;
             fObj[1] = refObj;
             TransformItem(this.gameObject, tItem, null);
             item = null;
