@@ -92,21 +92,32 @@ public class meChopper : meStationBase {
                 meTutorialHandler.onProcessComplete();
             }
         }
+        if (isBusy) {
+            if (handItems != null) {
+                TransformItem(handItems, container.getPlayerHand(), true);
+            }
+            return;
+        }
         this.itemsToChop = iTem;
         if (itemsToChop == null || itemsToChop.Length == 0) {
             return;
         }
         if (iTem.Length > 0) {
+            bool canChop = true;
             for (int i = 0; i < itemsToChop.Length; i++) {
                 if (itemsToChop[i] == null) {
-                    return;
+                    canChop = false;
+                    break;
                 }
                 // Only RAW items are chopped; one non-raw item cancels the whole batch.
                 if (itemsToChop[i].pTextureState != meFoodItem.processState.RAW) {
-                    return;
+                    canChop = false;
+                    break;
                 }
             }
-            MultipleChopping();
+            if (canChop) {
+                MultipleChopping();
+            }
         }
         if (handItems != null) {
             TransformItem(handItems, container.getPlayerHand(), true);
