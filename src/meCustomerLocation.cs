@@ -100,7 +100,7 @@ public class meCustomerLocation : MonoBehaviour, meInterface.IReference
 		var cust = tableRefPoint.GetComponent<meSeat>().getCustomer();
 		// The order is remembered only when the customer already has an item, so getItemID returns
 		// 0 and isValidItem fails until then.
-		if(cust == null || cust.getItem() == null)return;
+		if(cust == null || cust.getItem() == null){ tLocationItem = null; return; }
 		tLocationItem = cust.getItem();
 		cust.SetLocationReference(this);
 	}
@@ -167,7 +167,7 @@ public class meCustomerLocation : MonoBehaviour, meInterface.IReference
             {
                 // A combo counts only if both the combo ID and the add-on match the order; a plain
                 // dish with the right combo but wrong add-on earns nothing.
-                if (cust.getItemObject().comboItem.comboID == itemObject.comboItem.comboID && cust.getItemObject().coastal_AddOn == itemObject.coastal_AddOn)
+                if (cust.getItemObject() != null && cust.getItemObject().comboItem.comboID == itemObject.comboItem.comboID && cust.getItemObject().coastal_AddOn == itemObject.coastal_AddOn)
                 {
                     cust.Eat();
                     // Combo pay is the sum of both parts' per-portion coins at their current
