@@ -47,9 +47,11 @@ public class meDustbin : MonoBehaviour
             meCustomerGenerator.CGenerator.noTrash = false;
 
             dustBinANim.state.SetAnimation(0, "DustBinOpenAnim", false);
-            // Assumes audio data was found; Start only logs when it is missing, so here it would
-            // throw.
-            meAudioController.Instance.PlayLocationAudio(source, sudioInGame.processingClip, false);
+            // Plays only when audio data was found; Start only logs when it is missing.
+            if (sudioInGame != null)
+            {
+                meAudioController.Instance.PlayLocationAudio(source, sudioInGame.processingClip, false);
+            }
 
             // Finishing the trash tutorial sets the burn-tutorial flag and sends the
             // customer-appear event.
