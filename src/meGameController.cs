@@ -959,11 +959,21 @@ public class meGameController : MonoBehaviour
         if (File.Exists(dataPath))
         {
             FileStream file = File.Open(dataPath, FileMode.Open);
-            if (file.Length > 0)
+            try
             {
-                playerDaya = (PlayerData)bf.Deserialize(file);
+                if (file.Length > 0)
+                {
+                    playerDaya = (PlayerData)bf.Deserialize(file);
+                }
             }
-            file.Close();
+            catch (Exception e)
+            {
+                Debug.LogWarning("Could not load player data: " + e.Message);
+            }
+            finally
+            {
+                file.Close();
+            }
 
         }
         else
