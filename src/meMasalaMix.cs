@@ -99,11 +99,13 @@ public class meMasalaMix : meStationBase {
         if (iTem == null) {
             return;
         }
-        item = iTem;
-        StartMixingAction();
-        // Hidden after StartMixingAction, so the station texture shows instead of the item's own
-        // sprite.
-        item.gameObject.GetComponent<SpriteRenderer>().enabled = false;
+        if (isStationAvailable()) {
+            item = iTem;
+            StartMixingAction();
+            // Hidden after StartMixingAction, so the station texture shows instead of the item's own
+            // sprite.
+            item.gameObject.GetComponent<SpriteRenderer>().enabled = false;
+        }
         if (deparentObject != null) {
             TransformItem(deparentObject, container.getPlayerHand(), true);
         }
@@ -130,8 +132,14 @@ public class meMasalaMix : meStationBase {
             }
         }
 
-        // The field is overwritten even for null or empty input, so OnMixFinish later sees
-        // whatever was passed last.
+        if (!isStationAvailable()) {
+            if (deparentObject != null) {
+                TransformItem(deparentObject, container.getPlayerHand(), true);
+            }
+            return;
+        }
+        // The field is overwritten even for null or empty input while the station is free, so
+        // OnMixFinish later sees whatever was passed last.
         masalaItems = iTem;
 
         if (masalaItems == null || masalaItems.Length == 0) {
@@ -147,8 +155,7 @@ public class meMasalaMix : meStationBase {
     }
 
     public void MultipleMisingProcess() {
-        // A busy or unavailable station drops the request silently, though the items were already
-        // stored in masalaItems.
+        // A busy or unavailable station drops the request silently.
         if (!isStationAvailable()) return;
         isBusy = true;
         // Plates are deactivated using only the first item, so a batch is expected to share one
@@ -174,7 +181,8 @@ public class meMasalaMix : meStationBase {
         meContainer.DeactivatePlates(item);
         TransformItem(gameObject, item, item.foodItem.getTextureForThisProcess(processID));
         // Both start paths share the multi-item coroutine; completion always runs OnMixFinish on
-        // masalaItems, not on item.
+        // masalaItems, so the single item is stored there as a one-item batch.
+        masalaItems = new meFoodItem[] { item };
         StartCoroutine("MultipleMixing");
         progress.ActivateProgressBar(maStation.defaultValue.processTime);
         GameObject eff = meVFXController.PlayEffects("Masala_Mix", transform.position);
