@@ -51,6 +51,9 @@ public class meMixingStation : meMiddleBase {
 
     void SetSprite() {
         Transform objImage = gameObject.transform.Find("item");
+        if (objImage == null) {
+            return;
+        }
         // The player's upgrade level for the raw item indexes levelUpgrade, so it must be within
         // that array's bounds.
         int itemImageId = meGameController.controller.GetItemUpgrade(rawItemId).upgradeLevel;
