@@ -153,10 +153,10 @@ public class meDipping : meStationBase
 
         GameObject[] fObj = new GameObject[2];
         fObj[0] = getObjFromStation();
-        fObj[0].transform.parent = null;
         // The second test adds nothing, because COOKED already excludes BURENED.
         if (tItem.currentFoodState == meFoodItem.iStates.COOKED && tItem.currentFoodState != meFoodItem.iStates.BURENED)
         {
+            fObj[0].transform.parent = null;
             fObj[1] = refObj;
             itemsToProcess = new meFoodItem[1];
             itemsToProcess[0] = tItem;

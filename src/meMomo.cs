@@ -129,6 +129,10 @@ public class meMomo : meStationBase {
         }
 
         itemsToProcess = iTem;
+        if (isReplacing && iTem != null) {
+            // Burnt items are left behind, so only the rest of the batch is processed.
+            itemsToProcess = System.Array.FindAll(iTem, x => x == null || x.currentFoodState != meFoodItem.iStates.BURENED);
+        }
 
 
         if (itemsToProcess == null || itemsToProcess.Length == 0) {
@@ -158,13 +162,12 @@ public class meMomo : meStationBase {
         }
         GameObject[] newObject = new GameObject[2];
         newObject[0] = getObjFromStation();
-        // Detached before the cooked check, so this object stays unparented even when null is
-        // returned.
-        newObject[0].transform.parent = null;
 
         // The second condition is always true once the item is cooked; only cooked items are
         // swapped in and processed.
         if (tItem.currentFoodState == meFoodItem.iStates.COOKED && tItem.currentFoodState != meFoodItem.iStates.BURENED) {
+            // Detached only when the swap goes ahead.
+            newObject[0].transform.parent = null;
 
             newObject[1] = handObj;
             itemsToProcess = new meFoodItem[1];
