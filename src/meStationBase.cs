@@ -668,6 +668,9 @@ public class meStationBase : MonoBehaviour
                 if (!meContainer.isPlayerHandsFull())
                 {
                     TransformItem(container.getPlayerHand());
+                    itemOnStation = false;
+                    item = null;
+                    progress.StopProgressBar();
                     return true;
                 }
                 return false;
@@ -754,6 +757,9 @@ public class meStationBase : MonoBehaviour
                     if (!meContainer.isPlayerHandsFull())
                     {
                         TransformItem(container.getPlayerHand());
+                        itemOnStation = false;
+                        item = null;
+                        progress.StopProgressBar();
                         return true;
                     }
                     return false;
@@ -1216,6 +1222,7 @@ public class meStationBase : MonoBehaviour
             isBurnt = false;
             return hObj;
         }
+        hObj[0].transform.parent = transform;
         return null;
     }
 
@@ -1305,6 +1312,10 @@ public class meStationBase : MonoBehaviour
             isCooked = false;
             isBurnt = false;
             return gObjs.ToArray();
+        }
+        foreach (GameObject gObj in gObjs)
+        {
+            gObj.transform.parent = transform;
         }
         return null;
     }
@@ -1419,10 +1430,9 @@ public class meStationBase : MonoBehaviour
                 SetCover(true);
                 break;
             case meFoodItem.iStates.COOKED:
-                // isCooked is cleared after the COOKED phase runs, but FoodProcess sets it to true
-                // again on the next done check. That re-entry is harmless because ItemPhase only
-                // fires on a phase change.
-                isCooked = false;
+                // isCooked stays set after the COOKED phase runs, so FoodProcess does not repeat
+                // the done block on the next frame.
+                isCooked = true;
                 meFoodItem rItem = getItemFromStation();
                 rItem.ChangeSprite(rItem.foodItem.getTextureForThisProcess(processID));
                 rItem.gameObject.GetComponent<SpriteRenderer>().enabled = true;
@@ -1467,7 +1477,7 @@ public class meStationBase : MonoBehaviour
                 SetCover(true);
                 break;
             case meFoodItem.iStates.COOKED:
-                isCooked = false;
+                isCooked = true;
                 foreach (var fItem in multipleItems)
                 {
                     fItem.ChangeSprite(fItem.foodItem.getTextureForThisProcess(processID));
