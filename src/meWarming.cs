@@ -193,6 +193,8 @@ public class meWarming : meStationBase {
                ||container.getCookedItem().currentFoodState == meFoodItem.iStates.BURENED ){
                 if(!meContainer.isPlayerHandsFull()){
                     TransformItem(container.getPlayerHand());
+                    itemOnStation = false;
+                    item = null;
                     return true;
                 }else{
                     return false;
