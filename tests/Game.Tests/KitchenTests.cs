@@ -113,8 +113,13 @@ public class KitchenTests : GameTest
 		Assert.Equal("Onion Pakora", k.Held.Single().foodItem.itemName);
 
 		k.Tap(k.chopper);
+		// A second onion brought while the board chops stays raw in the hand.
+		k.Tap(k.plates[0]);
+		k.Tap(k.chopper);
 		Engine.RunSeconds(2.1f);
 		Assert.Equal(meFoodItem.processState.CHOPPED, k.pot.getItem().pTextureState);
+		Assert.Equal(meFoodItem.processState.RAW, k.Held.Single().pTextureState);
+		k.Tap(k.bin);
 
 		k.Tap(k.pot);
 		meFoodItem onion = k.Held.Single();

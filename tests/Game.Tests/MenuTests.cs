@@ -570,6 +570,7 @@ public class MenuTests : GameTest
 		Assert.True(gift.claimButton.activeSelf);
 		Assert.Equal("20000", gift.reward1CoinTxt.text);
 		gift.ClaimButton();
+		Assert.False(gift.claimButton.activeSelf);
 		Engine.RunSeconds(0.5f);
 		Assert.Equal(coins + 20000, Player._coins);
 		Assert.Equal(3, PlayerPrefs.GetInt("HoliRewardStatus"));

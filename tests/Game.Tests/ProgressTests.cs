@@ -67,6 +67,15 @@ public class ProgressTests : GameTest
 	}
 
 	[Fact]
+	public void DamagedSaveStartsTheGameOnFreshProgress()
+	{
+		File.WriteAllText(Path.Combine(dataPath, "CookingData"), "not a save");
+		StartGame();
+		Assert.True(Root.homeScreen.root.activeSelf);
+		Assert.Equal(new PlayerData()._coins.ToString(), Root.hud.worldHud.txCoins.text);
+	}
+
+	[Fact]
 	public void LevelDefinitionGivesItsOrders()
 	{
 		StartGame();
@@ -209,6 +218,14 @@ public class ProgressTests : GameTest
 		Assert.Equal(3, next.Length);
 		Assert.Empty(next.Select(task => task.id).Intersect(tasks.Select(task => task.id)));
 		Assert.Equal(next.Select(task => task.description), Root.dailyChallenges.chestText.Select(text => text.text));
+
+		// A refresh within the cooldown of the first three tasks has two tasks left for three slots: the
+		// last slot keeps its task, and the game goes on.
+		Root.gameQuitPanel.OnQuitGame();
+		NextDay();
+		Assert.True(System.Threading.Tasks.Task.Run(NextRun).Wait(TimeSpan.FromSeconds(60)));
+		Assert.Equal(next[2].id, meDailyChallengeController.dailyData.currentList[2].id);
+		Assert.Empty(meDailyChallengeController.dailyData.avaliableList);
 	}
 
 	[Fact]
