@@ -25,7 +25,7 @@ public class CoastalKitchenTests : GameTest
 		return Object.FindObjectsOfType<T>().First(part => name == null || part.name == name);
 	}
 
-	/// Jobs 6 and 7: from the start the Coastal card loads its kitchen; a fish from its plate is fried on
+	/// From the start the Coastal card loads its kitchen; a fish from its plate is fried on
 	/// the tawa, kept on the warming line, taken back and served to the customer who ordered it, who pays.
 	[Fact]
 	public void FishFriedOnTheTawaIsKeptWarmThenServedAndPaid()

@@ -26,7 +26,7 @@ public class IndoChinaKitchenTests : GameTest
 		return Object.FindObjectsOfType<T>().Single(station => station.processID == process);
 	}
 
-	/// Jobs 3, 4, 6, 7 and 17: the first IndoChina level teaches the fried rice: raw rice, the rice cooker, the pot
+	/// The first IndoChina level teaches the fried rice: raw rice, the rice cooker, the pot
 	/// it filled, the wok, then the table; the dish is paid and once the coins are collected the level goes on.
 	[Fact]
 	public void FirstLevelLeadsFromRiceCookerToItsPotToTheWokAndThePaidFriedRice()
@@ -60,7 +60,7 @@ public class IndoChinaKitchenTests : GameTest
 		Assert.Equal(meGameController.GameState.InGame, meGameController.controller.gameState);
 	}
 
-	/// Job 6: chicken chilly momos steamed and then sauced become the momo the customers order as their drink
+	/// Chicken chilly momos steamed and then sauced become the momo the customers order as their drink
 	/// (id 0); they are served to the customer who wants them and paid at the momo's price.
 	[Fact]
 	public void MomosSteamedThenSaucedAreServedAsTheOrderedDrink()
@@ -88,7 +88,7 @@ public class IndoChinaKitchenTests : GameTest
 		Assert.False(k.Seat.getCustomer().isCustomerWantsaDrink());
 	}
 
-	/// Job 6: raw chicken mixed with Manchurian gravy cooks on the wok and pays the chicken and the gravy; raw
+	/// Raw chicken mixed with Manchurian gravy cooks on the wok and pays the chicken and the gravy; raw
 	/// chicken put straight on the wok is the chilli chicken.
 	[Fact]
 	public void ManchurianIsMixedThenCookedOnTheWokAndPaysItsGravy()

@@ -22,7 +22,7 @@ public class KitchenTests : GameTest
 		return kitchen;
 	}
 
-	/// Job 5: customers come one after another to the table and order; unserved, they lose patience and
+	/// Customers come one after another to the table and order; unserved, they lose patience and
 	/// leave angry, and once nobody is left the level ends on the result screen.
 	[Fact]
 	public void UnservedCustomersLeaveAngryAndTheLevelEnds()
@@ -50,7 +50,7 @@ public class KitchenTests : GameTest
 		Assert.True(Root.resultScreen.root.activeSelf);
 	}
 
-	/// Jobs 4 and 5: in one session each cuisine's card in turn loads its own kitchen, whose level's first
+	/// In one session each cuisine's card in turn loads its own kitchen, whose level's first
 	/// customer sits and orders one of the cuisine's dishes; the level ends and home is one tap away.
 	[Fact]
 	public void EachCuisineInTurnLoadsItsKitchenWhereACustomerOrders()
@@ -79,7 +79,7 @@ public class KitchenTests : GameTest
 		}
 	}
 
-	/// Job 6: a raw item from its plate cooks on the tandoor, burns when left there, and is taken back.
+	/// A raw item from its plate cooks on the tandoor, burns when left there, and is taken back.
 	[Fact]
 	public void FoodLeftOnTheTandoorCooksThenBurns()
 	{
@@ -101,7 +101,7 @@ public class KitchenTests : GameTest
 		Assert.Null(k.tandoor.item);
 	}
 
-	/// Job 6: onion is chopped on the board, goes to the chopped-food pot, and from there to the hand.
+	/// Onion is chopped on the board, goes to the chopped-food pot, and from there to the hand.
 	[Fact]
 	public void ChoppedOnionGoesToThePotThenTheHand()
 	{
@@ -128,7 +128,7 @@ public class KitchenTests : GameTest
 		Assert.Null(k.pot.getItem());
 	}
 
-	/// Job 6: the bin takes the worst item in the hands first (burnt before raw) and charges its wastage.
+	/// The bin takes the worst item in the hands first (burnt before raw) and charges its wastage.
 	[Fact]
 	public void TheBinTakesTheBurntItemFirstAndChargesItsWaste()
 	{
@@ -148,7 +148,7 @@ public class KitchenTests : GameTest
 		Assert.Equal(-2, Root.resultScreen.foodTrashAmount);
 	}
 
-	/// Job 7: a cooked dish served to the waiting customer is eaten and paid for; the pile with the tip
+	/// A cooked dish served to the waiting customer is eaten and paid for; the pile with the tip
 	/// shows on the table, and a tap collects it into the level's coins.
 	[Fact]
 	public void ServedDishIsPaidAndCollected()
@@ -174,7 +174,7 @@ public class KitchenTests : GameTest
 		Assert.NotNull(k.Seat.getCustomer());
 	}
 
-	/// Job 7: a customer who only wants a drink (in a level of drinks only) is served a glass from the
+	/// A customer who only wants a drink (in a level of drinks only) is served a glass from the
 	/// dispenser and pays for it.
 	[Fact]
 	public void ServedDrinkIsPaid()
@@ -197,7 +197,7 @@ public class KitchenTests : GameTest
 		Assert.True(k.table.isCoinAvailable());
 	}
 
-	/// Jobs 6 and 17: the Northern dispenser opens at level 5 with its tutorial, whose glass fills, is picked
+	/// The Northern dispenser opens at level 5 with its tutorial, whose glass fills, is picked
 	/// and is served to the customer, whose pay is collected; the tutorial ends.
 	[Fact]
 	public void DrinkTutorialFillsAGlassThatIsServedAndEnds()
@@ -218,7 +218,7 @@ public class KitchenTests : GameTest
 		Assert.True(meGameController.CuisineInfo.isDrinkTutorialFinish);
 	}
 
-	/// Job 7: the pay collected at the second table is counted there, under that table's own label.
+	/// The pay collected at the second table is counted there, under that table's own label.
 	[Fact]
 	public void PayCollectedAtTheSecondTableIsShownThere()
 	{
@@ -234,7 +234,7 @@ public class KitchenTests : GameTest
 		Assert.Equal("", UIFeedback.Instance.feedbackObject[0].GetComponent<Text>().text);
 	}
 
-	/// Job 13: the head start bought before the level counts down on the HUD before the customers come.
+	/// The head start bought before the level counts down on the HUD before the customers come.
 	[Fact]
 	public void HeadStartCountsDownOnTheHud()
 	{
@@ -253,7 +253,7 @@ public class KitchenTests : GameTest
 		Assert.False(Root.hud.ingameHud.headStartPanel.activeSelf);
 	}
 
-	/// Job 13: a power-up bought with gems on the pre-level screen is switched on when the level starts:
+	/// A power-up bought with gems on the pre-level screen is switched on when the level starts:
 	/// the fast player walks 7.5 units a second instead of 5.
 	[Fact]
 	public void PowerUpBoughtBeforeTheLevelIsOnInTheLevel()
@@ -273,7 +273,7 @@ public class KitchenTests : GameTest
 		Assert.InRange(k.Player.transform.position.x, 7f, 8f);
 	}
 
-	/// Job 18: holding a waiting customer opens the recipe of its order and pauses the game; a short tap
+	/// Holding a waiting customer opens the recipe of its order and pauses the game; a short tap
 	/// does not.
 	[Fact]
 	public void LongPressOnACustomerShowsTheRecipe()
@@ -296,7 +296,7 @@ public class KitchenTests : GameTest
 		Assert.Equal(meGameController.GameState.Pause, meGameController.controller.gameState);
 	}
 
-	/// Job 18: a tap on a customer who is eating does not keep them from leaving and paying.
+	/// A tap on a customer who is eating does not keep them from leaving and paying.
 	[Fact]
 	public void TapOnAnEatingCustomerStillLetsThemPay()
 	{
@@ -312,7 +312,7 @@ public class KitchenTests : GameTest
 		Assert.True(k.table.isCoinAvailable());
 	}
 
-	/// Jobs 6 and 7: a Chicken Tikka Masala cooked on the tandoor, spiced on the masala mixer and taken
+	/// A Chicken Tikka Masala cooked on the tandoor, spiced on the masala mixer and taken
 	/// from its spice pot is served and paid at the chicken's price.
 	[Fact]
 	public void MasalaDishFromTheSpicePotIsServedAndPaid()
@@ -340,7 +340,7 @@ public class KitchenTests : GameTest
 		Assert.Equal(15, k.table.coins);
 	}
 
-	/// Job 6: the potato's forms cook where their process is: Aloo Paratha on the tawa, Samosa in the
+	/// The potato's forms cook where their process is: Aloo Paratha on the tawa, Samosa in the
 	/// fryer; chopped onion is fried into Onion Pakora.
 	[Fact]
 	public void TawaAndFryerCookTheirDishes()
@@ -361,7 +361,7 @@ public class KitchenTests : GameTest
 		Assert.Equal(meFoodItem.iStates.COOKED, fryer.item.currentFoodState);
 	}
 
-	/// Job 17: the first food burnt in the Northern kitchen leads to the bin; until it is thrown away
+	/// The first food burnt in the Northern kitchen leads to the bin; until it is thrown away
 	/// the other stations take no taps.
 	[Fact]
 	public void FirstBurntFoodLeadsToTheBin()

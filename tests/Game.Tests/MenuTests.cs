@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// Jobs 3 (cuisines), 4 (level select and start), 8 (result), 9 (market), 19 (settings),
-/// 20 (pause, back key, quit) and 24 (the Holi event), from the first scene through the handlers a tap calls.
+/// Cuisines, level select and start, result, market, settings, pause, back key and quit, and the Holi
+/// event, from the first scene through the handlers a tap calls.
 public class MenuTests : GameTest
 {
 	/// A returning player's save: the Northern levels won with these stars, the level after them
@@ -66,7 +66,6 @@ public class MenuTests : GameTest
 		Engine.RunFrames(1);
 	}
 
-	// Job 3
 	[Fact]
 	public void LockedCuisineIsBoughtWithGemsOnlyWhenThePlayerHasEnough()
 	{
@@ -112,7 +111,6 @@ public class MenuTests : GameTest
 		Assert.Equal(20, Player._gems);
 	}
 
-	// Job 4
 	[Fact]
 	public void LevelSelectShowsStarsAndLocksAndPlayStartsTheChosenLevel()
 	{
@@ -137,7 +135,6 @@ public class MenuTests : GameTest
 		Assert.True(Root.hud.ingameHud.root.activeSelf);
 	}
 
-	// Job 8
 	[Fact]
 	public void TimeOverShowsTheWinAndSavesStarsAndCoinsThenNextOpensTheMarket()
 	{
@@ -186,7 +183,6 @@ public class MenuTests : GameTest
 		Assert.Equal(0, MeCoinCounter.getCurrentCoins());
 	}
 
-	// Job 9
 	void AtNorthernMarket()
 	{
 		StartAsPlayer(3, 3, 3, 3);
@@ -336,7 +332,7 @@ public class MenuTests : GameTest
 		}
 	}
 
-	// Jobs 8, 9, 17 and 20: the market once opened and closed, Next after a won level 3 opens it again on the food tab alone,
+	// The market once opened and closed, Next after a won level 3 opens it again on the food tab alone,
 	// with its tutorial; the framed paneer card buys its first level, the tutorial ends and the back key closes the market.
 	[Fact]
 	public void NextAfterLevelThreeOpensTheMarketAgainOnTheFoodTutorialThatBuysThePaneer()
@@ -383,7 +379,6 @@ public class MenuTests : GameTest
 		Assert.False(Root.market.root.activeSelf);
 	}
 
-	// Job 19
 	[Fact]
 	public void SettingsMuteTheMusicShowCreditsAndOpenLinks()
 	{
@@ -451,7 +446,6 @@ public class MenuTests : GameTest
 		Assert.Single(Object.FindObjectsOfType<meGameController>());
 	}
 
-	// Job 20
 	[Fact]
 	public void BackKeyAndTheAppGoingToTheBackgroundPauseALevel()
 	{
@@ -526,7 +520,6 @@ public class MenuTests : GameTest
 		Assert.Equal(quits + 1, Application.quitRequests);
 	}
 
-	// Job 24
 	/// A player at the Northern level select taps the event button, with these event levels won before.
 	void AtEventMap(int levelsWon)
 	{

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// The rules mended where the game gave a wrong result (GAPS §4 and §5), by job.
+/// The rules mended where the game gave a wrong result.
 public class SlipTests : GameTest
 {
 	/// The game started for a player who has won the first levels, with the Northern kitchen loaded.
@@ -22,7 +22,7 @@ public class SlipTests : GameTest
 		return k;
 	}
 
-	// Job 4: the last Coastal card (96) shines when it opens, as the last Northern one does.
+	// The last Coastal card (96) shines when it opens, as the last Northern one does.
 	[Fact]
 	public void CoastalLastLevelCardShinesWhenItOpens()
 	{
@@ -42,7 +42,7 @@ public class SlipTests : GameTest
 		Assert.True(shone);
 	}
 
-	// Job 5: a guest who has eaten but still waits for the drink shows their mood again.
+	// A guest who has eaten but still waits for the drink shows their mood again.
 	[Fact]
 	public void GuestStillWaitingForADrinkAfterEatingGetsAngryLater()
 	{
@@ -61,7 +61,7 @@ public class SlipTests : GameTest
 		Assert.StartsWith("angry", guest.customerSkeleton.state.GetCurrent(0).Animation.Name);
 	}
 
-	// Job 6: with the effect pool used up (the burnt smoke never goes back to it), a burn still shows its smoke.
+	// With the effect pool used up (the burnt smoke never goes back to it), a burn still shows its smoke.
 	[Fact]
 	public void BurnAfterTheEffectPoolIsUsedUpStillShowsItsSmoke()
 	{
@@ -75,7 +75,7 @@ public class SlipTests : GameTest
 		Assert.Equal(11, Object.FindObjectsOfType<SkeletonAnimation>().Count(s => s.name == "BurntFood" && s.gameObject.activeInHierarchy));
 	}
 
-	// Job 7: collecting the pile frees the seat once, so the next customer keeps it.
+	// Collecting the pile frees the seat once, so the next customer keeps it.
 	[Fact]
 	public void CollectingThePileFreesTheSeatOnce()
 	{
@@ -92,7 +92,7 @@ public class SlipTests : GameTest
 		Assert.NotNull(k.Seat.getCustomer());
 	}
 
-	// Job 7: a coin label shown soon after another's stays its two seconds.
+	// A coin label shown soon after another's stays its two seconds.
 	[Fact]
 	public void CoinLabelShownSoonAfterAnotherStaysItsTwoSeconds()
 	{
@@ -107,7 +107,7 @@ public class SlipTests : GameTest
 		Assert.False(labels.feedbackObject[1].activeSelf);
 	}
 
-	// Job 8: the stars light on every result screen, not only the first.
+	// The stars light on every result screen, not only the first.
 	[Fact]
 	public void StarsLightOnTheResultScreenAfterARestartToo()
 	{
@@ -134,7 +134,7 @@ public class SlipTests : GameTest
 		}
 	}
 
-	// Job 8: the result lights the star earned when the coins are just over its threshold.
+	// The result lights the star earned when the coins are just over its threshold.
 	[Fact]
 	public void ResultLightsTheStarEarnedJustOverItsThreshold()
 	{
@@ -147,7 +147,7 @@ public class SlipTests : GameTest
 		Assert.Equal(1, Root.resultScreen.stars.Count(star => star.activeSelf));
 	}
 
-	// Jobs 8 and 24: a level started by Next as soon as it shows begins at 0 coins.
+	// A level started by Next as soon as it shows begins at 0 coins.
 	[Fact]
 	public void LevelStartedByNextAtOnceBeginsWithNoCoins()
 	{
@@ -162,7 +162,7 @@ public class SlipTests : GameTest
 		Assert.Equal(0, MeCoinCounter.getCurrentCoins());
 	}
 
-	// Job 7: one plate tap gives both chicken momos (the sauce tags each); the hand made before anyone orders
+	// One plate tap gives both chicken momos (the sauce tags each); the hand made before anyone orders
 	// serves a Chilly momo customer and a Soya momo customer alike.
 	[Fact]
 	public void ChillyAndSoyaMomoCustomersAreServedFromTheHandHoldingBoth()
@@ -196,7 +196,7 @@ public class SlipTests : GameTest
 		}
 	}
 
-	// Jobs 12 and 21: going to the background sets the supplies-full reminder for when the last missing unit comes.
+	// Going to the background sets the supplies-full reminder for when the last missing unit comes.
 	[Fact]
 	public void SuppliesFullReminderIsSetWhenTheGameGoesToTheBackground()
 	{
@@ -209,7 +209,7 @@ public class SlipTests : GameTest
 		Assert.Equal((units - 1) * Player.supplyunitGenerationTime + (int)Player.supplytimeLeft.TotalSeconds, reminder.secondsFromNow);
 	}
 
-	// Job 21: the daily-reward push is set while the reward popup, shown at launch, is still open and unclaimed.
+	// The daily-reward push is set while the reward popup, shown at launch, is still open and unclaimed.
 	[Fact]
 	public void RewardPushIsSetWhileTheRewardPopupIsOpen()
 	{
@@ -221,7 +221,7 @@ public class SlipTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("DailyRewardOnesignalNoti"));
 	}
 
-	// Job 14: after a save cut short (an empty task file) the daily challenge still offers three tasks.
+	// After a save cut short (an empty task file) the daily challenge still offers three tasks.
 	[Fact]
 	public void DailyTasksAreOfferedAfterAnEmptySaveFile()
 	{
@@ -234,7 +234,7 @@ public class SlipTests : GameTest
 		Assert.Equal(3, meDailyChallengeController.dailyData.currentList.Count);
 	}
 
-	// Job 17: a button that is a step again in a later UI tutorial advances it one step a tap, and the
+	// A button that is a step again in a later UI tutorial advances it one step a tap, and the
 	// pointer on the upgrade button sits at the same spot each time.
 	[Fact]
 	public void UiTutorialTakesOneStepPerTapAndPointsAtTheUpgradeButtonAlike()
@@ -260,7 +260,7 @@ public class SlipTests : GameTest
 		Assert.Equal(pointed[0], pointed[1]);
 	}
 
-	// Job 17: the level-6 burn tutorial shows a burnt dish on the tandoor; the bin takes it and the tutorial ends.
+	// The level-6 burn tutorial shows a burnt dish on the tandoor; the bin takes it and the tutorial ends.
 	[Fact]
 	public void BurnTutorialOnLevelSixEndsWhenItsBurntDishIsBinned()
 	{
@@ -284,7 +284,7 @@ public class SlipTests : GameTest
 		Engine.RunSeconds(1.1f);
 	}
 
-	// Job 20: one back press closes the popup on top and nothing behind it.
+	// One back press closes the popup on top and nothing behind it.
 	[Fact]
 	public void BackKeyClosesOnlyTheTopPopup()
 	{

@@ -21,7 +21,7 @@ public class SouthernKitchenTests : GameTest
 		return k;
 	}
 
-	/// Jobs 3, 6 and 7: a player who has won the first five Northern levels (15 stars open Southern) chooses
+	/// A player who has won the first five Northern levels (15 stars open Southern) chooses
 	/// the Northern card, goes back home, then chooses the Southern card; its first level's idli tutorial
 	/// is followed by taps, and the idli served is paid with its tip.
 	[Fact]

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// Jobs 17 (tutorials) and 25 (story).
+/// Tutorials and the story.
 public class TutorialTests : GameTest
 {
 	/// Taps the button the tutorial points at.
@@ -194,7 +194,7 @@ public class TutorialTests : GameTest
 		Assert.False(Root.levelSelect.root.activeSelf);
 	}
 
-	/// Jobs 3 and 25: at 45 stars the cuisine screen reveals the IndoChinese card and points at it; its tap starts
+	/// At 45 stars the cuisine screen reveals the IndoChinese card and points at it; its tap starts
 	/// the cuisine with its story page.
 	[Fact]
 	public void FortyFiveStarsRevealTheIndoChineseCardWhichStartsWithItsStory()
