@@ -43,12 +43,12 @@ public class UIComingSoon : MonoBehaviour
 
 	void SetText()
 	{
-		int num = meLevelController.instance.iCusineUnlockLevels[ID];
+		int unlockStars = meLevelController.instance.iCusineUnlockLevels[ID];
 		if (!meLevelController.instance.isCuisineAlreadyIntrduced(ID))
 		{
 			// A negative unlock level means the cuisine has no star target yet, so the coming-soon
 			// banner is shown instead.
-			if (num < 0)
+			if (unlockStars < 0)
 			{
 				bannerComing.SetActive(true);
 				banner.SetActive(false);
@@ -58,7 +58,7 @@ public class UIComingSoon : MonoBehaviour
 				bannerComing.SetActive(false);
 				banner.SetActive(true);
 				// Example: 42 total stars with an unlock level of 60 shows "42 out of 60".
-				txMsg.text = totalStars + " out of " + num;
+				txMsg.text = totalStars + " out of " + unlockStars;
 			}
 		}
 		else

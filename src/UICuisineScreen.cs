@@ -47,8 +47,8 @@ public class UICuisineScreen : UIBaseProperty
 		root.GetComponent<Animator>().SetTrigger("In");
 		// A nonzero value is the card index of a cuisine being unlocked right now; the normal card
 		// setup is then left to the unlock animation path.
-		int num = meLevelController.instance.isNewCuisineUnlocking();
-		if (num == 0)
+		int unlockingCard = meLevelController.instance.isNewCuisineUnlocking();
+		if (unlockingCard == 0)
 		{
 			SetCardDetails();
 		}
@@ -64,7 +64,7 @@ public class UICuisineScreen : UIBaseProperty
 			this.Invoke("StartPointingTutorial", 0.5f);
 			meAnalyticsManager.Instance.setScreenEvent(Screens.MainMenu_Tutorial_Started);
 		}
-		int num3 = meLevelController.instance.isNewCuisineUnlocking();
+		int cardToReveal = meLevelController.instance.isNewCuisineUnlocking();
 		// Starts at 1 because the first cuisine has no gem cost; card i shows the cost of cuisine
 		// i + 1, which is also stored as its unlock price.
 		for(int i = 1; i < cardDetails.Length; i++)
@@ -74,10 +74,10 @@ public class UICuisineScreen : UIBaseProperty
 			meLevelController.instance.iCusineUnlockGems[i] = StarDifferenceValue(i + 1);
 
 		}
-		if (num3 != 0)
+		if (cardToReveal != 0)
 		{
 			SetCardDetailsBeforeUnlockAnimation();
-			StartCoroutine(ShowCardCoroutine(num3));
+			StartCoroutine(ShowCardCoroutine(cardToReveal));
 			int cusineNo = 0;
 			// The analytics level number counts 60 levels per cuisine, e.g. level 5 in cuisine 2
 			// is reported as 65.
@@ -96,7 +96,7 @@ public class UICuisineScreen : UIBaseProperty
 
 				cusineNo = 120 + meGameController.playerDaya.cuisine3MaxCompletedLevel;
 			}
-			int thisCusineNo = num3 + 1;
+			int thisCusineNo = cardToReveal + 1;
 			meAnalyticsManager.Instance.SetCuisineUnlockedEvent(cusineNo.ToString(), thisCusineNo.ToString(), "");
 		}
 		UIRoot.root.dailyChallange.RefreshNotificationIcon();
@@ -222,13 +222,13 @@ public class UICuisineScreen : UIBaseProperty
 
 	public void SetTotalStars()
 	{
-		int num = 0;
+		int starCount = 0;
 		List<int> iCurrentStars = meGameController.playerDaya.iCurrentStars;
-		foreach (int num2 in iCurrentStars)
+		foreach (int cuisineStars in iCurrentStars)
 		{
-			num += num2;
+			starCount += cuisineStars;
 		}
-		totalStars.text = num.ToString();
+		totalStars.text = starCount.ToString();
 	}
 
 	/// <summary>

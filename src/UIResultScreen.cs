@@ -734,12 +734,11 @@ public class UIResultScreen : UIBaseProperty
         bool isLevelSucess = starscurrnt > 0;
         StartCoroutine(ResultStarsDisplay(starscurrnt)); 
 
-        int temp = MeCoinCounter.getCurrentCoins();
         bool isThreeStars = starscurrnt == 3;
         // The objective bonus is flagged only the first time 3 stars are reached.
         // isLevelObjCompleted is then saved as true and stays true afterwards.
         bool isGiveReward = isThreeStars && !lvlData.isLevelObjCompleted;
-        bool flag = isThreeStars || lvlData.isLevelObjCompleted;
+        bool isObjectiveCompleted = isThreeStars || lvlData.isLevelObjCompleted;
         ShowAndGiveReward(isGiveReward,
             starscurrnt,
             lvlData.levelStars,
@@ -747,12 +746,12 @@ public class UIResultScreen : UIBaseProperty
 
         PlayerData.Level _lv = new PlayerData.Level();
         _lv.levelNumber = lvlData.levelNumber;
-        _lv.isLevelObjCompleted = flag;
+        _lv.isLevelObjCompleted = isObjectiveCompleted;
         _lv.levelStars = starsprevious > 0 ? starscurrnt : lvlData.levelStars;
         meGameController.controller.SaveLevelData(_lv);
         string powerups = "NONE";
 
-        string temp1 = meCustomerGenerator.CGenerator.getTotalNumberOfCustomerServed().ToString();
+        string customersServed = meCustomerGenerator.CGenerator.getTotalNumberOfCustomerServed().ToString();
         string noofTotalServedCustomer = meCustomerGenerator.CGenerator.getTotalNumberOfCustomerServedWithHighPations().ToString();
         string noofMedServedCustomer = meCustomerGenerator.CGenerator.getTotalNumberOfCustomerServedWithMedPations().ToString();
         string avgServingTimeWithDrinks = meCustomerGenerator.CGenerator.GetAverageServeTimeWithdrinks().ToString();
@@ -956,8 +955,8 @@ public class UIResultScreen : UIBaseProperty
 
         timeLeft_lose.text = min.ToString("D2") + ":" + sec.ToString("D2");
 
-        customerServed.text = temp1.ToString() + "/" + LevelConfigure.getInstance.currentLevel.totalNumberOfCustomersToServe;
-        customerServed_lose.text = temp1.ToString() + "/" + LevelConfigure.getInstance.currentLevel.totalNumberOfCustomersToServe;
+        customerServed.text = customersServed + "/" + LevelConfigure.getInstance.currentLevel.totalNumberOfCustomersToServe;
+        customerServed_lose.text = customersServed + "/" + LevelConfigure.getInstance.currentLevel.totalNumberOfCustomersToServe;
 
         coinsEarned.text = string.Empty + totalCoins;
         coinsEarned_Lose.text = string.Empty + totalCoins;
@@ -986,7 +985,7 @@ public class UIResultScreen : UIBaseProperty
             meGameController.playerDaya.Total_Success_Ads.ToString(),
             meGameController.playerDaya.TotalIAPMade.ToString(), meGameController.playerDaya.TotalCoins_Earned.ToString(),
             meGameController.playerDaya.TotalCoins_Spend.ToString(), "", "",
-            finalCoin.ToString(), "", coinsWithoutTip.ToString(), tips.ToString(), temp1, totalTime.ToString(), foodTrashCount.ToString());
+            finalCoin.ToString(), "", coinsWithoutTip.ToString(), tips.ToString(), customersServed, totalTime.ToString(), foodTrashCount.ToString());
         foodTrashCount = 0;
         foodTrashAmount = 0;
 
@@ -1018,17 +1017,16 @@ public class UIResultScreen : UIBaseProperty
             starsprevious = 0;
         }
         LevelSucessHoli = starscurrnt > 0;
-        int temp = MeCoinCounter.getCurrentCoins();
         bool isThreeStars = starscurrnt == 3;
         bool isGiveReward = false;
-        bool flag = isThreeStars || lvlData.isLevelObjCompleted;
+        bool isObjectiveCompleted = isThreeStars || lvlData.isLevelObjCompleted;
         ShowAndGiveReward(isGiveReward,
             starscurrnt,
             lvlData.levelStars,
             LevelSucessHoli);
         PlayerData.Level _lv = new PlayerData.Level();
         _lv.levelNumber = lvlData.levelNumber;
-        _lv.isLevelObjCompleted = flag;
+        _lv.isLevelObjCompleted = isObjectiveCompleted;
         _lv.levelStars = starsprevious > 0 ? starscurrnt : lvlData.levelStars;
         meGameController.controller.SaveLevelData(_lv);
         meGameController.playerDaya.IAPString = "_" + meGameController.playerDaya.IAPString;
@@ -1089,12 +1087,12 @@ public class UIResultScreen : UIBaseProperty
 
         // A non-zero value selects which cuisine is unlocking, 1 to 3. This records the unlock
         // time and events and opens the cuisine screen.
-        int temp = meLevelController.instance.isNewCuisineUnlocking();
-        if (temp != 0)
+        int unlockingCuisine = meLevelController.instance.isNewCuisineUnlocking();
+        if (unlockingCuisine != 0)
         {
             Hide();
 
-            if (temp == 1)
+            if (unlockingCuisine == 1)
             {
 
                 meGameController.playerDaya.cuisineTwoUnlockedAtTime = System.DateTime.UtcNow;
@@ -1104,7 +1102,7 @@ public class UIResultScreen : UIBaseProperty
                 UIRoot.root.cuisineScreen.Show();
 
             }
-            else if (temp == 2)
+            else if (unlockingCuisine == 2)
             {
                 meGameController.playerDaya.cuisineThreeUnlockedAtTime = System.DateTime.UtcNow;
                 meAnalyticsManager.Instance.setScreenEvent(Screens.Cuisine3_Unlocked);
@@ -1112,7 +1110,7 @@ public class UIResultScreen : UIBaseProperty
                 UIRoot.root.AddNavigations(UIRoot.root.homeScreen.gameObject);
                 UIRoot.root.cuisineScreen.Show();
             }
-            else if (temp == 3)
+            else if (unlockingCuisine == 3)
             {
                 meGameController.playerDaya.cuisineThreeUnlockedAtTime = System.DateTime.UtcNow;
                 meAnalyticsManager.Instance.setScreenEvent(Screens.Cuisine4_Unlocked);
@@ -1178,12 +1176,12 @@ public class UIResultScreen : UIBaseProperty
             return;
         }
 
-        int temp = meLevelController.instance.isNewCuisineUnlocking();
-        if (temp != 0)
+        int unlockingCuisine = meLevelController.instance.isNewCuisineUnlocking();
+        if (unlockingCuisine != 0)
         {
             Hide();
 
-            if (temp == 1)
+            if (unlockingCuisine == 1)
             {
 
                 meGameController.playerDaya.cuisineTwoUnlockedAtTime = System.DateTime.UtcNow;
@@ -1191,13 +1189,13 @@ public class UIResultScreen : UIBaseProperty
                 meAnalyticsManager.Instance.SetCusineUnlockEvent(2);
 
             }
-            else if (temp == 2)
+            else if (unlockingCuisine == 2)
             {
                 meGameController.playerDaya.cuisineThreeUnlockedAtTime = System.DateTime.UtcNow;
                 meAnalyticsManager.Instance.setScreenEvent(Screens.Cuisine3_Unlocked);
                 meAnalyticsManager.Instance.SetCusineUnlockEvent(3);
             }
-            else if (temp == 3)
+            else if (unlockingCuisine == 3)
             {
                 meGameController.playerDaya.cuisineThreeUnlockedAtTime = System.DateTime.UtcNow;
                 meAnalyticsManager.Instance.setScreenEvent(Screens.Cuisine4_Unlocked);

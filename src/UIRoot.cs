@@ -780,10 +780,10 @@ public class UIRoot : MonoBehaviour
     public void ScaleForNewResolution()
     {
         float SCALE_RATIO = 18.25f;
-        float num2 = Camera.main.orthographicSize * 2f;
-        float num3 = num2 / (float)Screen.height * (float)Screen.width;
+        float viewHeight = Camera.main.orthographicSize * 2f;
+        float viewWidth = viewHeight / Screen.height * Screen.width;
         Vector3 localScale = new Vector3(1f, 1f, 1f);
-        localScale.x = num3 / SCALE_RATIO;
+        localScale.x = viewWidth / SCALE_RATIO;
         localScale.y = localScale.x;
         if (localScale.x >= 1f || localScale.y >= 1f)
         {

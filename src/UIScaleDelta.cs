@@ -54,15 +54,15 @@ public class UIScaleDelta : MonoBehaviour
     {
         this.scaleWidth = 0f;
         int childCount = base.transform.childCount;
-        int num = 0;
+        int activeChildren = 0;
         for (int i = 0; i < childCount; i++)
         {
             if (base.transform.GetChild(i).gameObject.activeSelf)
             {
-                num++;
+                activeChildren++;
             }
         }
-        this.scaleWidth = (this.gridGroup.cellSize.x + 20f) * num;
+        this.scaleWidth = (this.gridGroup.cellSize.x + 20f) * activeChildren;
         return this.scaleWidth;
     }
 

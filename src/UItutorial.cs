@@ -154,13 +154,13 @@ public class UItutorial : MonoBehaviour
 		{
 			// Station slots 4 and 3 are expected to hold soup stations in the Coastal kitchen.
 			// Another component there would make GetComponent return null.
-			GameObject obj = meKitchenControllerBase.instance.stationsColliders[4].obj;
-			if (obj.GetComponent<meSoupStation>().iActiveLvl == LevelConfigure.getInstance.currentLevel.levelNumber)
+			GameObject prawnSoupStation = meKitchenControllerBase.instance.stationsColliders[4].obj;
+			if (prawnSoupStation.GetComponent<meSoupStation>().iActiveLvl == LevelConfigure.getInstance.currentLevel.levelNumber)
 			{
 				meGameController.CuisineInfo.isPrwanSoupTutorialFinished = true;
 			}
-			GameObject obj2 = meKitchenControllerBase.instance.stationsColliders[3].obj;
-			if (obj2.GetComponent<meSoupStation>().iActiveLvl == LevelConfigure.getInstance.currentLevel.levelNumber)
+			GameObject crabSoupStation = meKitchenControllerBase.instance.stationsColliders[3].obj;
+			if (crabSoupStation.GetComponent<meSoupStation>().iActiveLvl == LevelConfigure.getInstance.currentLevel.levelNumber)
 			{
 				meGameController.CuisineInfo.isCrabSoupTutorialFinished = true;
 			}
@@ -692,10 +692,10 @@ public class UItutorial : MonoBehaviour
 
 	private void SetTransformOnUI(GameObject obj)
 	{
-		RectTransform component = obj.GetComponent<RectTransform>();
+		RectTransform focusedRect = obj.GetComponent<RectTransform>();
 		// The rectangle is 40 units larger than the target on each axis, 20 on each side, so the
 		// highlight frames it.
-		rectangularFocus.sizeDelta = component.sizeDelta + new Vector2(40f, 40f);
+		rectangularFocus.sizeDelta = focusedRect.sizeDelta + new Vector2(40f, 40f);
 		rectangularFocus.transform.position = obj.transform.position;
 		if (obj.name == "SouthernDelight")
 		{
@@ -859,26 +859,26 @@ public class UItutorial : MonoBehaviour
 	public void LeveltoLoadNext()
 	{
 		// The next level is the highest one played plus one.
-		int num = meGameController.controller.iMaxLevelPlayed() + 1;
-		UIRoot.root.levelSelect.LoadLevel(1, num);
+		int nextLevel = meGameController.controller.iMaxLevelPlayed() + 1;
+		UIRoot.root.levelSelect.LoadLevel(1, nextLevel);
 	}
 
 	public bool isPlayButtonTutorialFinished()
 	{
 		// Two won levels end the play-button tutorial. With 0 or 1 wins, level 1 or 2 starts after
 		// a one-second delay, and false is returned so the caller waits.
-		int num = meGameController.controller.iMaxLevelSuccessPlayed();
-		if (num >= 2)
+		int levelsWon = meGameController.controller.iMaxLevelSuccessPlayed();
+		if (levelsWon >= 2)
 		{
 			return true;
 		}
-		if (num == 0)
+		if (levelsWon == 0)
 		{
 			Debug.Log("---> level 1 tutorial <---");
 			Invoke("LevelOneAction", 1f);
 			return false;
 		}
-		if (num == 1)
+		if (levelsWon == 1)
 		{
 			Debug.Log("---> level 2 tutorial <---");
 			Invoke("LevelTwoAction", 1f);

@@ -365,8 +365,8 @@ public class meGameController : MonoBehaviour
 
 
         GameObject prefab = Resources.Load<GameObject>(path);
-        GameObject temp = Instantiate<GameObject>(prefab);
-        temp.name = prefab.name;
+        GameObject kitchen = Instantiate<GameObject>(prefab);
+        kitchen.name = prefab.name;
     }
     
     public void LoadStarsFromCuisineClass()
