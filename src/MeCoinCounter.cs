@@ -89,8 +89,8 @@ public class MeCoinCounter{
         if (UIRoot.root != null)
         {
             UIRoot.root.hud.ingameHud.SetStarProgress(coins);
+            SetUIstars();
         }
-        SetUIstars();
 
     }
 }
