@@ -123,8 +123,6 @@ public class meDipping : meStationBase
 
         if (iTem.Length > 0)
         {
-            rawItemname = itemsToProcess[0].foodItem.rawItemName;
-
             // A single null entry cancels the whole batch.
             for (int i = 0; i < itemsToProcess.Length; i++)
             {
@@ -133,6 +131,7 @@ public class meDipping : meStationBase
                     return;
                 }
             }
+            rawItemname = itemsToProcess[0].foodItem.rawItemName;
 
             MultipleProcessing();
         }

@@ -140,12 +140,12 @@ public class meMomo : meStationBase {
         }
 
         if (iTem.Length > 0) {
-            rawItemname = itemsToProcess[0].foodItem.rawItemName;
             for (int i = 0; i < itemsToProcess.Length; i++) {
                 if (itemsToProcess[i] == null) {
                     return;
                 }
             }
+            rawItemname = itemsToProcess[0].foodItem.rawItemName;
             MultipleProcessing();
         }
 
