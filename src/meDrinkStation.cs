@@ -35,7 +35,6 @@ public class meDrinkStation : MonoBehaviour, IUpgradable
 	{
 		scriptDrink = this;
 		progress = GetComponentInChildren<UIKitchenItemProgress>();
-		ProgressBar.onDrinkDone += MakeDrink;
 
         source = GetComponent<AudioSource>();
 		sudioInGame = meAudioController.Instance.getAudioData(this.gameObject.name);
@@ -139,6 +138,7 @@ public class meDrinkStation : MonoBehaviour, IUpgradable
     private void OnEnable()
     {
         Events.onInGame += SetValuestoStations;
+        ProgressBar.onDrinkDone += MakeDrink;
         meTutorialHandler.onTutorialStart += OnTutorialStart;
         Events.onGameOver += OnGameOver;
     }

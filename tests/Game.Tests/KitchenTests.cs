@@ -175,12 +175,14 @@ public class KitchenTests : GameTest
 	}
 
 	/// A customer who only wants a drink (in a level of drinks only) is served a glass from the
-	/// dispenser and pays for it.
+	/// dispenser and pays for it; a dispenser switched off and on again still fills glasses.
 	[Fact]
 	public void ServedDrinkIsPaid()
 	{
 		Kitchen k = Open(5);
 		meGameController.CuisineInfo.isDrinkTutorialFinish = true;
+		k.drinks.gameObject.SetActive(false);
+		k.drinks.gameObject.SetActive(true);
 		k.SelectLevel(6);
 		LevelConfigure.Level level = LevelConfigure.getInstance.currentLevel;
 		level.customerWithOnlyDrink = level.totalNumberOfCustomersToServe;
