@@ -60,6 +60,7 @@ public class PlayerData
 	public DateTime gameInstalledAtTime;
 	public DateTime cuisineTwoUnlockedAtTime;
 	public DateTime cuisineThreeUnlockedAtTime;
+	public DateTime cuisineFourUnlockedAtTime;
 	public DateTime lastLaunchTime;
 
 	// settings

@@ -1112,7 +1112,7 @@ public class UIResultScreen : UIBaseProperty
             }
             else if (unlockingCuisine == 3)
             {
-                meGameController.playerDaya.cuisineThreeUnlockedAtTime = System.DateTime.UtcNow;
+                meGameController.playerDaya.cuisineFourUnlockedAtTime = System.DateTime.UtcNow;
                 meAnalyticsManager.Instance.setScreenEvent(Screens.Cuisine4_Unlocked);
                 meAnalyticsManager.Instance.SetCusineUnlockEvent(4);
                 UIRoot.root.AddNavigations(UIRoot.root.homeScreen.gameObject);
@@ -1197,7 +1197,7 @@ public class UIResultScreen : UIBaseProperty
             }
             else if (unlockingCuisine == 3)
             {
-                meGameController.playerDaya.cuisineThreeUnlockedAtTime = System.DateTime.UtcNow;
+                meGameController.playerDaya.cuisineFourUnlockedAtTime = System.DateTime.UtcNow;
                 meAnalyticsManager.Instance.setScreenEvent(Screens.Cuisine4_Unlocked);
                 meAnalyticsManager.Instance.SetCusineUnlockEvent(4);
             }

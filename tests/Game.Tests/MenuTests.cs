@@ -165,6 +165,25 @@ public class MenuTests : GameTest
 		Assert.True(Root.market.root.activeSelf);
 	}
 
+	/// Next on the win that brings the stars for the fourth cuisine records that cuisine's unlock time,
+	/// keeps the third's and opens the cuisine screen.
+	[Fact]
+	public void NextWhenTheFourthCuisineUnlocksRecordsItsOwnUnlockTime()
+	{
+		ReturningPlayer(Enumerable.Repeat(3, 15).ToArray());
+		Player.CuisinData[1].isCuisineIntroduced = Player.CuisinData[2].isCuisineIntroduced = true;
+		StartGame(6f);
+		Kitchen.Load();
+		Play(12, 500, 0);
+		meGameController.controller.ReportTimeOver();
+		Engine.RunSeconds(4f);
+		Root.resultScreen.OnNextButton();
+		Engine.RunSeconds(0.5f);
+		Assert.True(Root.cuisineScreen.root.activeSelf);
+		Assert.Equal(default(System.DateTime), Player.cuisineThreeUnlockedAtTime);
+		Assert.NotEqual(default(System.DateTime), Player.cuisineFourUnlockedAtTime);
+	}
+
 	[Fact]
 	public void ReplayWithFewerStarsKeepsTheBestAndRestartReopensThePreLevelScreen()
 	{
